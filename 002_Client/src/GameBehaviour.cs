@@ -2,7 +2,6 @@ using Common;
 using UnityEngine;
 using Client.UI;
 using Client.UI.UICommon;
-using Client.UI.Command;
 using Client.Tutorial;
 using System.Diagnostics;
 

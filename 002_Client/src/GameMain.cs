@@ -1,17 +1,9 @@
-using norleTia.Tool;
 using Client.Data;
 using Config;
-using Client.Game.LogicMoudle.Http;
 using Client.Game.LogicMoudle.ReplayKit;
 using Common;
-using Client.Data.Collector;
-using Client.Data.Data420;
 using Client.GameMain;
-using Client.Game.LogicMoudle.ZhiMa;
-using Client.Resource;
 using Client.Scene;
-using Client.Security;
-using Client.Share;
 using Client.UI;
 using Game.Data;
 using System;
@@ -19,13 +11,10 @@ using System.Collections;
 using System.Collections.Generic;
 using UILib.Export;
 using UnityEngine;
-using Client.Data.Data1024;
 using Client.Data.GameConfig;
-using Client.Data.Score;
 using Client.Data.User;
 using norleTia.Audio;
 using norleTia.Platform;
-using Client.Security.ACDefender;
 using Client.Game.LogicMoudle.PeripheralSystem.FreeCoin;
 
 /// <summary>

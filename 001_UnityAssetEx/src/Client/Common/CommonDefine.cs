@@ -186,6 +186,17 @@ namespace Client.Common
         /// 随机道具
         /// </summary>
         eFightItemType_RandomItem = 100,
+
+        // Names used by ItemManager; the values are DataItem.TypeID.
+        E_FIGHT_ITEM_ROLE_TYPE_CHANGE = eFightItemType_Gesture,
+        E_FIGHT_ITEM_TYPES_SPEED_CHANGE = eFightItemType_ChangeSpeedValue,
+        E_FIGHT_ITEM_STAGNATE = eFightItemType_StopMove,
+        E_FIGHT_ITEM_ADD_POINT = eFightItemType_ChangePoints,
+        E_FIGHT_ITEM_INPROTECT = eFightItemType_Protect,
+        E_FIGHT_ITEM_HIT_AROUND = eFightItemType_Bounce,
+        E_FIGHT_ITEM_ADD_ITEM = eFightItemType_CreateItem,
+        E_FIGHT_ITEM_SPEED_BACK = eFightItemType_CurseMoveReserve,
+        E_FIGHT_ITEM_RANDOM = eFightItemType_RandomItem,
     }
     /// <summary>
     /// 被攻击的类型
@@ -331,6 +342,13 @@ namespace Client.Common
         /// 最大的状态
         /// </summary>
         eState_Max,
+
+        // Names used by the tutorial's callers; the first step is the basic mode.
+        Idle,
+        BATTLE_READY,
+        EnumTutoralWithCoins,
+        EnumTutoralWithMonster,
+        TutrialStep1_1 = eState_ModeBasis,
     }
 
     /// <summary>
@@ -467,6 +485,19 @@ namespace Client.Common
         /// 复仇
         /// </summary>
         eKillType_Revenge,
+
+        // Names used by PlayerBase.RefreshKillerType; a name of the same kill shares its value.
+        EKST_FirstBlood,
+        EKST_AmazingKill,
+        EKST_WowKill,
+        EKST_None = eKillType_Common,
+        EKST_GaintKill = eKillType_KillingSpree,
+        EKST_DoubleKill = eKillType_DoubleKill,
+        EKST_TripleKill = eKillType_Triplekill,
+        EKST_BrutalSlaughter = eKillType_Rampage,
+        EKST_Zelinan = eKillType_legend,
+        EKST_QuadraKill = eKillType_Quadrakill,
+        EKST_PentaKill = eKillType_Pentakill,
     }
     /// <summary>
     /// 战斗场景
@@ -611,7 +642,15 @@ namespace Client.Common
         //还不能领
         NONRECEIVE,
         //今天不能领取
-        RECEIVEEND    
+        RECEIVEEND,
+
+        // FreeCoinManager's and DlgGameStart's names for the same three states.
+        CanReceive = CANRECEIVE,
+        Not_Receive = CANRECEIVE,
+        NoReceive = NONRECEIVE,
+        Not_Enough_Time = NONRECEIVE,
+        Tomorrow = RECEIVEEND,
+        All_Receive_Today = RECEIVEEND,
     }
 
     /// <summary>
@@ -624,6 +663,9 @@ namespace Client.Common
         /// </summary>
         IDLE,
         RECORDING,
+
+        Off = IDLE,
+        On = RECORDING,
     }
 
     /// <summary>
@@ -639,5 +681,20 @@ namespace Client.Common
         RENAME,
         REVIVE,
         GAMESTART,
+
+        // Names used by the ad callers. Each name is a PlayerPrefs key prefix (UserBaseData), so
+        // each keeps a value of its own: a value with two names may print as either, and Revive
+        // and Rename would then lose their spelling to REVIVE and RENAME.
+        Revive,
+        LevelFight_RewardVideo,
+        StoreUnlock,
+        DEATHAD,
+        CONTINUEAD,
+        GameEnd,
+        AddCoin,
+        GetFreeCoin,
+        Rename,
+        RewardVideoType_Release_High,
+        storeForFree,
     }
 }

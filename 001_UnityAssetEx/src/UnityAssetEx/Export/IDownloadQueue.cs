@@ -4,4 +4,11 @@ namespace UnityAssetEx.Export
     /// 请求完成的回调
     /// </summary>
     public delegate void AssetRequestFinishedEventHandler(IAssetRequest assetRequest);
+
+    /// <summary>
+    /// 资源请求
+    /// </summary>
+    public interface IAssetRequest
+    {
+    }
 }

@@ -11,7 +11,7 @@ namespace Client.Act
     /// Every queued event is checked each Update, whatever its position. The list is not sorted by
     /// time.
     /// </summary>
-    public class ActEventManager : Common.Singleton<ActEventManager>
+    public class ActEventManager : Singleton<ActEventManager>
     {
         private LinkedList<ActEvent> m_listActEvent = new LinkedList<ActEvent>();
 

@@ -9,8 +9,8 @@ namespace Client.GameMain
     /// </summary>
     public class CameraManager : Singleton<CameraManager>
     {
-        private Effect.CameraShake m_shake;
-        public Effect.CameraShake Shake { get { return m_shake; } }
+        private CameraShake m_shake;
+        public CameraShake Shake { get { return m_shake; } }
 
         private Transform m_tranMainCamera = null;
 
@@ -92,8 +92,8 @@ namespace Client.GameMain
         public void SetVisionFiled(float distance, float height)
         {
             // Goes through the static CameraFollow instance, not the component on Camera.main.
-            Effect.CameraFollow.instace.distance = distance;
-            Effect.CameraFollow.instace.height = height;
+            CameraFollow.instace.distance = distance;
+            CameraFollow.instace.height = height;
         }
         #endregion
     }

@@ -52,7 +52,7 @@ namespace Client.GameMain
             Singleton<PlayerManager>.singleton.DeleteAll();
             Singleton<ItemManager>.singleton.DeleteAll();
             UIManager.singleton.CloseAllDlg(CloseMask.Mask_Logic);
-            Singleton<GameSceneManager>.singleton.LoadScene(Client.Scene.EnumScene.StartScene);
+            Singleton<GameSceneManager>.singleton.LoadScene(Client.Scene.EnumScene.StartScene, UnityEngine.SceneManagement.LoadSceneMode.Single);
             DlgHeadInfo.singleton.UnLoad();
             //重置相关数据
             Singleton<PlayerRole>.singleton.StopGameTimeProgress();

@@ -1,5 +1,4 @@
 using Client.Data.User;
-using Client.Plot;
 using Client.Scene;
 using Client.Tutorial;
 using Common;

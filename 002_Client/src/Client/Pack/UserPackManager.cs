@@ -1,4 +1,3 @@
-using Client.Data.Bag;
 using Common;
 using Game;
 using UnityEngine;

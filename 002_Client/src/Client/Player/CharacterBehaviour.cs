@@ -1,5 +1,4 @@
 using Common;
-using Client.Data.NetworkData;
 using UnityEngine;
 using Client.Scene;
 

@@ -2,7 +2,6 @@ using Common;
 using Client;
 using Client.StateMachine;
 using UnityEngine;
-using Client.Data.NetworkData;
 
 namespace Client.Player
 {

@@ -12,7 +12,6 @@ using Client.UI;
 using UILib;
 using Client.Item;
 using Client.UI.UICommon;
-using UMatch.Scripts;
 using Common;
 using UnityPlugin;
 using Utility.Export;

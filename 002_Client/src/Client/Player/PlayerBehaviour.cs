@@ -14,7 +14,6 @@ using Config;
 using Game;
 using Client.Data;
 using Client;
-using Client.Audio;
 using Utility.Export;
 
 

@@ -13,10 +13,7 @@ using UILib.XContainer;
 using Config;
 using Client.UI.UICommon;
 using Utility.Export;
-using Client.Audio;
 using norleTia.Audio;
-using Client.Net;
-using NetProtocol;
 using Effect;
 
 namespace Client.Player
@@ -130,7 +127,7 @@ namespace Client.Player
                     //使用记录的死亡时间，来规定再重生的时候
                     if (playerBase.HasDeadTime > 5 && !playerBase.IsRole)
                     {
-                        if (Client.UI.UICommon.DlgBase<DlgGameStart, DlgGameStartBehaviour>.singleton.CurrentLevelChoose == 3 && playerBase.DeathCount >= GameConfig.BattleConfig.MaxLife)
+                        if (Client.UI.UICommon.DlgBase<DlgGameStart, DlgGameStartBehaviour>.singleton.CurrentLevelChoose == 3 && playerBase.DeathCount >= Client.Data.GameConfig.BattleConfig.MaxLife)
                         { }
                         else
                         {

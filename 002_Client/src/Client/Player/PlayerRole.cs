@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using norrolia;
 using norleTia;
 using norleTia.Audio;
 using UnityAssetEx;
@@ -11,10 +10,8 @@ using Client.Data;
 using Client.Data.GameConfig;
 using Client.Data.User;
 using Client.GameMain;
-using Client.Plugin;
 using Client.UI;
 using Client.Scene;
-using Client.Platform;
 using Client.BattleTip;
 using norleTia.Platform;
 

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using norleTia;
-using Client.Data.Base;
 using Config;
-using Client.Data.Item;
 using Effect;
 using Client.Common;
 using Client.Scene;
@@ -279,6 +277,113 @@ namespace Client.Player
                 m_stateManager.ChangeState(EnumState.eState_Run);
             }
         }
+    }
+
+    /// <summary>
+    /// 待机: the pose held at game over, standing still.
+    /// </summary>
+    class PlayerStateIdle : PlayerStateBase
+    {
+        public PlayerStateIdle(PlayerStateManager stateManager)
+            : base(stateManager)
+        {
+
+        }
+
+        public override void OnEnter()
+        {
+            m_stateManager.Enemy.SetSpeed(0);
+            m_stateManager.Enemy.PlayAnim(EnumAnimType.eAnimType_Idle, true);
+        }
+
+        public override void OnChangeModel()
+        {
+            m_stateManager.Enemy.PlayAnim(EnumAnimType.eAnimType_Idle, true);
+        }
+    }
+
+    /// <summary>
+    /// 死亡: entered 0.2 s after PlayerBase.OnDead. The body is hidden until Reborn fades it in
+    /// again; the role's death goes on to PlayerRole, which opens the continue screen or ends
+    /// the match.
+    /// </summary>
+    class PlayerStateDead : PlayerStateBase
+    {
+        public PlayerStateDead(PlayerStateManager stateManager)
+            : base(stateManager)
+        {
+
+        }
+
+        public override void OnEnter()
+        {
+            m_stateManager.Enemy.SetSpeed(0);
+            m_stateManager.Enemy.PlayAnim(EnumAnimType.eAnimType_Dead);
+            m_stateManager.Enemy.FadeOut();
+
+            if (m_stateManager.Enemy.IsRole)
+            {
+                PlayerRole.singleton.OnDead();
+            }
+        }
+    }
+
+    /// <summary>
+    /// 冲刺: the fire skill. The player dashes FlyDistance along its facing with the widened
+    /// charge trigger, and runs again after the flight and the after-flight time.
+    /// </summary>
+    class PlayerStateAttack : PlayerStateBase
+    {
+        public PlayerStateAttack(PlayerStateManager stateManager)
+            : base(stateManager)
+        {
+
+        }
+
+        /// <summary>
+        /// Dash direction on the ground plane (y is 0); a hit target is knocked back along it.
+        /// </summary>
+        public Vector3 AttackDirection
+        {
+            get { return m_attackDirection; }
+        }
+
+        public override void OnEnter()
+        {
+            PlayerBase enemy = m_stateManager.Enemy;
+            m_fStartTime = Time.time;
+
+            Vector2 dir = enemy.GetModelDirection().normalized;
+            m_attackDirection = new Vector3(dir.x, 0, dir.y);
+            enemy.SetAttackTargetPosition(enemy.Pos + m_attackDirection * enemy.FlyDistance);
+
+            enemy.Attack(true);
+            enemy.PlayAnim(EnumAnimType.eAnimType_Attack);
+        }
+
+        public override void OnLeave()
+        {
+            m_stateManager.Enemy.Attack(false);
+            // A wall hit during the dash stops the player until the dash is over.
+            m_stateManager.Enemy.IsAllowMove = true;
+        }
+
+        public override void OnUpdate()
+        {
+            base.OnUpdate();
+            if (Time.time - m_fStartTime > m_stateManager.Enemy.FlyDuration + Singleton<ConfigManager>.singleton.GetAfterFlyDuration())
+            {
+                m_stateManager.ChangeState(EnumState.eState_Run);
+            }
+        }
+
+        public override void OnChangeModel()
+        {
+            m_stateManager.Enemy.PlayAnim(EnumAnimType.eAnimType_Attack);
+        }
+
+        private float m_fStartTime = 0;
+        private Vector3 m_attackDirection = Vector3.zero;
     }
 
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Common;
 using Client.UI.UICommon;
-using Client.UI.ListData;
 using System;
 using Client.Data;
 using Utility;

@@ -179,7 +179,7 @@ namespace Client.UI
                         Color tcolor = colorDark;
                         // On Battle maps, a player whose deaths reach MaxLife is greyed and marked
                         // dead.
-                        if (DlgGameStart.singleton.CurrentLevelChoose == (uint)MapType.Battle && player.DeathCount >= GameConfig.BattleConfig.MaxLife)
+                        if (DlgGameStart.singleton.CurrentLevelChoose == (uint)MapType.Battle && player.DeathCount >= Client.Data.GameConfig.BattleConfig.MaxLife)
                         {
                             tcolor = Color.gray;
                             DeathMark.SetVisible(true);

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Common;
 using Client.UI.UICommon;
-using Client.Game.LogicMoudle.HealthAdvice;
 using Client.GameMain;
 using Client.Data;
 using Client.Common;

@@ -7,7 +7,6 @@ using Client.UI.UICommon;
 using Common;
 using Config;
 using UnityEngine;
-using UnityUIExEnums;
 using Utility.Export;
 namespace Client.UI
 {

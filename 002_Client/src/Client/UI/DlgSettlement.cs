@@ -4,7 +4,6 @@ using Client.Data.User;
 using Client.GameMain;
 using Client.Player;
 using Client.UI.UICommon;
-using Client.UI.UIUtils;
 using Common;
 using UnityEngine;
 

@@ -5,7 +5,6 @@ using Config;
 using Common;
 using norleTia.Platform;
 using Client.GameMain;
-using UnityUIExEnums;
 
 namespace Client.UI
 {

@@ -1,4 +1,3 @@
-using AssetPipeline;
 using Client.Game;
 using Client.GameMain;
 using Client.UI.UICommon;

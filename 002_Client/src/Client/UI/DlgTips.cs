@@ -5,7 +5,6 @@ using Common;
 using Client.Data;
 using Client.Data.User;
 using Client.Common;
-using Client.Game.LogicMoudle.PlatformModule;
 
 namespace Client.UI
 {

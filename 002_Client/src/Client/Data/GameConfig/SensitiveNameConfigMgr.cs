@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Client.Common;
-using Client.Base.FileReaders;
 using Common;
 
 using System.IO;

@@ -1,0 +1,72 @@
+using System.Collections.Generic;
+using Client.Common;
+using Common;
+
+namespace Client.Tutorial
+{
+    /// <summary>
+    /// 新手引导: while IsTutorialState is set, the battle hands control to the tutorial steps
+    /// here. A change leaves the current step (OnLeave), enters the next (OnEnter), then gives
+    /// the left step its OnLaterLeave; Update runs the current step. A state without a step of
+    /// its own only becomes current.
+    /// </summary>
+    class TutorialManager : Singleton<TutorialManager>
+    {
+        private Dictionary<EnumTutorialState, TutorialBase> m_dicTutorial = new Dictionary<EnumTutorialState, TutorialBase>();
+        private EnumTutorialState m_eCurrentState = EnumTutorialState.Idle;
+
+        public TutorialManager()
+        {
+            m_dicTutorial.Add(EnumTutorialState.TutrialStep1_1, new ModeBasisTutorial());
+        }
+
+        public bool IsTutorialState { get; set; }
+
+        public bool IsCurrentTutorialState(EnumTutorialState state)
+        {
+            return m_eCurrentState == state;
+        }
+
+        public void ChangeTutorialState(EnumTutorialState state)
+        {
+            if (state == m_eCurrentState)
+            {
+                return;
+            }
+
+            TutorialBase lastTutorial = GetTutorial(m_eCurrentState);
+            if (lastTutorial != null)
+            {
+                lastTutorial.OnLeave();
+            }
+
+            m_eCurrentState = state;
+            TutorialBase tutorial = GetTutorial(m_eCurrentState);
+            if (tutorial != null)
+            {
+                tutorial.OnEnter();
+            }
+
+            if (lastTutorial != null)
+            {
+                lastTutorial.OnLaterLeave();
+            }
+        }
+
+        public void Update()
+        {
+            TutorialBase tutorial = GetTutorial(m_eCurrentState);
+            if (tutorial != null)
+            {
+                tutorial.Update();
+            }
+        }
+
+        private TutorialBase GetTutorial(EnumTutorialState state)
+        {
+            TutorialBase tutorial = null;
+            m_dicTutorial.TryGetValue(state, out tutorial);
+            return tutorial;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Client.UI
+{
+    /// <summary>
+    /// Outcome of a store prize draw.
+    /// </summary>
+    enum PrizeDrawResult
+    {
+        Success,
+    }
+}

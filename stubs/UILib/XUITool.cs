@@ -1,0 +1,125 @@
+// Stand-in for the maker's UI library (an NGUI-based widget library): the tool component on the
+// UI root (found by GetComponent("XUITool")), which holds the UI camera, the current touch that
+// the widgets' host events set, the tooltip, and begins position/scale tweens.
+using UnityEngine;
+using Client.UI.UICommon;
+using UILib.XContainer;
+using UILib.XUIExt;
+
+namespace UILib
+{
+    public class XUITool : MonoBehaviour, IXUITool
+    {
+        public IMouseOrTouch CurrentTouch
+        {
+            get { return s_currentTouch; }
+        }
+
+        /// <summary>
+        /// Every touch the host delivers is the left mouse button.
+        /// </summary>
+        public int CurrentTouchID
+        {
+            get { return -1; }
+        }
+
+        public bool IsAnyTouchInUI
+        {
+            get { return s_currentTouch != null; }
+        }
+
+        /// <summary>
+        /// The camera under the UI root, made when first asked for. Nothing is drawn here, so it
+        /// stays disabled and Camera.main never takes it.
+        /// </summary>
+        public Camera UICamera
+        {
+            get
+            {
+                if (null == m_camera)
+                {
+                    GameObject go = new GameObject("Camera");
+                    go.transform.parent = transform;
+                    m_camera = go.AddComponent<Camera>();
+                    m_camera.enabled = false;
+                }
+                return m_camera;
+            }
+        }
+
+        public string Tooltip
+        {
+            get { return m_strTooltip; }
+        }
+
+        public void ShowTooltip(string strText, bool bShow)
+        {
+            m_strTooltip = bShow ? strText : null;
+        }
+
+        public void BeginTweenPosition(GameObject go, float duration, Vector3 pos)
+        {
+            XUITweenTo.Begin<XUITweenPosition>(go, duration, pos);
+        }
+
+        public void BeginTweenScale(GameObject go, float duration, Vector3 scale)
+        {
+            XUITweenTo.Begin<XUITweenScaleTo>(go, duration, scale);
+        }
+
+        /// <summary>
+        /// A press starts a touch at the pressed widget's screen point.
+        /// </summary>
+        internal static void BeginTouch(Vector3 worldPos)
+        {
+            Vector2 pos = Vector2.zero;
+            if (s_tool != null)
+            {
+                Vector3 screen = s_tool.UICamera.WorldToScreenPoint(worldPos);
+                pos = new Vector2(screen.x, screen.y);
+            }
+            s_currentTouch = new XUITouch(pos);
+        }
+
+        internal static void DragTouch(Vector2 delta)
+        {
+            if (null == s_currentTouch)
+            {
+                s_currentTouch = new XUITouch(Vector2.zero);
+            }
+            s_currentTouch.Pos += delta;
+            s_currentTouch.TotalDelta += delta;
+        }
+
+        internal static void EndTouch()
+        {
+            s_currentTouch = null;
+        }
+
+        private void Awake()
+        {
+            s_tool = this;
+        }
+
+        private static XUITool s_tool = null;
+        private static XUITouch s_currentTouch = null;
+        private Camera m_camera = null;
+        private string m_strTooltip = null;
+    }
+}
+
+namespace UILib.XContainer
+{
+    public class XUITouch : IMouseOrTouch
+    {
+        public XUITouch(Vector2 pos)
+        {
+            Pos = pos;
+            TotalDelta = Vector2.zero;
+        }
+
+        public Vector2 Pos { get; set; }
+        public Vector2 TotalDelta { get; set; }
+    }
+}
+
