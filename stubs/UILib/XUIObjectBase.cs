@@ -131,10 +131,19 @@ namespace UILib.XUIExt
             get { return m_bEnable && gameObject.activeInHierarchy; }
         }
 
+        /// <summary>
+        /// One line of the state that differs from a blank widget.
+        /// </summary>
         public string Describe()
         {
-            return string.Format("text=\"{0}\" sprite={1} value={2} checked={3} visible={4} enabled={5} rows={6}",
-                m_strText, m_strSprite, m_fValue, m_bChecked, IsVisible(), m_bEnable, m_listRows.Count);
+            string str = IsVisible() ? "" : "hidden ";
+            if (m_strText != "") str += "text=\"" + m_strText + "\" ";
+            if (m_strSprite != "") str += "sprite=" + m_strSprite + " ";
+            if (m_fValue != 0f) str += "value=" + m_fValue.ToString(System.Globalization.CultureInfo.InvariantCulture) + " ";
+            if (m_bChecked) str += "checked ";
+            if (!m_bEnable) str += "disabled ";
+            if (m_listRows.Count > 0) str += "rows=" + m_listRows.Count + " ";
+            return str.TrimEnd();
         }
         #endregion
 

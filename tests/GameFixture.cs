@@ -1,0 +1,41 @@
+using System;
+using System.IO;
+using System.Text;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// The game is started once per test process, through the host's own start, with its saved data
+/// in a temporary folder; every test class joins the "Game" collection.
+/// </summary>
+public class GameFixture
+{
+	public static readonly string DataPath = Path.Combine(Path.GetTempPath(), "arena-tests-" + Guid.NewGuid().ToString("N"));
+
+	public GameFixture()
+	{
+		if (!GameHost.Started)
+		{
+			GameHost.Start(DataPath);
+		}
+	}
+
+	/// <summary>
+	/// Runs typed events as the host reads them from stdin; returns what they printed.
+	/// </summary>
+	public static string Run(params string[] lines)
+	{
+		StringBuilder sb = new StringBuilder();
+		foreach (string line in lines)
+		{
+			sb.Append(GameHost.Execute(line));
+		}
+		return sb.ToString();
+	}
+}
+
+[CollectionDefinition("Game")]
+public class GameCollection : ICollectionFixture<GameFixture>
+{
+}
