@@ -40,6 +40,13 @@ public static class GameHost
 			Engine.Language = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), language);
 		}
 
+		// What the effect prefabs carry besides their particles.
+		Engine.PrefabScripts.Add(new KeyValuePair<string, Type>("Effects_new/", typeof(ParticlesScaler)));
+		// The project's layer collision matrix: a protected fighter passes through the others.
+		int player = LayerMask.NameToLayer("Player"), protectedPlayer = LayerMask.NameToLayer("ProtectedPlayer");
+		Physics.IgnoreLayerCollision(player, protectedPlayer);
+		Physics.IgnoreLayerCollision(protectedPlayer, protectedPlayer);
+
 		// The scene root is built inactive and its inspector fields set, then activated, as a
 		// scene load does.
 		GameObject root = new GameObject("GameRoot");

@@ -39,7 +39,8 @@ namespace UILib.XUIExt
         IXUIProgress, IXUIScrollBar, IXUIInput, IXUICheckBox, IXUIPicture, IXUIGroup
     {
         /// <summary>
-        /// A widget object carrying the two tween helpers: [0] scale, [1] colour.
+        /// A widget object carrying the two tween helpers: [0] scale, [1] colour, and the
+        /// Animation that animated widgets carry (blank art: any clip plays).
         /// </summary>
         public static XUIWidget Create(string name, Transform parent)
         {
@@ -55,6 +56,7 @@ namespace UILib.XUIExt
             XUIWidget widget = go.AddComponent<XUIWidget>();
             go.AddComponent<XUITweenScale>();
             go.AddComponent<XUITweenColor>();
+            go.AddComponent<Animation>();
             return widget;
         }
 
@@ -75,7 +77,7 @@ namespace UILib.XUIExt
             }
             if (bPressed)
             {
-                XUITool.BeginTouch(transform.position);
+                XUITool.BeginTouch(this, transform.position);
             }
             ButtonPressEventHandler handler = bPressed ? m_pressDownHandler : m_pressUpHandler;
             if (handler != null)
@@ -84,7 +86,7 @@ namespace UILib.XUIExt
             }
             if (!bPressed)
             {
-                XUITool.EndTouch();
+                XUITool.EndTouch(this);
             }
         }
 
@@ -142,7 +144,7 @@ namespace UILib.XUIExt
             if (m_fValue != 0f) str += "value=" + m_fValue.ToString(System.Globalization.CultureInfo.InvariantCulture) + " ";
             if (m_bChecked) str += "checked ";
             if (!m_bEnable) str += "disabled ";
-            if (m_listRows.Count > 0) str += "rows=" + m_listRows.Count + " ";
+            if (Count > 0) str += "rows=" + Count + " ";
             return str.TrimEnd();
         }
         #endregion
@@ -240,14 +242,36 @@ namespace UILib.XUIExt
         #endregion
 
         #region list
+        /// <summary>
+        /// The prefab rows a list was laid out with, for lists that code reads by count or index
+        /// (the start screen's levels, the score boards). They are made on that first read; a list
+        /// that code first fills with AddListItem was laid out empty, as the store's grid was.
+        /// </summary>
+        public int PrefabRows
+        {
+            set { m_nPrefabRows = value; }
+        }
+
+        private List<XUIWidget> Rows
+        {
+            get
+            {
+                for (; m_nPrefabRows > 0; m_nPrefabRows--)
+                {
+                    NewRow();
+                }
+                return m_listRows;
+            }
+        }
+
         public int Count
         {
-            get { return m_listRows.Count; }
+            get { return Rows.Count; }
         }
 
         public IXUIListItem GetItemByIndex(int nIndex)
         {
-            if (nIndex < 0 || nIndex >= m_listRows.Count)
+            if (nIndex < 0 || nIndex >= Rows.Count)
             {
                 return null;
             }
@@ -255,6 +279,12 @@ namespace UILib.XUIExt
         }
 
         public IXUIListItem AddListItem()
+        {
+            m_nPrefabRows = 0;
+            return NewRow();
+        }
+
+        private XUIWidget NewRow()
         {
             XUIWidget row = Create("Item", transform);
             row.m_list = this;
@@ -278,6 +308,7 @@ namespace UILib.XUIExt
                 Object.Destroy(row.gameObject);
             }
             m_listRows.Clear();
+            m_nPrefabRows = 0;
             m_nSelectedIndex = -1;
         }
 
@@ -295,7 +326,7 @@ namespace UILib.XUIExt
 
         public void SetSelectedItemById(uint unId)
         {
-            m_nSelectedIndex = m_listRows.FindIndex(row => row.m_unId == unId);
+            m_nSelectedIndex = Rows.FindIndex(row => row.m_unId == unId);
         }
 
         public void SetSelectedIndex(int nIndex)
@@ -383,6 +414,7 @@ namespace UILib.XUIExt
         private CheckBoxOnCheckEventHandler m_checkHandler = null;
 
         private List<XUIWidget> m_listRows = new List<XUIWidget>();
+        private int m_nPrefabRows = 0;
         private int m_nSelectedIndex = -1;
         private ListSelectEventHandler m_listSelectHandler = null;
 

@@ -68,9 +68,10 @@ namespace UILib
         }
 
         /// <summary>
-        /// A press starts a touch at the pressed widget's screen point.
+        /// A press starts a touch at the pressed widget's screen point; its finger stays on the
+        /// screen (Input's touches) until that widget is released.
         /// </summary>
-        internal static void BeginTouch(Vector3 worldPos)
+        internal static void BeginTouch(XUIObjectBase widget, Vector3 worldPos)
         {
             Vector2 pos = Vector2.zero;
             if (s_tool != null)
@@ -79,6 +80,13 @@ namespace UILib
                 pos = new Vector2(screen.x, screen.y);
             }
             s_currentTouch = new XUITouch(pos);
+            s_currentFinger = 0;
+            while (s_fingers.ContainsValue(s_currentFinger))
+            {
+                s_currentFinger++;
+            }
+            s_fingers[widget] = s_currentFinger;
+            Engine.SetTouch(s_currentFinger, pos, true);
         }
 
         internal static void DragTouch(Vector2 delta)
@@ -89,11 +97,22 @@ namespace UILib
             }
             s_currentTouch.Pos += delta;
             s_currentTouch.TotalDelta += delta;
+            if (s_currentFinger >= 0)
+            {
+                Engine.SetTouch(s_currentFinger, s_currentTouch.Pos, true);
+            }
         }
 
-        internal static void EndTouch()
+        internal static void EndTouch(XUIObjectBase widget)
         {
+            int finger;
+            if (s_fingers.TryGetValue(widget, out finger))
+            {
+                Engine.SetTouch(finger, Vector2.zero, false);
+                s_fingers.Remove(widget);
+            }
             s_currentTouch = null;
+            s_currentFinger = -1;
         }
 
         private void Awake()
@@ -103,6 +122,8 @@ namespace UILib
 
         private static XUITool s_tool = null;
         private static XUITouch s_currentTouch = null;
+        private static int s_currentFinger = -1;
+        private static readonly System.Collections.Generic.Dictionary<XUIObjectBase, int> s_fingers = new System.Collections.Generic.Dictionary<XUIObjectBase, int>();
         private Camera m_camera = null;
         private string m_strTooltip = null;
     }

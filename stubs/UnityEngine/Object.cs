@@ -141,8 +141,13 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
+		// The object's own components are found even while it is inactive (a pooled effect is
+		// scaled before it is shown again); its children only when active.
 		public T GetComponentInChildren<T>()
 		{
+			T own = GetComponent<T>();
+			if (own != null)
+				return own;
 			List<T> list = new List<T>();
 			Collect(this, false, list, true);
 			return list.Count > 0 ? list[0] : default(T);

@@ -1,7 +1,7 @@
 // Stands for the Unity engine (UnityEngine.dll): colliders, rigidbodies and a small physics step. Each fixed
 // step, enabled box colliders of active objects that begin or end overlapping (world-space, axis-aligned
-// boxes) send OnTriggerEnter/Exit or OnCollisionEnter to both sides; raycasts hit the level's flat floor
-// at y = 0.
+// boxes) send OnTriggerEnter/Exit or OnCollisionEnter to both sides, under Unity's rules (rigidbodies, the
+// layer collision matrix); raycasts hit the level's flat floor at y = 0.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -72,19 +72,39 @@ namespace UnityEngine
 	{
 		private static BoxCollider s_ground;
 		private static readonly Dictionary<long, Collider[]> s_contacts = new Dictionary<long, Collider[]>();
+		private static readonly HashSet<int> s_ignoredLayers = new HashSet<int>();
 
-		// Only the floor (layer 0, at y = 0) is there to hit.
+		// The project's layer collision matrix: pairs of layers whose colliders never meet.
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+		{
+			int key = System.Math.Min(layer1, layer2) * 32 + System.Math.Max(layer1, layer2);
+			if (ignore)
+				s_ignoredLayers.Add(key);
+			else
+				s_ignoredLayers.Remove(key);
+		}
+
+		private static bool Ignored(int layer1, int layer2)
+		{
+			return s_ignoredLayers.Contains(System.Math.Min(layer1, layer2) * 32 + System.Math.Max(layer1, layer2));
+		}
+
+		// Only a level's floor (at y = 0, on the "ItemArea" layer, where items may lie) is there to hit;
+		// the start scene (build index 0) has none.
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
 		{
 			hitInfo = new RaycastHit();
 			Vector3 dir = direction.normalized;
-			if (dir.y >= 0f || origin.y < 0f)
+			if (SceneManagement.SceneManager.s_loadedIndex == 0 || dir.y >= 0f || origin.y < 0f)
 				return false;
 			float distance = origin.y / -dir.y;
 			if (distance > maxDistance)
 				return false;
 			if (s_ground == null)
+			{
 				s_ground = (BoxCollider)new GameObject("Ground", true).Attach(typeof(BoxCollider));
+				s_ground.gameObject.layer = LayerMask.NameToLayer("ItemArea");
+			}
 			hitInfo.point = origin + dir * distance;
 			hitInfo.normal = Vector3.up;
 			hitInfo.distance = distance;
@@ -110,6 +130,7 @@ namespace UnityEngine
 			int n = boxes.Count;
 			Vector3[] min = new Vector3[n], max = new Vector3[n];
 			Object[] body = new Object[n];
+			Rigidbody[] rbs = new Rigidbody[n];
 			for (int i = 0; i < n; i++)
 			{
 				Transform t = boxes[i].transform;
@@ -118,7 +139,7 @@ namespace UnityEngine
 				half = new Vector3(System.Math.Abs(half.x), System.Math.Abs(half.y), System.Math.Abs(half.z));
 				min[i] = center - half;
 				max[i] = center + half;
-				Rigidbody rb = boxes[i].attachedRigidbody;
+				Rigidbody rb = rbs[i] = boxes[i].attachedRigidbody;
 				body[i] = rb != null ? (Object)rb : boxes[i].gameObject;
 			}
 
@@ -128,7 +149,13 @@ namespace UnityEngine
 			{
 				for (int j = i + 1; j < n; j++)
 				{
+					// As in Unity: no events between two static colliders, collisions (not triggers)
+					// need a non-kinematic body on one side, and the layer matrix is honoured.
+					bool trigger = boxes[i].isTrigger || boxes[j].isTrigger;
 					if (ReferenceEquals(body[i], body[j]) ||
+						(rbs[i] == null && rbs[j] == null) ||
+						(!trigger && (rbs[i] == null || rbs[i].isKinematic) && (rbs[j] == null || rbs[j].isKinematic)) ||
+						Ignored(boxes[i].gameObject.layer, boxes[j].gameObject.layer) ||
 						min[i].x >= max[j].x || min[j].x >= max[i].x ||
 						min[i].y >= max[j].y || min[j].y >= max[i].y ||
 						min[i].z >= max[j].z || min[j].z >= max[i].z)

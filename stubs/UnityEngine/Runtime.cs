@@ -114,8 +114,10 @@ namespace UnityEngine
 		public static RuntimePlatform Platform = RuntimePlatform.Android;
 		public static SystemLanguage Language = SystemLanguage.English;
 		public static bool IsEditor = false;
+		// The game's own scripts its prefabs carry, by Resources path prefix (the art is not shipped).
+		public static readonly List<KeyValuePair<string, Type>> PrefabScripts = new List<KeyValuePair<string, Type>>();
 		public static float FrameTime = 1f / 30f;
-		public static bool QuitRequested { get; internal set; }
+		public static bool QuitRequested { get; set; }
 
 		internal static readonly List<GameObject> s_objects = new List<GameObject>();
 		internal static readonly List<Component> s_components = new List<Component>();

@@ -10,6 +10,9 @@ namespace UnityEngine.SceneManagement
 		private static int s_loadingIndex;
 		private static LoadSceneMode s_loadingMode;
 
+		// The build index of the scene that was loaded last; the start scene (0) is the one running first.
+		internal static int s_loadedIndex;
+
 		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode)
 		{
 			s_loading = new AsyncOperation();
@@ -34,6 +37,7 @@ namespace UnityEngine.SceneManagement
 				Engine.UnloadScene();
 			op.progress = 1f;
 			op.isDone = true;
+			s_loadedIndex = s_loadingIndex;
 			Engine.LevelLoaded(s_loadingIndex);
 		}
 	}

@@ -72,8 +72,15 @@ namespace UnityEngine
 
 		internal static void SetTouch(int fingerId, Vector2 position, bool down)
 		{
-			s_touches.RemoveAll(t => t.fingerId == fingerId);
-			if (down)
+			int i = s_touches.FindIndex(t => t.fingerId == fingerId);
+			if (!down)
+			{
+				if (i >= 0)
+					s_touches.RemoveAt(i);
+			}
+			else if (i >= 0)
+				s_touches[i] = new Touch { fingerId = fingerId, position = position };
+			else
 				s_touches.Add(new Touch { fingerId = fingerId, position = position });
 		}
 
@@ -207,6 +214,7 @@ namespace UnityEngine
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void SetInt(string key, int value) { Values[key] = value; Save(); }
 		public static void SetString(string key, string value) { Values[key] = value; Save(); }
+		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
 
 		public static void Save()
 		{
@@ -240,6 +248,9 @@ namespace UnityEngine
 				go.Attach(typeof(MeshRenderer));
 				go.Attach(typeof(CharacterController));
 				go.Attach(typeof(NavMeshAgent));
+				foreach (KeyValuePair<string, Type> script in Engine.PrefabScripts)
+					if (path.StartsWith(script.Key))
+						go.Attach(script.Value);
 				s_loaded[path] = go;
 			}
 			return go;

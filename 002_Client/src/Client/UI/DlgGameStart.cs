@@ -461,7 +461,7 @@ namespace Client.UI
 
         private bool OnButton_RandomNameClick(IXUIObject uiObject)
         {
-            uiBehaviour.m_Label_UserName.SetText(NameConfigMgr.singleton.GetRandomName());
+            uiBehaviour.m_Input_Name.SetText(NameConfigMgr.singleton.GetRandomName());
             m_RenameButtonClickCount++;
             // After five random-name clicks, and only if an ad is ready and the rename video may
             // be shown, a reward video plays with no success callback; the click count resets only
@@ -642,7 +642,7 @@ namespace Client.UI
         private bool StartPlayGame()
         {
             AudioManager.singleton.Play("but_play");
-            string playerName = uiBehaviour.m_Label_UserName.GetText();
+            string playerName = uiBehaviour.m_Input_Name.GetText();
             // An empty name or the "NickName" placeholder is replaced with a random name, which is
             // shown in the input but not stored in BaseData.name.
             if (string.IsNullOrEmpty(playerName) || "NickName".Equals(playerName))

@@ -1,6 +1,7 @@
 using Client.Data;
 using Client.GameMain;
 using Client.Player;
+using Client.Scene;
 using Client.UI.UICommon;
 using Common;
 using norleTia.Audio;
@@ -80,9 +81,11 @@ namespace Client.UI
                 name = "It\'s me";
             }
 
-            // The name is set before the state change, so the battle state already sees it when it
-            // starts.
+            // The name is set and saved before the state change: leaving the main state hands the
+            // role the saved name. The battle state waits for its scene to load.
             Singleton<PlayerRole>.singleton.Name = name;
+            Singleton<LoginManager>.singleton.SetPlayerName(name);
+            Singleton<GameSceneManager>.singleton.LoadScene(EnumScene.BattleLevel1, UnityEngine.SceneManagement.LoadSceneMode.Single);
             GameStateMachine.GetInstance().ChangeState(EnumStateType.GameStateBattle);
             Singleton<PluginToolWrapper>.singleton.LogBehaviour(4);
             return true;

@@ -17,7 +17,7 @@ namespace Client.Data.User
         {
             // When no nickname is stored a new random name is returned on every read, and nothing
             // is saved until the setter runs.
-            get { return PlayerPrefs.GetString("NickName", Singleton<NameConfigMgr>.singleton.GetRandomName()); }
+            get { return PlayerPrefs.HasKey("NickName") ? PlayerPrefs.GetString("NickName") : Singleton<NameConfigMgr>.singleton.GetRandomName(); }
             set { PlayerPrefs.SetString("NickName", value); }
         }
         public bool isTutorialFinish
