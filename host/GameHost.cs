@@ -1,6 +1,6 @@
-// The start: does the part Unity does when it loads the start scene (the scene root with
-// GameBehaviour and its children, the UI root, the plugin root, the main camera, the on-screen
-// log), runs the frames, and delivers typed input events.
+// The start: does the part Unity does when it loads the start scene (the project's settings, the
+// scene root with GameBehaviour and its children, the UI root, the plugin root, the main camera,
+// the on-screen log), runs the frames, and delivers typed input events.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -409,9 +409,12 @@ public class BattleTests
 			Assert.Equal(0, total % basic);
 			string rankValue = settlement.m_Label_RankValue.GetText();
 
-			// Gain saves the coins, the kills and the bests, then the results board lists the role.
+			// A video watched doubles the total; Gain saves the coins, the kills and the bests,
+			// then the results board lists the role.
+			Run("click DlgSettlement.m_Button_AD", "wait 5");
+			Assert.Equal((2 * total).ToString(), settlement.m_Label_TotalCoin.GetText());
 			screen = Run("click DlgSettlement.m_Button_Gain", "wait 1", "screen");
-			Assert.Equal(match.Coin + total, PlayerPrefs.GetInt("Coin"));
+			Assert.Equal(match.Coin + 2 * total, PlayerPrefs.GetInt("Coin"));
 			Assert.Equal(match.KillTotal + kill, PlayerPrefs.GetInt("killtotal"));
 			Assert.True(PlayerPrefs.GetInt("TopScore") >= (int)PlayerRole.singleton.Point);
 			Assert.Contains("== DlgGameEnd", screen);

@@ -5,6 +5,10 @@ using Client.UI;
 using norleTia.Platform;
 using Client.Player;
 using Common;
+using Client.Scene;
+using Client.GameMain;
+using Client.BattleTip;
+using Client.Data.User;
 
 namespace Client.Tutorial
 {
@@ -80,6 +84,109 @@ namespace Client.Tutorial
             // Logs the pass event, then shows the rules tip.
             Singleton<PluginToolWrapper>.singleton.ToggleUMEvent("t_tips_pass");
             DlgRuleTip.singleton.SetVisible(true);
+        }
+    }
+
+    /// <summary>
+    /// 待机: the mode card is gone; the coins step follows on the next frame.
+    /// </summary>
+    class IdleTutorial : TutorialBase
+    {
+        public override void Update()
+        {
+            base.Update();
+            Singleton<TutorialManager>.singleton.ChangeTutorialState(EnumTutorialState.EnumTutoralWithCoins);
+        }
+    }
+
+    /// <summary>
+    /// A step that shows its guide text at the top of DlgTutorial while it lasts.
+    /// </summary>
+    class GuideTutorial : TutorialBase
+    {
+        private int m_nGuideId;
+
+        public GuideTutorial(int guideId)
+        {
+            m_nGuideId = guideId;
+        }
+
+        public override void OnEnter()
+        {
+            base.OnEnter();
+            DlgTutorial.singleton.RefreshTopGuidContent(LanguageManager.singleton.GetLabelById(m_nGuideId));
+        }
+
+        public override void OnLeave()
+        {
+            base.OnLeave();
+            DlgTutorial.singleton.CloseTopGuidContent();
+        }
+    }
+
+    /// <summary>
+    /// 吃豆子: the role enters the arena. GameStateBattle.Enter skipped the player setup for the
+    /// tutorial, and its SceneLoadedEvent was registered after the battle scene had loaded, so both
+    /// run here (items, match timer, battle HUD). Item updates stay paused, so the scene's coins do
+    /// not refill; taking the last one moves on (ItemManager).
+    /// </summary>
+    class CoinsTutorial : GuideTutorial
+    {
+        public CoinsTutorial() : base(61)
+        {
+        }
+
+        public override void OnEnter()
+        {
+            Singleton<PlayerManager>.singleton.Init();
+            Singleton<PlayerRole>.singleton.Born(Random.Range(1, 4));
+            Singleton<BattleTipInfoManager>.singleton.SendMessageCount = 0;
+            Singleton<GameSceneManager>.singleton.OnLevelWasLoaded(Singleton<GameSceneManager>.singleton.SceneIndex);
+            base.OnEnter();
+        }
+    }
+
+    /// <summary>
+    /// 打怪: AI fighters come again; the role's first kill readies the battle.
+    /// </summary>
+    class MonsterTutorial : GuideTutorial
+    {
+        public MonsterTutorial() : base(62)
+        {
+        }
+
+        public override void OnEnter()
+        {
+            base.OnEnter();
+            Singleton<PlayerManager>.singleton.IsAllowUpdateAI = true;
+        }
+
+        public override void Update()
+        {
+            base.Update();
+            if (Singleton<PlayerRole>.singleton.KillCount > 0)
+            {
+                DlgTutorial.singleton.StartTutorialBattle();
+            }
+        }
+    }
+
+    /// <summary>
+    /// 战斗准备: items come again and the tutorial is over for good; the match goes on as any
+    /// other, and DlgTutorial closes 3 s later.
+    /// </summary>
+    class BattleReadyTutorial : GuideTutorial
+    {
+        public BattleReadyTutorial() : base(63)
+        {
+        }
+
+        public override void OnEnter()
+        {
+            base.OnEnter();
+            Singleton<ItemManager>.singleton.IsAllowUpdateItem = true;
+            Singleton<UserDataCenter>.singleton.BaseData.isTutorialFinish = true;
+            Singleton<TutorialManager>.singleton.IsTutorialState = false;
         }
     }
 }

@@ -6,9 +6,9 @@ namespace Client.Tutorial
 {
     /// <summary>
     /// 新手引导: while IsTutorialState is set, the battle hands control to the tutorial steps
-    /// here. A change leaves the current step (OnLeave), enters the next (OnEnter), then gives
-    /// the left step its OnLaterLeave; Update runs the current step. A state without a step of
-    /// its own only becomes current.
+    /// here: mode card, idle, coins, monster, battle ready. A change leaves the current step
+    /// (OnLeave), enters the next (OnEnter), then gives the left step its OnLaterLeave; Update runs
+    /// the current step while the tutorial is on.
     /// </summary>
     class TutorialManager : Singleton<TutorialManager>
     {
@@ -18,6 +18,10 @@ namespace Client.Tutorial
         public TutorialManager()
         {
             m_dicTutorial.Add(EnumTutorialState.TutrialStep1_1, new ModeBasisTutorial());
+            m_dicTutorial.Add(EnumTutorialState.Idle, new IdleTutorial());
+            m_dicTutorial.Add(EnumTutorialState.EnumTutoralWithCoins, new CoinsTutorial());
+            m_dicTutorial.Add(EnumTutorialState.EnumTutoralWithMonster, new MonsterTutorial());
+            m_dicTutorial.Add(EnumTutorialState.BATTLE_READY, new BattleReadyTutorial());
         }
 
         public bool IsTutorialState { get; set; }
@@ -55,6 +59,11 @@ namespace Client.Tutorial
 
         public void Update()
         {
+            if (!IsTutorialState)
+            {
+                return;
+            }
+
             TutorialBase tutorial = GetTutorial(m_eCurrentState);
             if (tutorial != null)
             {

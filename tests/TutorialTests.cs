@@ -1,0 +1,126 @@
+using System.Linq;
+using Client.Common;
+using Client.Data.User;
+using Client.GameMain;
+using Client.Item;
+using Client.Player;
+using Client.Tutorial;
+using Client.UI;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The first play: the tutorial dialog on the loaded level, its steps one after the other, the
+/// match it turns into, and the next play that goes straight to battle.
+/// </summary>
+[Collection("Game")]
+public class TutorialTests
+{
+	private static string Run(params string[] lines)
+	{
+		return GameFixture.Run(lines);
+	}
+
+	private static bool InBattle
+	{
+		get { return GameStateMachine.GetInstance().IsCurrentStateEquals(EnumStateType.GameStateBattle); }
+	}
+
+	private static void Step(EnumTutorialState state)
+	{
+		Assert.True(TutorialManager.singleton.IsCurrentTutorialState(state), state.ToString());
+	}
+
+	[Fact]
+	public void FirstPlayRunsTheTutorialIntoAMatchAndTheNextPlaySkipsIt()
+	{
+		string finished = PlayerPrefs.GetString("isTutorialFinish");
+		string firstFight = PlayerPrefs.GetString("FirstFight");
+		int killTotal = PlayerPrefs.GetInt("killtotal");
+		int coin = PlayerPrefs.GetInt("Coin");
+		PlayerPrefs.SetString("isTutorialFinish", "");
+		PlayerPrefs.SetString("FirstFight", "");
+		try
+		{
+			// The level loads under the loading bar, then the tutorial dialog stands in for the HUD.
+			string screen = Run("click DlgGameStart.m_Button_StartPlay", "wait 3", "screen");
+			Assert.Contains("m_Label_continue: text=\"Tap to continue\"", screen);
+			Assert.DoesNotContain("== DlgBattleInfo", screen);
+			Assert.False(InBattle);
+
+			// Its tap enters the battle state, which hands over to the mode card; items and AI wait.
+			Run("click DlgTutorial.m_Button_StartTutorial");
+			Assert.True(InBattle);
+			Step(EnumTutorialState.TutrialStep1_1);
+			Assert.False(ItemManager.singleton.IsAllowUpdateItem || PlayerManager.singleton.IsAllowUpdateAI);
+			Assert.False(DlgBattleInfo.singleton.IsVisible());
+
+			// A tap: idle, then the coins: the role, the HUD, the rule wheel and the level's coins.
+			screen = Run("tap", "wait 0.5", "screen");
+			Step(EnumTutorialState.EnumTutoralWithCoins);
+			Assert.Contains("m_Label_GuideContent: text=\"Eat candies to grow\"", screen);
+			foreach (string dlg in new string[] { "DlgBattleInfo", "DlgControl", "DlgJoyStick", "DlgHeadInfo", "DlgMiniMap", "DlgRuleTip" })
+			{
+				Assert.Contains("== " + dlg + "\n", screen);
+			}
+			PlayerBase role = PlayerRole.singleton.PlayerBase;
+			Assert.Equal(30, ItemManager.singleton.CoinItems.Count);
+
+			// The coins do not come back; the last one brings the monsters.
+			foreach (Item item in ItemManager.singleton.CoinItems.Values.ToList())
+			{
+				Step(EnumTutorialState.EnumTutoralWithCoins);
+				role.SetPosition(item.Behaviour.TransCached.position);
+				Run("wait 0.1");
+			}
+			Assert.Empty(ItemManager.singleton.CoinItems);
+			Step(EnumTutorialState.EnumTutoralWithMonster);
+			Assert.Contains("m_Label_GuideContent: text=\"Dash into the signs you beat\"", Run("screen"));
+			Assert.True(PlayerManager.singleton.IsAllowUpdateAI);
+			Assert.False(ItemManager.singleton.IsAllowUpdateItem);
+
+			// The first kill readies the battle: the tutorial is over and saved as such.
+			PlayerManager.singleton.IsAllowAIProtect = false;
+			PlayerBase monster = PlayerManager.singleton.CreatePlayerAI(role.TypeId % 3 + 1, 0);
+			monster.SetPosition(role.Pos);
+			screen = Run("wait 0.2", "screen");
+			Assert.True(monster.IsDead);
+			Step(EnumTutorialState.BATTLE_READY);
+			Assert.Contains("m_Label_GuideContent: text=\"Avoid the signs that beat you\"", screen);
+			Assert.False(TutorialManager.singleton.IsTutorialState);
+			Assert.True(UserDataCenter.singleton.BaseData.isTutorialFinish);
+
+			// Three seconds on the guide closes and the match goes on: coins come back.
+			Run("wait 3");
+			Assert.False(DlgTutorial.singleton.IsVisible());
+			Assert.True(InBattle && !role.IsDead);
+			Assert.NotEmpty(ItemManager.singleton.CoinItems);
+			Run("key Escape", "click DlgQuit.m_Button_Yes", "wait 1");
+			Assert.True(DlgGameStart.singleton.IsVisible());
+
+			// The next play goes straight to battle.
+			screen = Run("click DlgGameStart.m_Button_StartPlay", "wait 3", "screen");
+			Assert.True(InBattle);
+			Assert.Contains("== DlgBattleInfo", screen);
+			Assert.DoesNotContain("== DlgTutorial", screen);
+			Step(EnumTutorialState.BATTLE_READY);
+		}
+		finally
+		{
+			if (InBattle)
+			{
+				PlayerPrefs.SetString("isTutorialFinish", "true");
+				Run("key Escape", "click DlgQuit.m_Button_Yes", "wait 1");
+			}
+			TutorialManager.singleton.IsTutorialState = false;
+			ItemManager.singleton.IsAllowUpdateItem = true;
+			PlayerManager.singleton.IsAllowUpdateAI = true;
+			PlayerManager.singleton.IsAllowAIProtect = true;
+			PlayerPrefs.SetString("isTutorialFinish", finished);
+			PlayerPrefs.SetString("FirstFight", firstFight);
+			PlayerPrefs.SetInt("killtotal", killTotal);
+			PlayerPrefs.SetInt("Coin", coin);
+		}
+		Assert.True(DlgGameStart.singleton.IsVisible());
+	}
+}
