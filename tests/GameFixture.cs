@@ -17,6 +17,8 @@ public class GameFixture
 	{
 		if (!GameHost.Started)
 		{
+			// A fixed seed makes every run of the tests play the same matches.
+			UnityEngine.Random.InitState(7);
 			GameHost.Start(DataPath);
 		}
 	}

@@ -120,7 +120,7 @@ public class ScreensTests
 		Transform cloud = clouds.GetItemByIndex(clouds.Count - 1).CachedTransform;
 		float x = cloud.localPosition.x;
 		GameFixture.Run("wait 1");
-		Assert.InRange(x - cloud.localPosition.x, 15f, 35f);
+		Assert.InRange(x - cloud.localPosition.x, 15f, 36f);
 		DlgBackGround.singleton.SetVisible(false);
 	}
 

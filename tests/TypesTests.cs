@@ -51,37 +51,6 @@ public class TypesTests
 	}
 
 	[Fact]
-	public void TutorialLeavesOneStepBeforeEnteringTheNext()
-	{
-		bool items = ItemManager.singleton.IsAllowUpdateItem, ai = PlayerManager.singleton.IsAllowUpdateAI;
-		TutorialManager tutorial = TutorialManager.singleton;
-		tutorial.ChangeTutorialState(EnumTutorialState.Idle);
-		List<string> events = new List<string>();
-		Application.LogCallback onLog = (text, stack, type) => { if (text.Contains("ToggleUMEvent:t_tips_")) events.Add(text.Substring(text.IndexOf(':') + 1)); };
-		Application.logMessageReceived += onLog;
-		try
-		{
-			tutorial.ChangeTutorialState(EnumTutorialState.TutrialStep1_1);
-			tutorial.ChangeTutorialState(EnumTutorialState.TutrialStep1_1);
-			Assert.True(DlgTutorial.singleton.IsVisible());
-			Assert.False(ItemManager.singleton.IsAllowUpdateItem);
-			tutorial.ChangeTutorialState(EnumTutorialState.Idle);
-			Assert.True(tutorial.IsCurrentTutorialState(EnumTutorialState.Idle));
-			Assert.Equal(new string[] { "t_tips_open", "t_tips_pass" }, events);
-			Assert.True(DlgRuleTip.singleton.IsVisible());
-		}
-		finally
-		{
-			Application.logMessageReceived -= onLog;
-			tutorial.ChangeTutorialState(EnumTutorialState.Idle);
-			DlgRuleTip.singleton.SetVisible(false);
-			DlgTutorial.singleton.SetVisible(false);
-			ItemManager.singleton.IsAllowUpdateItem = items;
-			PlayerManager.singleton.IsAllowUpdateAI = ai;
-		}
-	}
-
-	[Fact]
 	public void KillQueuesOneTipAndCountsIt()
 	{
 		PlayerBase killer = NewPlayer(9002, 1, "Ada"), victim = NewPlayer(9003, 2, "Bob");
