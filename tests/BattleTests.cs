@@ -82,6 +82,7 @@ public class BattleTests
 			}
 			PlayerManager.singleton.IsAllowUpdateAI = true;
 			PlayerManager.singleton.IsAllowAIProtect = true;
+			ItemManager.singleton.IsAllowUpdateItem = true;
 			PlayerPrefs.SetString("isTutorialFinish", m_tutorialFinish);
 			PlayerPrefs.SetString("FirstFight", m_firstFight);
 			PlayerPrefs.SetInt("killtotal", m_killTotal);
@@ -151,6 +152,10 @@ public class BattleTests
 			// Level 1's row of the scene table: 5 AI fighters besides the role, 30 coins, 3 moving.
 			Assert.Equal(6u, PlayerManager.singleton.TotalCount);
 			Assert.True(PlayerManager.singleton.ListAllPlayer.Count > 1);
+			// The load laid coins out; counted afresh, as the load lays them, since fighters keep picking them up.
+			Assert.NotEmpty(ItemManager.singleton.CoinItems);
+			ItemManager.singleton.DeleteAll();
+			ItemManager.singleton.Init();
 			Assert.Equal(30, ItemManager.singleton.CoinItems.Count);
 			Assert.Equal(3, ItemManager.singleton.MoveCoinItems.Count);
 		}
@@ -161,6 +166,9 @@ public class BattleTests
 	{
 		using (new Match(1, false))
 		{
+			// No coins or items on the way: a pickup refills stamina and changes speed.
+			ItemManager.singleton.IsAllowUpdateItem = false;
+			ItemManager.singleton.DeleteAll();
 			Vector3 start = Role.Pos;
 			Run("press DlgJoyStick.m_Sprite_Mask", "drag DlgJoyStick.m_Sprite_Mask 100 0", "wait 1", "release DlgJoyStick.m_Sprite_Mask");
 			Assert.True(PlayerRole.singleton.Direction.x > 0.99f);
@@ -312,6 +320,10 @@ public class BattleTests
 			Run("wait 0.1");
 			Assert.Equal(point + 1, Role.Point);
 			Assert.False(ItemManager.singleton.CoinItems.ContainsKey(coin.ID));
+
+			// No more coins on the way: the score label shows a pickup up to a second late.
+			ItemManager.singleton.IsAllowUpdateItem = false;
+			ItemManager.singleton.DeleteAll();
 
 			// The role beats one sign: two kills in a row feed the kill queue.
 			PlayerBase first1 = Opponent(1);

@@ -118,6 +118,8 @@ public class ScreensTests
 		DlgBackGround.singleton.SetVisible(true);
 		IXUIList clouds = DlgBackGround.singleton.uiBehaviour.m_List_Cloud;
 		Transform cloud = clouds.GetItemByIndex(clouds.Count - 1).CachedTransform;
+		// Away from the left edge, where a cloud jumps back to the right.
+		cloud.localPosition = Vector3.zero;
 		float x = cloud.localPosition.x;
 		GameFixture.Run("wait 1");
 		Assert.InRange(x - cloud.localPosition.x, 15f, 36f);
