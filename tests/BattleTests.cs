@@ -8,6 +8,7 @@ using Client.UI;
 using Client.UI.UICommon;
 using UnityEngine;
 using Xunit;
+using static GameFixture;
 
 /// <summary>
 /// A match as a player plays it: from the main menu's start button through the battle HUD,
@@ -16,11 +17,6 @@ using Xunit;
 [Collection("Game")]
 public class BattleTests
 {
-	private static string Run(params string[] lines)
-	{
-		return GameFixture.Run(lines);
-	}
-
 	private static PlayerBase Role
 	{
 		get { return PlayerRole.singleton.PlayerBase; }

@@ -24,6 +24,26 @@ public class GameFixture
 	}
 
 	/// <summary>
+	/// Runs the program itself in its own process on the given saved data, its stdin fed with the
+	/// lines; returns all it printed.
+	/// </summary>
+	public static string RunProgram(string dataPath, params string[] lines)
+	{
+		System.Diagnostics.ProcessStartInfo info = new System.Diagnostics.ProcessStartInfo("dotnet", "\"" + typeof(GameHost).Assembly.Location + "\"");
+		info.Environment["ARENA_DATA"] = dataPath;
+		info.RedirectStandardInput = true;
+		info.RedirectStandardOutput = true;
+		using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(info))
+		{
+			process.StandardInput.Write(string.Join("\n", lines) + "\n");
+			process.StandardInput.Close();
+			string output = process.StandardOutput.ReadToEnd();
+			process.WaitForExit();
+			return output;
+		}
+	}
+
+	/// <summary>
 	/// Runs typed events as the host reads them from stdin; returns what they printed.
 	/// </summary>
 	public static string Run(params string[] lines)

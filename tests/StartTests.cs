@@ -54,15 +54,7 @@ public class StartTests
 		string data = Path.Combine(Path.GetTempPath(), "arena-launch-" + System.Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(data);
 		File.WriteAllText(Path.Combine(data, "playerprefs.txt"), "s\tNickName\tZed\ni\tMaxKill\t7\ni\tTopScore\t420\ni\tCoin\t130\n");
-		System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("dotnet", "\"" + typeof(GameHost).Assembly.Location + "\"");
-		start.Environment["ARENA_DATA"] = data;
-		start.RedirectStandardInput = true;
-		start.RedirectStandardOutput = true;
-		System.Diagnostics.Process host = System.Diagnostics.Process.Start(start);
-		host.StandardInput.Write("wait 1\nscreen\n");
-		host.StandardInput.Close();
-		string output = host.StandardOutput.ReadToEnd();
-		host.WaitForExit();
+		string output = GameFixture.RunProgram(data, "wait 1", "screen");
 
 		Assert.DoesNotContain("[Error]", output);
 		Assert.DoesNotContain("[Exception]", output);

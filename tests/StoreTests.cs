@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -98,22 +97,6 @@ public class StoreTests
 	/// </summary>
 	private static readonly FieldInfo s_replayKitSupport = typeof(ReplayKitManager).GetField("m_isSupportReplayKit", BindingFlags.NonPublic | BindingFlags.Instance);
 
-	private static string RunHost(string dataPath, params string[] lines)
-	{
-		ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + typeof(GameHost).Assembly.Location + "\"");
-		info.Environment["ARENA_DATA"] = dataPath;
-		info.RedirectStandardInput = true;
-		info.RedirectStandardOutput = true;
-		using (Process process = Process.Start(info))
-		{
-			process.StandardInput.Write(string.Join("\n", lines) + "\n");
-			process.StandardInput.Close();
-			string output = process.StandardOutput.ReadToEnd();
-			process.WaitForExit();
-			return output;
-		}
-	}
-
 	[Fact]
 	public void StoreListsSkinsByTabAndTurnsThePreview()
 	{
@@ -177,10 +160,10 @@ public class StoreTests
 		int row = Skins().FindIndex(s => s.Useamount > 0 && s.Useamount <= 100);
 		string data = Path.Combine(Path.GetTempPath(), "arena-restart-" + Guid.NewGuid().ToString("N"));
 		string card = "click DlgStore.m_List_Info[" + row + "].Button_Deal";
-		RunHost(data, "wait 1", "click DlgGameStart.m_Button_AddCoin", "click DlgADTips.m_Button_WatchAD", "wait 6",
+		GameFixture.RunProgram(data, "wait 1", "click DlgGameStart.m_Button_AddCoin", "click DlgADTips.m_Button_WatchAD", "wait 6",
 			"click DlgGameStart.m_Button_AddCoin", "click DlgADTips.m_Button_WatchAD", "wait 1",
 			"click DlgGameStart.m_Button_GoShop", card, "click DlgStoreModel.m_Button_Model", "wait 1");
-		string screen = RunHost(data, "wait 1", "screen", "click DlgGameStart.m_Button_GoShop", card, "screen");
+		string screen = GameFixture.RunProgram(data, "wait 1", "screen", "click DlgGameStart.m_Button_GoShop", card, "screen");
 		Assert.Contains("m_Label_Coin: text=\"" + (100 - Skins()[row].Useamount) + "\"", screen);
 		Assert.Contains("m_Label_ModelBtn: text=\"Equip\"", screen);
 		Directory.Delete(data, true);

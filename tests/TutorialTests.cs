@@ -8,6 +8,7 @@ using Client.Tutorial;
 using Client.UI;
 using UnityEngine;
 using Xunit;
+using static GameFixture;
 
 /// <summary>
 /// The first play: the tutorial dialog on the loaded level, its steps one after the other, the
@@ -16,11 +17,6 @@ using Xunit;
 [Collection("Game")]
 public class TutorialTests
 {
-	private static string Run(params string[] lines)
-	{
-		return GameFixture.Run(lines);
-	}
-
 	private static bool InBattle
 	{
 		get { return GameStateMachine.GetInstance().IsCurrentStateEquals(EnumStateType.GameStateBattle); }
