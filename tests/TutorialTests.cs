@@ -62,6 +62,12 @@ public class TutorialTests
 			PlayerBase role = PlayerRole.singleton.PlayerBase;
 			Assert.Equal(30, ItemManager.singleton.CoinItems.Count);
 
+			// The guided steps have no clock: past a whole match time the coins step is still on.
+			screen = Run("wait 130", "screen");
+			Step(EnumTutorialState.EnumTutoralWithCoins);
+			Assert.Contains("m_Label_TimeCount: text=\"2:00\"", screen);
+			Assert.DoesNotContain("== DlgSettlement", screen);
+
 			// The coins do not come back; the last one brings the monsters.
 			foreach (Item item in ItemManager.singleton.CoinItems.Values.ToList())
 			{
@@ -75,7 +81,8 @@ public class TutorialTests
 			Assert.True(PlayerManager.singleton.IsAllowUpdateAI);
 			Assert.False(ItemManager.singleton.IsAllowUpdateItem);
 
-			// The first kill readies the battle: the tutorial is over and saved as such.
+			// The first kill readies the battle: the tutorial is over and saved as such, and the
+			// tutorial's battle clock starts from TutorialBattleTime.
 			PlayerManager.singleton.IsAllowAIProtect = false;
 			PlayerBase monster = PlayerManager.singleton.CreatePlayerAI(role.TypeId % 3 + 1, 0);
 			monster.SetPosition(role.Pos);
@@ -83,21 +90,29 @@ public class TutorialTests
 			Assert.True(monster.IsDead);
 			Step(EnumTutorialState.BATTLE_READY);
 			Assert.Contains("m_Label_GuideContent: text=\"Avoid the signs that beat you\"", screen);
+			Assert.Contains("m_Label_TimeCount: text=\"1:00\"", screen);
 			Assert.False(TutorialManager.singleton.IsTutorialState);
 			Assert.True(UserDataCenter.singleton.BaseData.isTutorialFinish);
 
 			// Three seconds on the guide closes and the match goes on: coins come back.
-			Run("wait 3");
+			screen = Run("wait 3", "screen");
+			Assert.Contains("m_Label_TimeCount: text=\"0:57\"", screen);
 			Assert.False(DlgTutorial.singleton.IsVisible());
 			Assert.True(InBattle && !role.IsDead);
 			Assert.NotEmpty(ItemManager.singleton.CoinItems);
-			Run("key Escape", "click DlgQuit.m_Button_Yes", "wait 1");
+
+			// At 0:00 the results, then the board; Quit goes back to the menu.
+			Run("wait 60");
+			Assert.True(DlgSettlement.singleton.IsVisible());
+			Run("click DlgSettlement.m_Button_Gain", "wait 1");
+			Assert.True(DlgGameEnd.singleton.IsVisible());
+			Run("click DlgGameEnd.m_Button_Quit", "wait 1");
 			Assert.True(DlgGameStart.singleton.IsVisible());
 
-			// The next play goes straight to battle.
+			// The next play goes straight to a normal match.
 			screen = Run("click DlgGameStart.m_Button_StartPlay", "wait 3", "screen");
 			Assert.True(InBattle);
-			Assert.Contains("== DlgBattleInfo", screen);
+			Assert.Contains("m_Label_TimeCount: text=\"1:58\"", screen);
 			Assert.DoesNotContain("== DlgTutorial", screen);
 			Step(EnumTutorialState.BATTLE_READY);
 		}

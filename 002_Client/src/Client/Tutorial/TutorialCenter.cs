@@ -127,8 +127,9 @@ namespace Client.Tutorial
     /// <summary>
     /// 吃豆子: the role enters the arena. GameStateBattle.Enter skipped the player setup for the
     /// tutorial, and its SceneLoadedEvent was registered after the battle scene had loaded, so both
-    /// run here (items, match timer, battle HUD). Item updates stay paused, so the scene's coins do
-    /// not refill; taking the last one moves on (ItemManager).
+    /// run here (items, battle HUD). The match timer it starts is stopped: the guided steps have no
+    /// clock. Item updates stay paused, so the scene's coins do not refill; taking the last one
+    /// moves on (ItemManager).
     /// </summary>
     class CoinsTutorial : GuideTutorial
     {
@@ -142,6 +143,7 @@ namespace Client.Tutorial
             Singleton<PlayerRole>.singleton.Born(Random.Range(1, 4));
             Singleton<BattleTipInfoManager>.singleton.SendMessageCount = 0;
             Singleton<GameSceneManager>.singleton.OnLevelWasLoaded(Singleton<GameSceneManager>.singleton.SceneIndex);
+            Singleton<PlayerRole>.singleton.StopGameTimeProgress();
             base.OnEnter();
         }
     }
@@ -172,8 +174,8 @@ namespace Client.Tutorial
     }
 
     /// <summary>
-    /// 战斗准备: items come again and the tutorial is over for good; the match goes on as any
-    /// other, and DlgTutorial closes 3 s later.
+    /// 战斗准备: items come again and the tutorial is over for good; the tutorial's battle runs for
+    /// TutorialBattleTime, and DlgTutorial closes 3 s later.
     /// </summary>
     class BattleReadyTutorial : GuideTutorial
     {
@@ -187,6 +189,7 @@ namespace Client.Tutorial
             Singleton<ItemManager>.singleton.IsAllowUpdateItem = true;
             Singleton<UserDataCenter>.singleton.BaseData.isTutorialFinish = true;
             Singleton<TutorialManager>.singleton.IsTutorialState = false;
+            Singleton<PlayerRole>.singleton.GameStart(Singleton<Config.ConfigManager>.singleton.MyConfigData.TutorialBattleTime);
         }
     }
 }
