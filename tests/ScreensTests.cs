@@ -109,7 +109,10 @@ public class ScreensTests
 		Assert.StartsWith("jiandao", aiSlot.GetChild(0).name);
 		Assert.True(userSlot.GetChild(0).Find("Model").GetComponent<Animation>().IsPlaying("SKILL02"));
 		Assert.True(aiSlot.GetChild(0).Find("Model").GetComponent<Animation>().IsPlaying("DEATH"));
-		DlgStorePrizeDraw.singleton.SetVisible(false);
+
+		// Its quit button takes the picked model away and closes the screen.
+		Assert.DoesNotContain("== DlgStorePrizeDraw", GameFixture.Run("click DlgStorePrizeDraw.m_Button_Quit", "wait 0.1", "screen"));
+		Assert.Equal(0, userSlot.childCount);
 	}
 
 	[Fact]

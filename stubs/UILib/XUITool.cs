@@ -47,14 +47,9 @@ namespace UILib
             }
         }
 
-        public string Tooltip
-        {
-            get { return m_strTooltip; }
-        }
-
+        // The tooltip is the renderer's to draw; nothing here shows it.
         public void ShowTooltip(string strText, bool bShow)
         {
-            m_strTooltip = bShow ? strText : null;
         }
 
         public void BeginTweenPosition(GameObject go, float duration, Vector3 pos)
@@ -125,7 +120,6 @@ namespace UILib
         private static int s_currentFinger = -1;
         private static readonly System.Collections.Generic.Dictionary<XUIObjectBase, int> s_fingers = new System.Collections.Generic.Dictionary<XUIObjectBase, int>();
         private Camera m_camera = null;
-        private string m_strTooltip = null;
     }
 }
 

@@ -163,7 +163,6 @@ namespace UnityEngine
 		private bool m_hasPath;
 
 		public float speed { get; set; } = 3.5f;
-		public Vector3 destination { get { return m_destination; } set { SetDestination(value); } }
 
 		public bool SetDestination(Vector3 target)
 		{

@@ -191,7 +191,6 @@ namespace UnityEngine
 
 		public static void SetKey(KeyCode key, bool down) { Input.Set(Input.s_keys, (int)key, down); }
 		public static void SetMouseButton(int button, bool down) { Input.Set(Input.s_buttons, button, down); }
-		public static Vector3 MousePosition { get { return Input.mousePosition; } set { Input.s_mousePosition = value; } }
 		public static void SetTouch(int fingerId, Vector2 position, bool down) { Input.SetTouch(fingerId, position, down); }
 
 		private static void RunStarts()

@@ -49,7 +49,7 @@ namespace UnityEngine
 		public Vector2 position { get; set; }
 	}
 
-	// Fed by the host (Engine.SetKey, SetMouseButton, MousePosition, SetTouch); a press or release counts
+	// Fed by the host (Engine.SetKey, SetMouseButton, SetTouch); a press or release counts
 	// as down/up during the next frame.
 	public static class Input
 	{
@@ -59,7 +59,6 @@ namespace UnityEngine
 		}
 
 		internal static readonly State s_keys = new State(), s_buttons = new State();
-		internal static Vector3 s_mousePosition;
 		private static readonly List<Touch> s_touches = new List<Touch>();
 
 		internal static void Set(State s, int code, bool down)
@@ -97,8 +96,8 @@ namespace UnityEngine
 		public static bool GetKeyUp(KeyCode key) { return s_keys.up.Contains((int)key); }
 		public static bool GetMouseButton(int button) { return s_buttons.held.Contains(button); }
 		public static bool GetMouseButtonDown(int button) { return s_buttons.down.Contains(button); }
-		public static bool GetMouseButtonUp(int button) { return s_buttons.up.Contains(button); }
-		public static Vector3 mousePosition { get { return s_mousePosition; } }
+		// The host feeds no pointer position.
+		public static Vector3 mousePosition { get { return Vector3.zero; } }
 		public static int touchCount { get { return s_touches.Count; } }
 
 		public static Touch GetTouch(int index)

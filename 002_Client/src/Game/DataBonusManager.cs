@@ -297,7 +297,6 @@ namespace Game
         /// Picks the first row whose Max is greater than the score, so the rows must be sorted by
         /// ascending Max. For example, with Max values 100, 200 and 300, a score of 150 returns the
         /// row with Max 200, and a score of 300 or more returns the last row. An empty list throws.
-        /// The row's list position is given out in id.
         /// </summary>
         public uint GetBasicBonus(uint score,out int id)
         {
@@ -309,14 +308,14 @@ namespace Game
                 // the last Max return the last row.
                 if (score >= dataList[dataList.Count - 1].Max)
                 {
-                    id = dataList.Count - 1;
+                    id = dataList[dataList.Count - 1].Id;
                     return (uint)dataList[dataList.Count - 1].BasicBonus;
                 }
                 if (score >= item.Max)
                 {
                     continue;
                 }
-                id = dataList.IndexOf(item);
+                id = item.Id;
                 bonus = (uint)item.BasicBonus;
                 break;
             }
@@ -324,7 +323,7 @@ namespace Game
         }
 
         /// <summary>
-        /// The id is the list position GetBasicBonus gives out. The roll rp is checked against
+        /// The id here is a list position, not DataBonus.Id. The roll rp is checked against
         /// cumulative odds. For example, with odds of 50, 30, 15 and 5, rp 60 falls in the second
         /// band (51–80) and returns Multiple2. Any rp above Odds1+Odds2+Odds3 returns Multiple4.
         /// </summary>

@@ -57,7 +57,7 @@ namespace Client.Pet
 
             // Assigning parent keeps the world position. The local resets below place the model at
             // the root origin with unit scale and no rotation.
-            trans.parent = GameBehaviour.Instance.PetsRoot;
+            trans.parent = UnityGameEntry.Instance.PetsRoot;
             trans.localPosition = Vector3.zero;
             trans.localScale = Vector3.one;
             trans.localEulerAngles = Vector3.zero;

@@ -22,7 +22,7 @@ namespace Client.Task
     /// Reads and updates task records through LocalSaveDataTool under EnumLocalSaveType.Task.
     /// Changes stay in memory until SaveFinishTaskData.
     /// </summary>
-    class TaskInfoManager : Singleton<TaskInfoManager>
+    class TaskInfoManager : Common.Singleton<TaskInfoManager>
     {
         IXLog m_log = XLog.GetLog<TaskInfoManager>();
 

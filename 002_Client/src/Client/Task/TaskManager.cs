@@ -8,7 +8,7 @@ using Client.GameMain;
 
 namespace Client.Task
 {
-    class TaskManager : Singleton<TaskManager>
+    class TaskManager : Common.Singleton<TaskManager>
     {
         IXLog m_log = XLog.GetLog<TaskManager>();
 

@@ -51,6 +51,15 @@ namespace Client.UI
 			uiBehaviour.m_Button_Clipper.RegisterClickEventHandler(Button_ClipperHandler);
 			uiBehaviour.m_Button_Stone.RegisterClickEventHandler(Button_StoneHandler);
 			uiBehaviour.m_Button_attack.RegisterClickEventHandler(Button_attackHandler);
+			uiBehaviour.m_Button_Quit.RegisterClickEventHandler(Button_QuitHandler);
+		}
+
+		bool Button_QuitHandler(IXUIObject uiobject)
+		{
+			RemoveUserModel ();
+			SetVisible(false);
+			UnLoad ();
+			return true;
 		}
 
 		protected override void OnShow ()
