@@ -23,71 +23,6 @@ public class BattleTests
 	}
 
 	/// <summary>
-	/// A match of a level, started from the main menu as a player whose tutorial is finished (with
-	/// or without the AI fighters that join over time). Dispose goes back to the main menu with
-	/// level 1 chosen and puts back the saved values a match changes.
-	/// </summary>
-	private sealed class Match : System.IDisposable
-	{
-		private readonly string m_tutorialFinish = PlayerPrefs.GetString("isTutorialFinish");
-		private readonly string m_firstFight = PlayerPrefs.GetString("FirstFight");
-		private readonly int m_killTotal = PlayerPrefs.GetInt("killtotal");
-		private readonly int m_coin = PlayerPrefs.GetInt("Coin");
-
-		/// <summary>
-		/// The screen right after the start button, and once the level is loaded.
-		/// </summary>
-		public readonly string Pressed, Loaded;
-
-		public Match(int level, bool ai = true)
-		{
-			PlayerPrefs.SetString("isTutorialFinish", "true");
-			if (level > 1)
-			{
-				PlayerPrefs.SetInt("killtotal", 50);
-			}
-			PlayerManager.singleton.IsAllowUpdateAI = ai;
-			while (DlgGameStart.singleton.CurrentLevelChoose < level)
-			{
-				Run("click DlgGameStart.m_Button_RightSwitch");
-			}
-			Pressed = Run("click DlgGameStart.m_Button_StartPlay", "screen");
-			Loaded = Run("wait 3", "screen");
-		}
-
-		public int KillTotal
-		{
-			get { return m_killTotal; }
-		}
-
-		public int Coin
-		{
-			get { return m_coin; }
-		}
-
-		public void Dispose()
-		{
-			if (!GameStateMachine.GetInstance().IsCurrentStateEquals(EnumStateType.GameStateMain))
-			{
-				Run("key Escape", "click DlgQuit.m_Button_Yes");
-			}
-			Run("wait 1");
-			while (DlgGameStart.singleton.CurrentLevelChoose > 1)
-			{
-				Run("click DlgGameStart.m_Button_LeftSwitch");
-			}
-			PlayerManager.singleton.IsAllowUpdateAI = true;
-			PlayerManager.singleton.IsAllowAIProtect = true;
-			ItemManager.singleton.IsAllowUpdateItem = true;
-			PlayerPrefs.SetString("isTutorialFinish", m_tutorialFinish);
-			PlayerPrefs.SetString("FirstFight", m_firstFight);
-			PlayerPrefs.SetInt("killtotal", m_killTotal);
-			PlayerPrefs.SetInt("Coin", m_coin);
-			Assert.True(DlgGameStart.singleton.IsVisible());
-		}
-	}
-
-	/// <summary>
 	/// A new AI fighter, without the newborn protection, standing on the role: its type beats
 	/// the role (result -1 for the role) or loses to it (+1).
 	/// </summary>
@@ -429,6 +364,10 @@ public class BattleTests
 			Assert.Contains("m_Label_MyInfo: text=\"" + PlayerRole.singleton.Name + "\"", screen);
 			Assert.Contains("m_Label_MyRank: text=\"" + rankValue + "\"", screen);
 			Assert.Contains("HighScore: text=", screen);
+
+			// Sharing from the board gives a hundred coins.
+			Run("click DlgGameEnd.m_Button_Rate", "wait 0.5");
+			Assert.Equal(match.Coin + 2 * total + 100, PlayerPrefs.GetInt("Coin"));
 
 			// Play again: a fresh match in the same level.
 			screen = Run("click DlgGameEnd.m_Button_Play", "wait 2", "screen");

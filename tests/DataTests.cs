@@ -9,7 +9,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// [data]: config, names, sensitive names, labels and the bonus table, through the game's own loaders.
+/// Config, names, labels and the bonus table, through the game's own loaders.
 /// </summary>
 [Collection("Game")]
 public class DataTests
@@ -92,27 +92,6 @@ public class DataTests
 			LanguageManager.singleton.configLanguage = language;
 			NameConfigMgr.singleton.ListName.Clear();
 			NameConfigMgr.singleton.ListName.AddRange(pool);
-		}
-	}
-
-	[Fact]
-	public void SensitiveNameIsMaskedAndACleanOnePasses()
-	{
-		Client.UI.UICommon.IXUIInput input = Client.UI.DlgGameStart.singleton.uiBehaviour.m_Input_Name;
-		string saved = input.GetText();
-		try
-		{
-			GameFixture.Run("type DlgGameStart.m_Input_Name gm", "wait 1");
-			Assert.Equal("***", input.GetText());
-			// contains "gm"
-			GameFixture.Run("type DlgGameStart.m_Input_Name bigmac", "wait 1");
-			Assert.Equal("***", input.GetText());
-			GameFixture.Run("type DlgGameStart.m_Input_Name Ada", "wait 1");
-			Assert.Equal("Ada", input.GetText());
-		}
-		finally
-		{
-			input.SetText(saved);
 		}
 	}
 

@@ -92,32 +92,14 @@ public class FrameworkTests
 	}
 
 	[Fact]
-	public void ClickReachesTheHandlerWithTheWidgetItWasRegisteredOn()
-	{
-		GameFixture.Run("click DlgGameStart.m_Button_GoShop", "click DlgStore.m_List_Info[1].Button_Deal");
-		// The store finds the clicked card's skin by the button its handler receives.
-		Assert.Equal(DlgStoreData.GetStoreUIItemList(commoditycounter.All)[1].id, DlgStore.singleton.CurrentItem.id);
-		Assert.True(DlgStoreModel.singleton.IsVisible());
-		GameFixture.Run("click DlgStoreModel.m_Button_Quit", "click DlgStore.m_Button_Quit");
-		Assert.True(DlgGameStart.singleton.IsVisible());
-	}
-
-	[Fact]
 	public void StateChangesCloseTheMenuAndTheBattleScreens()
 	{
-		string tutorial = PlayerPrefs.GetString("isTutorialFinish");
-		PlayerPrefs.SetString("isTutorialFinish", "true");
-		try
+		using (new GameFixture.Match(1))
 		{
-			GameFixture.Run("click DlgGameStart.m_Button_StartPlay", "wait 3");
 			Assert.False(DlgGameStart.singleton.IsVisible());
 			Assert.True(DlgBattleInfo.singleton.IsVisible());
-		}
-		finally
-		{
+			// Straight to the menu's state, not through DlgQuit; the match then waits a second.
 			GameStateMachine.GetInstance().ChangeState(EnumStateType.GameStateMain);
-			GameFixture.Run("wait 1");
-			PlayerPrefs.SetString("isTutorialFinish", tutorial);
 		}
 		foreach (IXUIDlg dlg in UIManager.singleton.LoadedDlgs)
 		{

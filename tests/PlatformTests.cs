@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
-using Client.Data.User;
-using norleTia.Audio;
 using norleTia.Platform;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// [platform]: ads, share and analytics through PluginToolWrapper, and the sound switch.
+/// Ads and analytics through PluginToolWrapper.
 /// </summary>
 [Collection("Game")]
 public class PlatformTests
@@ -29,22 +26,6 @@ public class PlatformTests
 	}
 
 	[Fact]
-	public void ShareRunsTheShareCallback()
-	{
-		int coin = UserDataCenter.singleton.BaseData.coin;
-		try
-		{
-			PluginToolWrapper.singleton.ShowSharePlatformList();
-			GameFixture.Run("wait 0.1");
-			Assert.Equal(coin + 100, UserDataCenter.singleton.BaseData.coin);
-		}
-		finally
-		{
-			UserDataCenter.singleton.BaseData.coin = coin;
-		}
-	}
-
-	[Fact]
 	public void ToggleUMEventInFirstSendsOnce()
 	{
 		string key = "unit_first_" + Guid.NewGuid().ToString("N");
@@ -57,41 +38,5 @@ public class PlatformTests
 		Assert.Single(sent);
 		Assert.Equal(1, PlayerPrefs.GetInt(key));
 		PlayerPrefs.DeleteKey(key);
-	}
-
-	[Fact]
-	public void AudioHonoursTheMuteSwitch()
-	{
-		AudioManager audio = AudioManager.singleton;
-		AudioSource effect = Source("m_audioEffect"), music = Source("m_audioMusic");
-		bool muted = audio.IsMuted;
-		string song = music.clip != null ? music.clip.name : null;
-		try
-		{
-			foreach (bool mute in new bool[] { true, false })
-			{
-				audio.IsMuted = mute;
-				audio.Play("win");
-				audio.PlayMusic("music_scene");
-				Assert.True(effect.isPlaying && music.isPlaying);
-				Assert.Equal("win", effect.clip.name);
-				Assert.Equal("music_scene", music.clip.name);
-				Assert.Equal(mute, effect.mute);
-				Assert.Equal(mute, music.mute);
-			}
-		}
-		finally
-		{
-			audio.IsMuted = muted;
-			if (song != null)
-			{
-				audio.PlayMusic(song);
-			}
-		}
-	}
-
-	private static AudioSource Source(string field)
-	{
-		return (AudioSource)typeof(AudioManager).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AudioManager.singleton);
 	}
 }

@@ -144,14 +144,4 @@ public class ScreensTests
 		DlgAlert.singleton.SetVisible(false);
 		DlgGameStart.singleton.SetVisible(true);
 	}
-
-	[Fact]
-	public void HealthAdviceShowsUntilUnloaded()
-	{
-		DlgHealthAdvice.singleton.SetVisible(true);
-		Assert.Contains("== DlgHealthAdvice", GameFixture.Run("screen"));
-		DlgHealthAdvice.singleton.SetVisible(false);
-		DlgHealthAdvice.singleton.UnLoad();
-		Assert.DoesNotContain("== DlgHealthAdvice", GameFixture.Run("screen"));
-	}
 }

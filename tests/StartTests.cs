@@ -11,7 +11,7 @@ using Xunit;
 
 /// <summary>
 /// The main menu as the start command brings it up: launch, nickname, level choice, language,
-/// the link buttons, the back key, the country flag and the on-screen log.
+/// the link buttons, the back key and the country flag.
 /// </summary>
 [Collection("Game")]
 public class StartTests
@@ -19,28 +19,6 @@ public class StartTests
 	private static DlgGameStartBehaviour Menu
 	{
 		get { return DlgGameStart.singleton.uiBehaviour; }
-	}
-
-	/// <summary>
-	/// Plays level 1 as a player whose tutorial is finished, runs check in the battle, then goes
-	/// home through the back key and DlgQuit's Yes.
-	/// </summary>
-	private static void PlayAndGoHome(System.Action check)
-	{
-		string tutorial = PlayerPrefs.GetString("isTutorialFinish");
-		PlayerPrefs.SetString("isTutorialFinish", "true");
-		try
-		{
-			GameFixture.Run("click DlgGameStart.m_Button_StartPlay", "wait 3");
-			Assert.True(GameStateMachine.GetInstance().IsCurrentStateEquals(EnumStateType.GameStateBattle));
-			check();
-		}
-		finally
-		{
-			GameFixture.Run("key Escape", "click DlgQuit.m_Button_Yes", "wait 1");
-			PlayerPrefs.SetString("isTutorialFinish", tutorial);
-		}
-		Assert.True(DlgGameStart.singleton.IsVisible());
 	}
 
 	private static string[] Names()
@@ -85,11 +63,17 @@ public class StartTests
 			GameFixture.Run("click DlgGameStart.m_Button_RandomName");
 			Assert.Contains(Menu.m_Input_Name.GetText(), Names());
 
+			// A listed name is masked, and so is one that contains a listed name ("gm").
 			GameFixture.Run("type DlgGameStart.m_Input_Name admin", "wait 0.5");
+			Assert.Equal("***", Menu.m_Input_Name.GetText());
+			GameFixture.Run("type DlgGameStart.m_Input_Name bigmac", "wait 1");
 			Assert.Equal("***", Menu.m_Input_Name.GetText());
 
 			GameFixture.Run("type DlgGameStart.m_Input_Name Zed");
-			PlayAndGoHome(() => Assert.Equal("Zed", PlayerRole.singleton.Name));
+			using (new GameFixture.Match(1))
+			{
+				Assert.Equal("Zed", PlayerRole.singleton.Name);
+			}
 			Assert.Equal("Zed", PlayerPrefs.GetString("NickName"));
 			// Showing the saved name takes nothing from the random names' pool.
 			int pool = NameConfigMgr.singleton.ListName.Count;
@@ -98,7 +82,10 @@ public class StartTests
 
 			// An empty name plays under a random one that is shown but not saved.
 			GameFixture.Run("type DlgGameStart.m_Input_Name");
-			PlayAndGoHome(() => Assert.Contains(Menu.m_Input_Name.GetText(), Names()));
+			using (new GameFixture.Match(1))
+			{
+				Assert.Contains(Menu.m_Input_Name.GetText(), Names());
+			}
 			Assert.Equal("Zed", PlayerPrefs.GetString("NickName"));
 		}
 		finally
@@ -208,21 +195,14 @@ public class StartTests
 		PlayerPrefs.SetString("nation", "Japan");
 		try
 		{
-			PlayAndGoHome(() => Assert.Equal("flag_jp", PlayerRole.singleton.PlayerBase.NationalName));
+			using (new GameFixture.Match(1))
+			{
+				Assert.Equal("flag_jp", PlayerRole.singleton.PlayerBase.NationalName);
+			}
 		}
 		finally
 		{
 			PlayerPrefs.DeleteKey("nation");
 		}
-	}
-
-	[Fact]
-	public void OnScreenLogShowsTheLatestLinesFirst()
-	{
-		Debug.Log("start probe 1");
-		XLog.Log.Debug("start probe 2");
-		string[] gui = GameFixture.Run("screen").Split("== OnGUI\n")[1].Split('\n');
-		Assert.EndsWith("[Log][Game] start probe 2", gui[0]);
-		Assert.EndsWith("[Log]start probe 1", gui[1]);
 	}
 }

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Reflection;
 using Client.Data.User;
 using Client.Game.LogicMoudle.ReplayKit;
-using Client.GameMain;
 using Client.Player;
 using Client.UI;
 using Client.UI.UICommon;
@@ -16,7 +15,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Coins, skins, rewarded videos, share and ReplayKit, driven from the main menu as a player would.
+/// Coins, skins, rewarded videos and ReplayKit, driven from the main menu as a player would.
 /// </summary>
 [Collection("Game")]
 public class StoreTests
@@ -48,47 +47,6 @@ public class StoreTests
 	private static List<DlgStoreItem> SavedSkins()
 	{
 		return JsonMapper.ToObject<List<DlgStoreItem>>(File.ReadAllText(Path.Combine(GameFixture.DataPath, "store.txt")));
-	}
-
-	/// <summary>
-	/// Starts a match straight into battle, as after the tutorial; returns the flag to put back.
-	/// </summary>
-	private static string StartMatch()
-	{
-		string tutorial = PlayerPrefs.GetString("isTutorialFinish");
-		PlayerPrefs.SetString("isTutorialFinish", "true");
-		GameFixture.Run("click DlgGameStart.m_Button_StartPlay", "wait 2");
-		Assert.True(GameStateMachine.GetInstance().IsCurrentStateEquals(EnumStateType.GameStateBattle));
-		return tutorial;
-	}
-
-	private static void QuitMatch(string tutorial)
-	{
-		GameFixture.Run("key Escape", "click DlgQuit.m_Button_Yes", "wait 1");
-		PlayerPrefs.SetString("isTutorialFinish", tutorial);
-		Assert.True(DlgGameStart.singleton.IsVisible());
-	}
-
-	/// <summary>
-	/// Plays a match to its end; a tap stops the settlement's count-up.
-	/// </summary>
-	private static string PlayToSettlement()
-	{
-		string tutorial = StartMatch();
-		for (int i = 0; i < 40 && !DlgSettlement.singleton.IsVisible(); i++)
-		{
-			GameFixture.Run("wait 5");
-		}
-		GameFixture.Run("wait 8", "tap", "wait 0.5");
-		Assert.True(DlgSettlement.singleton.IsVisible());
-		return tutorial;
-	}
-
-	private static void QuitResults(string tutorial)
-	{
-		GameFixture.Run("click DlgGameEnd.m_Button_Quit", "wait 1");
-		PlayerPrefs.SetString("isTutorialFinish", tutorial);
-		Assert.True(DlgGameStart.singleton.IsVisible());
 	}
 
 	/// <summary>
@@ -191,11 +149,12 @@ public class StoreTests
 		}
 		GameFixture.Run("click DlgStore.m_Button_Quit");
 
-		string tutorial = StartMatch();
-		PlayerBase role = PlayerRole.singleton.PlayerBase;
-		int skinId = UserStoreData.singleton.GetEquipedSkinId(role.TypeId);
-		Assert.Equal(DataPlayerManager.Instance.GetDataById(skinId).ModelFile + "(Clone)", role.Body.name);
-		QuitMatch(tutorial);
+		using (new GameFixture.Match(1))
+		{
+			PlayerBase role = PlayerRole.singleton.PlayerBase;
+			int skinId = UserStoreData.singleton.GetEquipedSkinId(role.TypeId);
+			Assert.Equal(DataPlayerManager.Instance.GetDataById(skinId).ModelFile + "(Clone)", role.Body.name);
+		}
 	}
 
 	[Fact]
@@ -250,27 +209,6 @@ public class StoreTests
 		PlayerPrefs.SetInt(key, remain);
 	}
 
-	/// <summary>
-	/// One match for both jobs of the end screens: the settlement's video and the board's share.
-	/// </summary>
-	[Fact]
-	public void SettlementVideoDoublesTheCoinsAndSharingGivesAHundred()
-	{
-		string tutorial = PlayToSettlement();
-		int total = int.Parse(Text("DlgSettlement.m_Label_TotalCoin"));
-		Assert.True(Visible("DlgSettlement.m_Button_AD"));
-		GameFixture.Run("click DlgSettlement.m_Button_AD", "wait 0.5");
-		Assert.False(Visible("DlgSettlement.m_Button_AD"));
-		int coins = Coins;
-		GameFixture.Run("click DlgSettlement.m_Button_Gain", "wait 0.5");
-		Assert.Equal(coins + 2 * total, Coins);
-		Assert.True(DlgGameEnd.singleton.IsVisible());
-
-		GameFixture.Run("click DlgGameEnd.m_Button_Rate", "wait 0.5");
-		Assert.Equal(coins + 2 * total + 100, Coins);
-		QuitResults(tutorial);
-	}
-
 	[Fact]
 	public void ReplayKitRecordsOnIPhoneOnly()
 	{
@@ -281,23 +219,25 @@ public class StoreTests
 		Application.logMessageReceived += log;
 		try
 		{
-			string tutorial = StartMatch();
-			Assert.False(DlgReplayKit.singleton.IsVisible());
-			QuitMatch(tutorial);
+			using (new GameFixture.Match(1))
+			{
+				Assert.False(DlgReplayKit.singleton.IsVisible());
+			}
 
 			Engine.Platform = RuntimePlatform.IPhonePlayer;
 			ReplayKitManager.singleton.Init();
-			tutorial = StartMatch();
-			Assert.True(DlgReplayKit.singleton.IsVisible());
-			GameFixture.Run("click DlgReplayKit.m_Button_Handler", "wait 1");
-			Assert.True(PluginToolWrapper.singleton.ReplayKit_IsRecording());
-			Assert.True(Visible("DlgReplayKit.m_Sprite_Stop"));
-			GameFixture.Run("click DlgReplayKit.m_Button_Handler", "wait 1.5");
-			Assert.False(PluginToolWrapper.singleton.ReplayKit_IsRecording());
-			Assert.DoesNotContain(logs, l => l.Contains("ReplayKit_ShowAndShareRecord"));
-			GameFixture.Run("wait 1");
-			Assert.Contains(logs, l => l.Contains("ReplayKit_ShowAndShareRecord"));
-			QuitMatch(tutorial);
+			using (new GameFixture.Match(1))
+			{
+				Assert.True(DlgReplayKit.singleton.IsVisible());
+				GameFixture.Run("click DlgReplayKit.m_Button_Handler", "wait 1");
+				Assert.True(PluginToolWrapper.singleton.ReplayKit_IsRecording());
+				Assert.True(Visible("DlgReplayKit.m_Sprite_Stop"));
+				GameFixture.Run("click DlgReplayKit.m_Button_Handler", "wait 1.5");
+				Assert.False(PluginToolWrapper.singleton.ReplayKit_IsRecording());
+				Assert.DoesNotContain(logs, l => l.Contains("ReplayKit_ShowAndShareRecord"));
+				GameFixture.Run("wait 1");
+				Assert.Contains(logs, l => l.Contains("ReplayKit_ShowAndShareRecord"));
+			}
 			Assert.False(DlgReplayKit.singleton.IsVisible());
 		}
 		finally

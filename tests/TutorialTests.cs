@@ -30,10 +30,7 @@ public class TutorialTests
 	[Fact]
 	public void FirstPlayRunsTheTutorialIntoAMatchAndTheNextPlaySkipsIt()
 	{
-		string finished = PlayerPrefs.GetString("isTutorialFinish");
-		string firstFight = PlayerPrefs.GetString("FirstFight");
-		int killTotal = PlayerPrefs.GetInt("killtotal");
-		int coin = PlayerPrefs.GetInt("Coin");
+		Match match = new Match();
 		PlayerPrefs.SetString("isTutorialFinish", "");
 		PlayerPrefs.SetString("FirstFight", "");
 		try
@@ -118,20 +115,7 @@ public class TutorialTests
 		}
 		finally
 		{
-			if (InBattle)
-			{
-				PlayerPrefs.SetString("isTutorialFinish", "true");
-				Run("key Escape", "click DlgQuit.m_Button_Yes", "wait 1");
-			}
-			TutorialManager.singleton.IsTutorialState = false;
-			ItemManager.singleton.IsAllowUpdateItem = true;
-			PlayerManager.singleton.IsAllowUpdateAI = true;
-			PlayerManager.singleton.IsAllowAIProtect = true;
-			PlayerPrefs.SetString("isTutorialFinish", finished);
-			PlayerPrefs.SetString("FirstFight", firstFight);
-			PlayerPrefs.SetInt("killtotal", killTotal);
-			PlayerPrefs.SetInt("Coin", coin);
+			match.Dispose();
 		}
-		Assert.True(DlgGameStart.singleton.IsVisible());
 	}
 }

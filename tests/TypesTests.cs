@@ -10,7 +10,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// [types]: the player and tutorial state machines and the kill tips, on players built as
+/// The player and tutorial state machines and the kill tips, on players built as
 /// PlayerManager.CreatePlayer builds them, but neither registered nor active: out of any match,
 /// and they do not run into each other.
 /// </summary>
