@@ -356,6 +356,7 @@ public class BattleTests
 			// then the results board lists the role.
 			Run("click DlgSettlement.m_Button_AD", "wait 5");
 			Assert.Equal((2 * total).ToString(), settlement.m_Label_TotalCoin.GetText());
+			Assert.False(settlement.m_Button_AD.IsVisible());
 			screen = Run("click DlgSettlement.m_Button_Gain", "wait 1", "screen");
 			Assert.Equal(match.Coin + 2 * total, PlayerPrefs.GetInt("Coin"));
 			Assert.Equal(match.KillTotal + kill, PlayerPrefs.GetInt("killtotal"));

@@ -30,11 +30,10 @@ public class TutorialTests
 	[Fact]
 	public void FirstPlayRunsTheTutorialIntoAMatchAndTheNextPlaySkipsIt()
 	{
-		Match match = new Match();
-		PlayerPrefs.SetString("isTutorialFinish", "");
-		PlayerPrefs.SetString("FirstFight", "");
-		try
+		using (new Match())
 		{
+			PlayerPrefs.SetString("isTutorialFinish", "");
+			PlayerPrefs.SetString("FirstFight", "");
 			// The level loads under the loading bar, then the tutorial dialog stands in for the HUD.
 			string screen = Run("click DlgGameStart.m_Button_StartPlay", "wait 3", "screen");
 			Assert.Contains("m_Label_continue: text=\"Tap to continue\"", screen);
@@ -112,10 +111,6 @@ public class TutorialTests
 			Assert.Contains("m_Label_TimeCount: text=\"1:58\"", screen);
 			Assert.DoesNotContain("== DlgTutorial", screen);
 			Step(EnumTutorialState.BATTLE_READY);
-		}
-		finally
-		{
-			match.Dispose();
 		}
 	}
 }
