@@ -6,6 +6,7 @@ using Client.Player;
 using Client.Scene;
 using Client.UI;
 using Client.UI.UICommon;
+using Effect;
 using UnityEngine;
 using Xunit;
 using static GameFixture;
@@ -262,13 +263,13 @@ public class BattleTests
 			Assert.True(first1.IsDead);
 			Assert.Equal(1u, Role.KillCount);
 			string screen = Run("screen");
-			Assert.Contains("Label: text=\"First Blood\"", screen);
-			Assert.Contains("TitleLabel: text=\"" + Role.Name + " defeated " + first1.Name + "\"", screen);
+			Assert.Contains("TitleLabel: text=\"First Blood\"", screen);
+			Assert.Contains(" Label: text=\"" + Role.Name + " defeated " + first1.Name + "\"", screen);
 			PlayerBase second = Opponent(1);
 			Run("wait 2.5");
 			Assert.True(second.IsDead);
 			screen = Run("screen");
-			Assert.Contains("Label: text=\"Double Kill\"", screen);
+			Assert.Contains("TitleLabel: text=\"Double Kill\"", screen);
 			Assert.Contains("m_Label_KillCount: text=\"2\"", screen);
 			Assert.Contains("m_Label_MyScore: text=\"" + Role.Point + "\"", screen);
 			Assert.False(Plate(first1).IsVisible());
@@ -278,6 +279,39 @@ public class BattleTests
 			Run("wait 0.2");
 			Assert.True(Role.IsDead);
 			Assert.Equal(1u, winner.KillCount);
+		}
+	}
+
+	[Fact]
+	public void RenewedProtectionAndReusedEffectsKeepTheirOwnTime()
+	{
+		using (new Match(1, false))
+		{
+			// Protection renewed before its end lasts the new duration.
+			Role.EnterProtect(1f);
+			Run("wait 0.6");
+			Role.EnterProtect(1f);
+			Run("wait 0.6");
+			Assert.True(Role.IsInProtect);
+			Run("wait 0.6");
+			Assert.False(Role.IsInProtect);
+
+			// A timed effect stopped early and handed out again is not stopped by its first timer
+			// (1.5 s for fx_destroy).
+			int id = (int)EnumEffect.UserBodyDestoryFlashEffect;
+			GameObject effect = EffectManager.singleton.PlayEffect(id, Role);
+			Run("wait 1");
+			EffectManager.singleton.StopEffect(id, effect);
+			// The pool hands its stopped instances out in turn.
+			GameObject again;
+			do
+			{
+				again = EffectManager.singleton.PlayEffect(id, Role);
+			} while (again != effect);
+			Run("wait 0.8");
+			Assert.True(effect.activeSelf);
+			Run("wait 1");
+			Assert.False(effect.activeSelf);
 		}
 	}
 

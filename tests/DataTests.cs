@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using Client.Data;
 using Client.GameMain;
@@ -40,6 +41,19 @@ public class DataTests
 		Assert.Equal(30, config.GetCoinItemCount());
 		Assert.Equal(100, config.GetControllerRange());
 		Assert.Equal(4f, config.GetAttackTurnDuration());
+
+		// Decimals read the same whatever the device's regional format.
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			config.LoadXml("config/config.xml");
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
+		Assert.Equal(0.5f, config.GetFlyDuration());
 	}
 
 	[Fact]

@@ -87,6 +87,8 @@ public class GameFixture
 
 		public Match(int level, bool ai = true)
 		{
+			// Every match plays the same way, whichever tests ran before it.
+			UnityEngine.Random.InitState(7);
 			PlayerPrefs.SetString("isTutorialFinish", "true");
 			if (level > 1)
 			{

@@ -109,6 +109,9 @@ public class ScreensTests
 		Assert.StartsWith("jiandao", aiSlot.GetChild(0).name);
 		Assert.True(userSlot.GetChild(0).Find("Model").GetComponent<Animation>().IsPlaying("SKILL02"));
 		Assert.True(aiSlot.GetChild(0).Find("Model").GetComponent<Animation>().IsPlaying("DEATH"));
+		// Attacking again replaces the opponent model instead of adding one.
+		GameFixture.Run("click DlgStorePrizeDraw.m_Button_attack", "wait 3");
+		Assert.Equal(1, aiSlot.childCount);
 
 		// Its quit button takes the picked model away and closes the screen.
 		Assert.DoesNotContain("== DlgStorePrizeDraw", GameFixture.Run("click DlgStorePrizeDraw.m_Button_Quit", "wait 0.1", "screen"));

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Client.Data;
+using Client.Data.GameConfig;
 using Client.GameMain;
 using Client.Player;
 using Client.UI;
@@ -68,6 +69,16 @@ public class StartTests
 			Assert.Equal("***", Menu.m_Input_Name.GetText());
 			GameFixture.Run("type DlgGameStart.m_Input_Name bigmac", "wait 1");
 			Assert.Equal("***", Menu.m_Input_Name.GetText());
+			// A blank line in the list bans no name.
+			List<string> banned = new List<string>(SensitiveNameConfigMgr.singleton.ListName);
+			string list = Path.GetTempFileName();
+			File.WriteAllText(list, "gm\n\n");
+			SensitiveNameConfigMgr.singleton.ReadFile(list);
+			File.Delete(list);
+			GameFixture.Run("type DlgGameStart.m_Input_Name Zed", "wait 0.5");
+			SensitiveNameConfigMgr.singleton.ListName.Clear();
+			SensitiveNameConfigMgr.singleton.ListName.AddRange(banned);
+			Assert.Equal("Zed", Menu.m_Input_Name.GetText());
 
 			GameFixture.Run("type DlgGameStart.m_Input_Name Zed");
 			using (new GameFixture.Match(1))

@@ -63,9 +63,8 @@ public class TypesTests
 			GameFixture.Run("wait 0.1");
 			IXUIListItem row = DlgKillShow.singleton.uiBehaviour.m_List_Show.GetItemByIndex(0);
 			Assert.True(row.IsVisible());
-			string[] shown = { ((IXUILabel)row.GetUIObject("Label")).GetText(), ((IXUILabel)row.GetUIObject("TitleLabel")).GetText() };
-			Assert.Contains("First Blood", shown);
-			Assert.Contains("Ada defeated Bob", shown);
+			Assert.Equal("First Blood", ((IXUILabel)row.GetUIObject("TitleLabel")).GetText());
+			Assert.Equal("Ada defeated Bob", ((IXUILabel)row.GetUIObject("Label")).GetText());
 			// each tip shows for 2 s; with one queued the row then stays hidden
 			GameFixture.Run("wait 2.5");
 			Assert.False(row.IsVisible());

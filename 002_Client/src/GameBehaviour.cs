@@ -131,9 +131,9 @@ public class GameBehaviour : UnityEngine.MonoBehaviour
 
 
     /// <summary>
-    /// Outside the editor the process is killed after GameMain exits, because killing it in the
-    /// editor would close the editor too. Any exception is logged, and the log is closed on every
-    /// path.
+    /// Outside the editor the process is killed after GameMain exits and the log is closed,
+    /// because killing it in the editor would close the editor too. Any exception is logged, and
+    /// the log is closed on every path.
     /// </summary>
     private void OnApplicationQuit()
     {
@@ -141,7 +141,11 @@ public class GameBehaviour : UnityEngine.MonoBehaviour
         {
             Common.Singleton<GameMain>.singleton.Exit();
             if (!UnityEngine.Application.isEditor)
+            {
+                // The log is closed first, since nothing runs after the kill.
+                XLog.Close();
                 Process.GetCurrentProcess().Kill();
+            }
         }
         catch (System.Exception ex)
         {

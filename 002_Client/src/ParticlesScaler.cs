@@ -66,8 +66,8 @@ public class ParticlesScaler : MonoBehaviour
                 PItem pii = PItemList[i];
                 pii.ps.startSize = pii.oldstartSize * Scale;
                 pii.ps.startSpeed = pii.oldstartSpeed * Scale;
-				// Rotation is multiplied by the same factor as size and speed.
-				pii.ps.startRotation = pii.oldstartRotation * Scale;
+				// Rotation does not depend on size, so it keeps its start value.
+				pii.ps.startRotation = pii.oldstartRotation;
             }
             // Recorded after all items are updated, so the next frame skips until Scale moves
             // again.

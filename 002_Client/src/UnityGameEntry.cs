@@ -142,7 +142,11 @@ public class UnityGameEntry : MonoBehaviour
 
             // Skipped in the editor, where killing the process would close the editor itself.
             if (!Application.isEditor)
+            {
+                // The log is closed first, since nothing runs after the kill.
+                XLog.Close();
                 System.Diagnostics.Process.GetCurrentProcess().Kill();
+            }
         }
         catch (System.Exception e)
         {

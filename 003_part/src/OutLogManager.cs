@@ -15,6 +15,11 @@ public class OutLogManager : MonoBehaviour {
         Debug.Log("Hello, I am Northwind Log!");
     }
 
+    void OnDestroy() {
+        // A destroyed manager stops receiving log messages.
+        Application.logMessageReceived -= HandleLog;
+    }
+
     void OnGUI() {
         WriteScreenLog();
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 
@@ -123,25 +124,25 @@ namespace Config
                         GameTime = Convert.ToInt32(node.InnerText);
                         break;
                     case "protecttime":
-                        ProtectTime = (float)Convert.ToDouble(node.InnerText);
+                        ProtectTime = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
                     case "flydistance":
-                        FlyDistance = (float)Convert.ToDouble(node.InnerText);
+                        FlyDistance = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
                     case "flyduration":
-                        FlyDuration = (float)Convert.ToDouble(node.InnerText);
+                        FlyDuration = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
                     case "afterflyduration":
-                        AfterFlyDuration = (float)Convert.ToDouble(node.InnerText);
+                        AfterFlyDuration = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
                     case "stiffduration":
-                        StiffDuration = (float)Convert.ToDouble(node.InnerText);
+                        StiffDuration = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
                     case "turnduration":
-                        TurnDuration = (float)Convert.ToDouble(node.InnerText);
+                        TurnDuration = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
                     case "animspeedfactor":
-                        AnimSpeedFactor = (float)Convert.ToDouble(node.InnerText);
+                        AnimSpeedFactor = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
                     case "speedskillvalue":
                         SpeedSkillValue = Convert.ToInt32(node.InnerText);
@@ -174,7 +175,7 @@ namespace Config
                         AIWarningRange = Convert.ToInt32(node.InnerText);
                         break;
                     case "aiwarningduration":
-                        AIWarningDuration = (float)Convert.ToDouble(node.InnerText);
+                        AIWarningDuration = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
                     // The file tag is "coincount", not "coinitemcount".
                     case "coincount":
@@ -184,7 +185,7 @@ namespace Config
                         MoveCoinItemCount = Convert.ToInt32(node.InnerText);
                         break;
                     case "movecoinspeed":
-                        MoveCoinItemSpeed = (float)Convert.ToDouble(node.InnerText);
+                        MoveCoinItemSpeed = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
                     case "randomitemcount":
                         RandomItemCount = Convert.ToInt32(node.InnerText);
@@ -194,19 +195,19 @@ namespace Config
                         ControllerRange = Convert.ToInt32(node.InnerText);
                         break;
 					case "dropgoldratio":
-                        DropGoldRatio = (float)Convert.ToDouble(node.InnerText);
+                        DropGoldRatio = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
 					case "dropgoldrange":
-                        DropGoldRange = (float)Convert.ToDouble(node.InnerText);
+                        DropGoldRange = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
 					case "dropgoldspeed":
-                        DropGoldSpeed = (float)Convert.ToDouble(node.InnerText);
+                        DropGoldSpeed = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
 					case "dropgoldhigh":
-                        DropGoldHigh = (float)Convert.ToDouble(node.InnerText);
+                        DropGoldHigh = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
                     case "itemspeed":
-                        ItemSpeed = (float)Convert.ToDouble(node.InnerText);
+                        ItemSpeed = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
                     case "itemhp":
                         ItemHP = Convert.ToInt32(node.InnerText);
@@ -248,38 +249,38 @@ namespace Config
                         Music_Btn = node.InnerText;
                         break;
                     case "screenratio":
-                        ScreenRatio = (float)Convert.ToDouble(node.InnerText);
+                        ScreenRatio = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
                     case "maxenergyvalue":
-                        MaxEnergyValue = (float)Convert.ToDouble(node.InnerText);
+                        MaxEnergyValue = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
                     case "addspeedconsume":
-                        AddSpeedConsume = (float)Convert.ToDouble(node.InnerText);
+                        AddSpeedConsume = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
                     case "initaddedspeed":
-                        InitAddedSpeed = (float)Convert.ToDouble(node.InnerText);
+                        InitAddedSpeed = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
                     case "addedspeed":
-                        AddedSpeed = (float)Convert.ToDouble(node.InnerText);
+                        AddedSpeed = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
                     // The tag is matched with this exact spelling.
                     case "attackturndurarion":
-                        AttackTurnDuration = (float)Convert.ToDouble(node.InnerText);
+                        AttackTurnDuration = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
                     // RecoverAddSpeedValue is a public field, not a property, and is filled from
                     // the "recovervalue" tag.
                     case "recovervalue":
-                        RecoverAddSpeedValue = (float)Convert.ToDouble(node.InnerText);
+                        RecoverAddSpeedValue = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
 
                     case "mutilkillduration":
-                        MutilKillDuration = (float)Convert.ToDouble(node.InnerText);
+                        MutilKillDuration = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
                     case "doublekillduration":
-                        DoubleKillDuration = (float)Convert.ToDouble(node.InnerText);
+                        DoubleKillDuration = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
                     case "triplekillduration":
-                        TripleKillDuration = (float)Convert.ToDouble(node.InnerText);
+                        TripleKillDuration = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
                     
                     case "winnamecolor":
@@ -289,16 +290,16 @@ namespace Config
                         deathNameColor = node.InnerText;
                         break;
                     case "selfmapiconsize":
-                        SelfMapIconSize = (float)Convert.ToDouble(node.InnerText);
+                        SelfMapIconSize = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
                     case "othermapiconsize":
-                        OtherMapIconSize = (float)Convert.ToDouble(node.InnerText);
+                        OtherMapIconSize = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
                     case "enemymapiconsize":
-                        EnemyMapIconSize = (float)Convert.ToDouble(node.InnerText);
+                        EnemyMapIconSize = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
                     case "rotatingdistance":
-                        RotatingDistance = (float)Convert.ToDouble(node.InnerText);
+                        RotatingDistance = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
                     // The rest of the drop-gold tags are read here; their order does not matter
                     // because each tag sets only its own property.
@@ -306,10 +307,10 @@ namespace Config
                         DropGolddenominator = Convert.ToInt32(node.InnerText);
                         break;
                     case "dropgoldminscale":
-                        DropGoldMinScale = (float)Convert.ToDouble(node.InnerText);
+                        DropGoldMinScale = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
                     case "dropgoldmaxscale":
-                        DropGoldMaxScale = (float)Convert.ToDouble(node.InnerText);
+                        DropGoldMaxScale = (float)Convert.ToDouble(node.InnerText, CultureInfo.InvariantCulture);
                         break;
                     case "tutorialbattletime":
                         TutorialBattleTime = Convert.ToInt32(node.InnerText);

@@ -55,8 +55,8 @@ namespace Config
                 // With no resolver, external DTDs and entities in the file are not fetched.
                 xDoc.XmlResolver = null;
                 m_log.Debug(ResourceManager.GetFullPath(strConfigFile, false));
-                var stream = CustomFileReader.OpenFile(ResourceManager.GetFullPath(strConfigFile, false));
-                xDoc.Load(stream);
+                using (var stream = CustomFileReader.OpenFile(ResourceManager.GetFullPath(strConfigFile, false)))
+                    xDoc.Load(stream);
                 var root = xDoc.SelectSingleNode("Root");
                 if (null == root)
                 {

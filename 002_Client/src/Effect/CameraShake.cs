@@ -16,7 +16,7 @@ namespace Effect
         /// <summary>
         /// The offsets are taken from the position and rotation saved by DoShake, so any other
         /// motion of the object is overridden while shaking. When intensity drops to 0 or below,
-        /// the last jittered pose stays in place, and isShake is never cleared.
+        /// the saved pose is put back and the shake ends.
         /// </summary>
         void Update()
         {
@@ -35,6 +35,12 @@ namespace Effect
                     // The decay is per frame, not per second. For example, with 0.05 and 0.003 the
                     // shake lasts about 17 frames.
                     shake_intensity -= shake_decay;
+                }
+                else
+                {
+                    transform.position = originPosition;
+                    transform.rotation = originRotation;
+                    isShake = false;
                 }
             }
         }

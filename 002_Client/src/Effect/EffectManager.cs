@@ -18,10 +18,12 @@ namespace Effect
         private Utility.Export.IXLog m_log = XLog.GetLog<EffectManager>();
 
         private Dictionary<int, LinkedList<GameObject>> m_cachedEffects = new Dictionary<int, LinkedList<GameObject>>(); 
+        // How often each instance has been stopped, so a timer knows whether its use has ended.
+        private Dictionary<GameObject, int> m_stopCounts = new Dictionary<GameObject, int>();
         /// <summary>
         /// Returns null when the data row is missing, when the prefab cannot be loaded, or when an
-        /// anchored effect's hero no longer exists. In that last case a pooled instance has already
-        /// been taken out of the pool and is not returned to it.
+        /// anchored effect's hero no longer exists. In that last case the instance goes back to the
+        /// pool.
         /// </summary>
         public GameObject PlayEffect(int id, IHero targetHero, float duration = 0)
         {
@@ -64,6 +66,7 @@ namespace Effect
                 {
                     if (!targetHero.IsPlayerExist())
                     {
+                        StopEffect(id, effect);
                         return null;
                     }
 
@@ -109,12 +112,17 @@ namespace Effect
 
         /// <summary>
         /// The coroutine runs on GameBehaviour, so the delayed stop survives scene loads. It stops
-        /// this exact instance even if the instance was already stopped and reused by then.
+        /// this instance only if it was not stopped (and maybe reused) in the meantime.
         /// </summary>
         private IEnumerator DelayStopEffect(int typeId, GameObject effect, float delay)
         {
+            int stopCount;
+            m_stopCounts.TryGetValue(effect, out stopCount);
             yield return new WaitForSeconds(delay);
-            StopEffect(typeId, effect);
+            int nowStopCount;
+            m_stopCounts.TryGetValue(effect, out nowStopCount);
+            if (nowStopCount == stopCount)
+                StopEffect(typeId, effect);
         }
 
         /// <summary>
@@ -257,7 +265,10 @@ namespace Effect
             {
                 if (effect == null)
                     return;
-                    
+                int stopCount;
+                m_stopCounts.TryGetValue(effect, out stopCount);
+                m_stopCounts[effect] = stopCount + 1;
+
                 effect.SetActive(false);
                 effect.transform.parent = null;
                 AddToCacheEffect(typeID, effect);

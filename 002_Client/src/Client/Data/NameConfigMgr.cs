@@ -52,8 +52,8 @@ namespace Client.Data
         }
 
         /// <summary>
-        /// Appends to the current list, so reading twice doubles the names. Blank lines are kept as
-        /// empty entries after Trim.
+        /// Appends to the current list, so reading twice doubles the names. Blank lines are skipped
+        /// after Trim.
         /// </summary>
         public bool ReadFile(string file)
         {
@@ -68,7 +68,8 @@ namespace Client.Data
                         while ((textLine = sr.ReadLine()) != null)
                         {
                             textLine = textLine.Trim();                     
-                            m_listNames.Add(textLine);
+                            if (textLine.Length > 0)
+                                m_listNames.Add(textLine);
                         }
                     }
                 }

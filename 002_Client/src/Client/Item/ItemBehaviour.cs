@@ -97,6 +97,10 @@ namespace Client.Item
 
         public void SetEnable(bool enabled)
         {
+            if (m_xuiSprite == null)
+            {
+                return;
+            }
             if (!enabled)
             {
                 // A disabled item shows the sprite name with "_gray" appended, so each sprite

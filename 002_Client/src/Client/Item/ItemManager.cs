@@ -125,6 +125,7 @@ namespace Client.Item
         public void InitDataItem()
         {
             m_randomItemStartIndex = ConfigManager.singleton.GetRandomItemStartIndex();
+            m_randomDataItems.Clear();
             List<DataItem> arrList = DataItemManager.Instance.DataList;
             for (int i = 0; i < arrList.Count; i++)
             {
@@ -206,8 +207,9 @@ namespace Client.Item
         {
             if (m_nItemCount == 0)
                 return;
-            // Counts every non-coin item, moving coins included, against the random-item quota.
-            if (m_dicAllItem.Count - m_dicCoinItem.Count < m_nItemCount)
+            // Counts every non-coin item, moving coins included, against the random-item quota;
+            // like Init, it spawns only while a slot is free.
+            if (m_dicAllItem.Count - m_dicCoinItem.Count < m_nItemCount && m_dicAllItem.Count < itemRanges.Count)
             {
                 RandomCreateItem();
             }
@@ -215,12 +217,12 @@ namespace Client.Item
 
         private void CheckCoinItem()
         {
-            if (m_dicCoinItem.Count < m_nCoinCount)
+            if (m_dicCoinItem.Count < m_nCoinCount && m_dicAllItem.Count < itemRanges.Count)
             {
                 CreateCoinItem();
             }
 
-            if (m_dicMoveCoinItem.Count < m_nMoveCoinCount)
+            if (m_dicMoveCoinItem.Count < m_nMoveCoinCount && m_dicAllItem.Count < itemRanges.Count)
             {
                 CreateMoveCoinItem();
             }
@@ -339,14 +341,14 @@ namespace Client.Item
         }
 
         /// <summary>
-        /// Takes a free slot key only for bookkeeping; the coin sits at the given position, not at
-        /// that slot.
+        /// Takes a free slot key only for bookkeeping (a taken one once every slot is taken); the
+        /// coin sits at the given position, not at that slot.
         /// </summary>
         public void CreateCoinItemInPosition(Vector3 pos)
         {
             int index = UnityEngine.Random.Range(0, itemRangeList.Count);
             index = itemRangeList[index];
-            while (m_dicItemIndex.ContainsValue(index))
+            while (m_dicAllItem.Count < itemRanges.Count && m_dicItemIndex.ContainsValue(index))
             {
                 index = UnityEngine.Random.Range(0, itemRangeList.Count);
                 index = itemRangeList[index];
@@ -361,10 +363,10 @@ namespace Client.Item
         public void CreateCoinsItemInPosition(int nNumber, Vector3 playerPos)
         {
             // All coins of one drop share one slot key, so that key stays taken until every one is
-            // deleted.
+            // deleted; once every slot is taken, a taken key is shared.
             int index = UnityEngine.Random.Range(0, itemRangeList.Count);
             index = itemRangeList[index];
-            while (m_dicItemIndex.ContainsValue(index))
+            while (m_dicAllItem.Count < itemRanges.Count && m_dicItemIndex.ContainsValue(index))
             {
                 index = UnityEngine.Random.Range(0, itemRangeList.Count);
                 index = itemRangeList[index];

@@ -124,6 +124,7 @@ namespace Client.Pack
             // Collected outside the callback so the result can be checked after the list operation
             // returns.
             List<GoodsInfo> RemoveGoodsInfoList = new List<GoodsInfo>();
+            bool isConsumed = false;
 
             Singleton<LocalSaveDataTool<GoodsInfo>>.singleton.OperationLocalData(EnumLocalSaveType.Pack, (List<GoodsInfo> m_DataList) => 
             {
@@ -134,7 +135,15 @@ namespace Client.Pack
                     return;
                 }
 
-                
+                //数量不足时不消耗
+                int stockNumber = 0;
+                m_DataList.ForEach(goods => { if (goodsId == goods.GoodsId && goods.GoodsNumber > 0) stockNumber += goods.GoodsNumber; });
+                if (stockNumber < goodsNumber)
+                {
+                    return;
+                }
+                isConsumed = true;
+
                 //消耗物品逻辑判断
 
                 m_DataList.ForEach(goods =>
@@ -190,9 +199,9 @@ namespace Client.Pack
 
             });
 
-            // True only when at least one entry was used up, not just reduced; a partial use
-            // returns false.
-            if (RemoveGoodsInfoList.Count > 0)
+            // True when the items were consumed, whether entries were used up or only reduced;
+            // false when the player holds fewer than requested.
+            if (isConsumed)
             {
                 //清除缓存器中的数据
                 RemoveGoodsInfoList.Clear();

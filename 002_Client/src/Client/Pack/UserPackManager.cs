@@ -123,10 +123,6 @@ namespace Client.Pack
             }
             else
             {
-                //有的话，则进行删除
-
-                RemoveGoods(goodsId, 1);
-
                 //获取该物品的详细信息
                 DataGoods goodsData = DataGoodsManager.Instance.GetDataByGoodsId(goodsId);
                 //根据物品种类进行不同的操作
@@ -156,9 +152,11 @@ namespace Client.Pack
                         }
                         break;
                     default:
-                        // Unhandled types return false after the item has already been removed.
+                        // Unhandled types return false and the item stays in the bag.
                         return false;
                 }
+                //生效后，则进行删除
+                RemoveGoods(goodsId, 1);
                 return true;
             }
         }

@@ -50,6 +50,7 @@ namespace Client.Pet
             if (null == tempObj)
             {
                 m_log.Error(string.Format("null == itemPrefab:{0}", petModelStr));
+                return null;
             }
             GameObject itemObj = Object.Instantiate(tempObj, Vector3.zero, Quaternion.identity) as GameObject;
 

@@ -362,7 +362,7 @@ namespace Client.Player
                         dir = -1.0f * new Vector2(fleeingDir.x, fleeingDir.z);
                         dir.x = dir.x * UnityEngine.Random.Range(0.0f, 10.0f);
                         dir.y = dir.y * UnityEngine.Random.Range(0.0f, 10.0f);
-                        SetDirection(fleeingDir.normalized);
+                        SetDirection(dir.normalized);
                         SetRandomReverseDir();
                         SetRandomAITargetPosition();
                         UseFireSkill();

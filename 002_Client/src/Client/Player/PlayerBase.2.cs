@@ -134,6 +134,11 @@ namespace Client.Player
             }
 
             protectEffect = EffectManager.singleton.PlayEffect((int)EnumEffect.EnterProtectEffect, this,0);
+            // An earlier timer would end this protection before its own duration.
+            if (protectCoroutine != null)
+            {
+                GameBehaviour.Instance.StopCoroutine(protectCoroutine);
+            }
             protectCoroutine = GameBehaviour.Instance.StartCoroutine(DelayExitProtect(duration));
         }
 
@@ -719,7 +724,10 @@ namespace Client.Player
             m_unMutilKillCount = 0;
             m_nHighestPoint = 0;
             StopAddedSpeedSkill();
-            DataPlayer data = DataPlayerManager.Instance.GetDataById(m_nTypeId);
+            // The same row as ChangePlayerType: the equipped skin's row for the role, the row of
+            // its skin and type for the others.
+            DataPlayer data = IsRole ? DataPlayerManager.Instance.GetDataById(Singleton<UserDataCenter>.singleton.StoreData.GetEquipedSkinId(m_nTypeId))
+                : DataPlayerManager.Instance.GetDataById(m_skinId * 3 + m_nTypeId);
             if (null != data)
             {
                 Point = data.Point;

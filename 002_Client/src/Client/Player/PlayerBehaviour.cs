@@ -156,9 +156,7 @@ namespace Client.Player
                 // case.
                 if (dir != Vector3.zero)
                 {
-                    // LookRotation takes a direction, so adding the position makes the facing
-                    // depend on where the fighter stands and not only on dir.
-                    TransCached.rotation = Quaternion.LookRotation(TransCached.position + dir);
+                    TransCached.rotation = Quaternion.LookRotation(dir);
                 }
             }
         }

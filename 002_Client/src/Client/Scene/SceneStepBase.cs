@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using Client;
 using Utility.Export;
@@ -73,7 +74,7 @@ namespace Client.Scene
                     {
                         // Without a "time" attribute Time stays 0, so the step finishes on the
                         // first Update after more than 0 seconds have passed.
-                        step.Time = (float)Convert.ToDouble(elementStep.GetAttribute("time"));
+                        step.Time = (float)Convert.ToDouble(elementStep.GetAttribute("time"), CultureInfo.InvariantCulture);
                     }
 
                     // Load runs after Scene and Time are set, so subclasses may read them while

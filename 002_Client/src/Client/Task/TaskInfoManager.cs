@@ -35,8 +35,8 @@ namespace Client.Task
         // 判断相对应的Dataid的task是否完成
         public bool IsFinishTask(DataTask dataTask)
         {
-            // Stays false when no record matches the task id. A matching record with Number at
-            // most TaskNumber gives true. A larger Number is instead incremented along with
+            // Stays false when no record matches the task id. A matching record whose Number has
+            // reached TaskNumber gives true. A smaller Number is instead incremented along with
             // ConditionNumber.
             bool isFinish = false;
 
@@ -46,7 +46,7 @@ namespace Client.Task
                 {
                     if (x.taskId == dataTask.TaskId)
                     {
-                        if (x.Number <= dataTask.TaskNumber)
+                        if (x.Number >= dataTask.TaskNumber)
                         {
                             isFinish = true;
                         }

@@ -80,7 +80,10 @@ namespace Client.Tutorial
         {
             Debug.Log("onLove");
             base.OnLeave();
-            DlgTutorial.singleton.uiBehaviour.m_Sprite_modeBasis.CachedTransform.parent.gameObject.SetActive(false);
+            if (DlgTutorial.singleton.uiBehaviour.m_Sprite_modeBasis != null)
+            {
+                DlgTutorial.singleton.uiBehaviour.m_Sprite_modeBasis.CachedTransform.parent.gameObject.SetActive(false);
+            }
             // Logs the pass event, then shows the rules tip.
             Singleton<PluginToolWrapper>.singleton.ToggleUMEvent("t_tips_pass");
             DlgRuleTip.singleton.SetVisible(true);

@@ -94,9 +94,9 @@ namespace Client.UI
                 Vector3 position = cloudItem.ListItem.CachedTransform.localPosition;
                 position.x -= moveLength;
                 //设置云朵
-                if (position.x < -1800)
+                if (position.x < -ScreenHalfLength)
                 {
-                    position.x = 1800;
+                    position.x = ScreenHalfLength;
                 }
                 cloudItem.ListItem.CachedTransform.localPosition = position;
             }

@@ -165,6 +165,7 @@ namespace Client.UI
                     //真人高亮
                     if (player.IsRole)
                     {
+                        DeathMark.SetVisible(false);
                         IXUILabel Label = uiListItem.GetUIObject("Label") as IXUILabel;
                         Label.Color = colorBlue;
                         if (i >= 3)

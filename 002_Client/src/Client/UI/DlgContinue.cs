@@ -55,10 +55,9 @@ namespace Client.UI
             {
                 uiBehaviour.m_Label_revive.SetText(LanguageManager.singleton.GetLabelByDesc("Revive"));
                 uiBehaviour.m_RemainTime.SetVisible(true);
-                // Seconds since the last reborn, rounded up; 125.2 s becomes 126, shown as "2:6"
-                // because the seconds are not zero-padded.
+                // Seconds since the last reborn, rounded up; 125.2 s becomes 126, shown as "2:06".
                 int remainTime = Mathf.CeilToInt(Time.time - PlayerRole.singleton.PlayerBase.LastRebornTime);
-                string time = string.Concat(remainTime / 60, ":", remainTime % 60);
+                string time = string.Concat(remainTime / 60, ":", (remainTime % 60).ToString("00"));
                 uiBehaviour.m_Label_Time.SetText(time);
                 // Copies the countdown text from the battle info dialog; FixedUpdate keeps copying
                 // it while this dialog is visible.

@@ -212,10 +212,8 @@ namespace Client.UI
                             m_addSpeedFireTouchPos = Input.GetTouch(0).position;
                         }
                     }
-                    else
+                    else if (Input.touchCount == 1)
                     {
-                        // Touch 0 is read without checking touchCount; this branch expects at
-                        // least one active touch while boost is pressed.
                         m_addSpeedFireTouchPos = Input.GetTouch(0).position;
                     }
                 }
@@ -325,6 +323,7 @@ namespace Client.UI
             
             m_bAddSpeedPressed = true;
             
+            uiBehaviour.m_Sprite_ChangeSpeed.SetVisible(false);
             uiBehaviour.m_Sprite_ChangeSpeedStop.SetVisible(true);
             PlayerRole.singleton.PlayerBase.StartAddedSpeedSkill();
             uiBehaviour.m_Progress_Stamina.SetVisible(true);

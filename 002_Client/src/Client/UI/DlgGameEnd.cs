@@ -161,9 +161,9 @@ namespace Client.UI
             {
                 base.uiBehaviour.m_Mykiller_a.SetVisible(false);
             }
-            // Equality only, so a local best above every listed best shows no rich badge on the
-            // player's row.
-            if (Singleton<PlayerRole>.singleton.HighestPoint == this.m_maxHighScore)
+            // Uses >= as for the killer badge, so a local best above every listed best gets the
+            // rich badge too.
+            if (Singleton<PlayerRole>.singleton.HighestPoint >= this.m_maxHighScore)
             {
                 base.uiBehaviour.m_Myrich_a.SetVisible(true);
             }

@@ -288,10 +288,8 @@ namespace Client.UI
                 }
                 else
                 {
-                    // Minutes of 10 or more are shown one higher than TimeSpan reports, while
-                    // minutes below 10 are shown as is; for 3725 seconds this prints "01:02", and
-                    // for 720 seconds it prints "00:13".
-                    min = Convert.ToString(ts.Minutes + 1);
+                    // For 3725 seconds this prints "01:02", and for 720 seconds "00:12".
+                    min = Convert.ToString(ts.Minutes);
                 }
                 if (ts.Hours < 10)
                 {
@@ -303,7 +301,7 @@ namespace Client.UI
                 }
                 // Because seconds are not shown, "00:00" is reached while up to 59 seconds remain,
                 // and from then on RefreshFreeCoinButton runs on every fixed step until the label
-                // is hidden; in the NoReceive state each call starts another countdown coroutine.
+                // is hidden; in the NoReceive state each call restarts the one countdown coroutine.
                 if (min == "00" && hour == "00")//倒计时结束
                 {
                     RefreshFreeCoinButton();
@@ -535,6 +533,11 @@ namespace Client.UI
             // GetNextReceiveMin is counted down here one unit per second and shown as hours and
             // minutes by FixedUpdate.
             m_countDownFreeCoinTime = FreeCoinManager.singleton.GetNextReceiveMin();
+            // Only one countdown runs: the previous one is stopped before the new one starts.
+            if (m_currentFreeCoinProcess != null)
+            {
+                GameBehaviour.Instance.StopCoroutine(m_currentFreeCoinProcess);
+            }
             m_currentFreeCoinProcess = TimePass();
             // Runs on GameBehaviour, so the countdown keeps going while this dialog is hidden.
             GameBehaviour.Instance.StartCoroutine(m_currentFreeCoinProcess);
@@ -589,7 +592,7 @@ namespace Client.UI
 
         /// <summary>
         /// Counts the coin label up from current to target in steps of 10 every 0.05 seconds; the
-        /// last step can overshoot, e.g. 0 to 25 ends showing 30.
+        /// last step stops at the target, e.g. 0 to 25 ends showing 25.
         /// </summary>
         public IEnumerator DelayRefreshCoins(float delayTime, int current, int target)
         {
@@ -597,7 +600,7 @@ namespace Client.UI
             yield return new WaitForSeconds(delayTime);
             while (current < target)
             {
-                current += 10;
+                current = Mathf.Min(current + 10, target);
                 uiBehaviour.m_Label_Coin.SetText(current.ToString());
                 yield return new WaitForSeconds(0.05f);
             }
@@ -701,6 +704,7 @@ namespace Client.UI
             {
                 case FreeCoinState.NoReceive:
                     uiBehaviour.m_Button_FreeCoin.SetEnable(false);
+                    uiBehaviour.m_Label_Tomorrow.SetVisible(false);
                     uiBehaviour.m_Sprite_NoReceive.SetVisible(true);
                     uiBehaviour.m_Label_CanReceive.SetVisible(false);
                     uiBehaviour.m_Sprite_CanReceive.SetVisible(false);
@@ -710,6 +714,7 @@ namespace Client.UI
                     break;
                 case FreeCoinState.CanReceive:
                     uiBehaviour.m_Button_FreeCoin.SetEnable(true);
+                    uiBehaviour.m_Label_Tomorrow.SetVisible(false);
                     uiBehaviour.m_Sprite_NoReceive.SetVisible(false);
                     uiBehaviour.m_Label_CanReceive.SetVisible(true);
                     uiBehaviour.m_Sprite_CanReceive.SetVisible(true);

@@ -109,11 +109,12 @@ namespace Client.UI
                 {
                     // A failure here is logged and the id is not added to the dictionary, so the
                     // next refresh tries that player again.
+                    IXUIListItem item = null;
                     try
                     {
                         // Rows are created before the entity because the entity constructor writes
                         // the player id into the row.
-                        IXUIListItem item = uiBehaviour.m_List_HeadInfo.AddListItem();
+                        item = uiBehaviour.m_List_HeadInfo.AddListItem();
                         HeadInfoEntity heainfo = new HeadInfoEntity(id, item);                        
                         m_dicPlayerHeadInfo.Add(id, heainfo);
                         // Placed once before Refresh so a new plate starts at its target and not
@@ -124,6 +125,9 @@ namespace Client.UI
                     catch (Exception e)
                     {
                         m_log.Fatal(e.ToString());
+                        // A row whose plate was not made goes; the next refresh adds a new one.
+                        if (null != item && !m_dicPlayerHeadInfo.ContainsKey(id))
+                            uiBehaviour.m_List_HeadInfo.DelItem(item);
                     }
                 }
             }
@@ -166,7 +170,8 @@ namespace Client.UI
         {
             if (player == null) return;
             {
-                if (!player.IsVisible() || player.IsDead)
+                // While the local role is dead every plate stays hidden, as Translate set it.
+                if (!player.IsVisible() || player.IsDead || PlayerRole.singleton.PlayerBase.IsDead)
                 {
                     headInfo.HeadInfoItem.SetVisible(false);
                 }

@@ -127,15 +127,16 @@ namespace Client.UI
             Vector2 temp = m_touchToCenterDir;
 
             // A press near the centre keeps the background where it is; only the knob moves to the
-            // touch.
+            // touch. As for a far press, the start point is the background's screen position.
             if (m_touchToCenterDir.magnitude < MaxDistance)
             {
+                m_touchPosStart = touchPosCur + m_touchToCenterDir;
                 m_totalDelta = (UIManager.singleton.CurrentTouch.TotalDelta + m_touchPosStart - m_touchToCenterDir);
                 uiBehaviour.m_Sprite_BG.CachedTransform.position = uiBehaviour.m_Sprite_Mask.CachedTransform.position;
 
                 return true;
             }
-            if (m_touchToCenterDir.magnitude > MaxDistance)
+            if (m_touchToCenterDir.magnitude > 2 * MaxDistance)
             {
                 // A far press is limited to twice the range, so the background is placed at most
                 // that far from the touch.

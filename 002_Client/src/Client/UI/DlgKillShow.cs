@@ -157,8 +157,8 @@ namespace Client.UI
                     uiListItem.SetVisible(true);
                     if (killShowLabel != null)
                     {
-                        killShowLabel.SetText(killTipInfo.titleContent);
-                        killTitleLabel.SetText(killTipInfo.tipContent);
+                        killShowLabel.SetText(killTipInfo.tipContent);
+                        killTitleLabel.SetText(killTipInfo.titleContent);
                         killShowLabel.Alpha = Time.time - killTipInfo.StartTime;
                         killTitleLabel.Alpha = Time.time - killTipInfo.StartTime;
                     }

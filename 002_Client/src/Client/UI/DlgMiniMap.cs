@@ -110,11 +110,12 @@ namespace Client.UI
                 listNewPlayerId.Remove(unPlayerId);
                 if (!m_dicPlayerInfo.ContainsKey(unPlayerId))
                 {
+                    IXUIListItem uiListItemPlayerInfo = null;
                     try
                     {
                         // A failure here is logged and skipped, so one bad player does not stop
                         // the others from being added.
-                        var uiListItemPlayerInfo = uiBehaviour.m_List_Info.AddListItem();
+                        uiListItemPlayerInfo = uiBehaviour.m_List_Info.AddListItem();
                         var uiSpritePlayer =
                             uiListItemPlayerInfo.GetUIObject("Sprite_Player") as IXUISprite;
                         if (uiSpritePlayer != null)
@@ -131,6 +132,9 @@ namespace Client.UI
                     catch (Exception ex)
                     {
                         m_log.Fatal(ex.ToString());
+                        // A row whose marker was not made goes; the next refresh adds a new one.
+                        if (null != uiListItemPlayerInfo && !m_dicPlayerInfo.ContainsKey(unPlayerId))
+                            uiBehaviour.m_List_Info.DelItem(uiListItemPlayerInfo);
                     }
                 }
             }
@@ -201,8 +205,9 @@ namespace Client.UI
                     // depends on the fight result against the role.
                     foreach (var all in m_dicPlayerInfo.Values)
                     {
-                        // Skipping the role stops this method from calling itself without end.
-                        if (all.Player.IsRole == true)
+                        // Skipping the role stops this method from calling itself without end; a
+                        // player who has left has no marker to redraw.
+                        if (all.Player == null || all.Player.IsRole == true)
                         {
                             continue;
                         }

@@ -304,8 +304,7 @@ namespace Client.UI
 		}
 		/// <summary>
 		/// Counts the label up by 10 every 0.05 s after the delay. With current 95 and target 120
-		/// it shows 105, 115, 125, so the last value can overshoot target by up to 9. Call
-		/// RefreshCoins afterwards for the exact total.
+		/// it shows 105, 115, 120, stopping at the target.
 		/// </summary>
 		public IEnumerator DelayRefreshCoins(float delayTime, int current, int target){
 			if (PluginToolWrapper.singleton.HeyzapSDK_IsRewardVideoAdReady ())
@@ -315,7 +314,7 @@ namespace Client.UI
 			}
 			yield return new WaitForSeconds(delayTime);//延时
 			while (current < target) {
-				current+=10;
+				current = Mathf.Min(current + 10, target);
 				uiBehaviour.m_Label_TicketsCount.SetText (current.ToString());
 				yield return new WaitForSeconds(0.05f);//延时
 			}

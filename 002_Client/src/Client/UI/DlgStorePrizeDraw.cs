@@ -220,6 +220,11 @@ namespace Client.UI
 				Debug.Log("DlgStoreMode LoadAIModel null==obj");
 				return;
 			}
+			// The opponent loaded by an earlier attack goes, so one model stays under the slot.
+			Transform aiParent = GameBehaviour.Instance.RenderStoreAIModel.GetChild (0).transform;
+			for (int i = 0; i < aiParent.childCount; i++) {
+				Object.Destroy (aiParent.GetChild (i).gameObject);
+			}
 				
 			GameObject roleObj=null;
 			roleObj=Object.Instantiate(obj)as GameObject;

@@ -18,9 +18,9 @@ namespace Client.UI
                 return true;
             if (rate < 1)
                 return false;
-            // The int overload excludes 100, so temp is 1..99; a rate of 30 wins on 30 of those 99
-            // values.
-            int temp = UnityEngine.Random.Range(1, 100);
+            // The int overload excludes 101, so temp is 1..100; a rate of 30 wins on 30 of those
+            // 100 values.
+            int temp = UnityEngine.Random.Range(1, 101);
             if (temp > rate)
             {
                 return false;

@@ -48,10 +48,9 @@ namespace Game.Data
 
                 XmlDocument xml = new System.Xml.XmlDocument();
 
-                Stream fs = CustomFileReader.OpenFile(
-                    ResourceManager.GetFullPath(strPath, false));
-
-                xml.Load(fs);
+                using (Stream fs = CustomFileReader.OpenFile(
+                    ResourceManager.GetFullPath(strPath, false)))
+                    xml.Load(fs);
 
                 OnLoadFinishEventHandler(xml);
             }

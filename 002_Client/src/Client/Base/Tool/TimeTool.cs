@@ -20,7 +20,7 @@ namespace Client.Base.Tool
                 TimeSpan ts2 = new TimeSpan(DateTime2.Ticks);
                 TimeSpan ts3 = ts1.Subtract(ts2).Duration();
 
-                string hourStr = ts3.Hours.ToString();
+                string hourStr = ((int)ts3.TotalHours).ToString();
                 string minStr = ts3.Minutes.ToString();
                 string secStr = ts3.Seconds.ToString();
 

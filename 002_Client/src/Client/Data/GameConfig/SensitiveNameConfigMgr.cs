@@ -41,11 +41,12 @@ namespace Client.Data.GameConfig
                         string line = null;
                         while ((line = reader.ReadLine()) != null)
                         {
-                            // Lines are trimmed but kept even when empty; an empty entry makes
+                            // Lines are trimmed and blank ones skipped; an empty entry would make
                             // IsContainSensitiveName match any name, since IndexOf("") is 0.
                             line = line.Trim();
                             // Calling Init again appends, so entries are repeated.
-                            m_listNames.Add(line);
+                            if (line.Length > 0)
+                                m_listNames.Add(line);
                         }
                     }
                 }

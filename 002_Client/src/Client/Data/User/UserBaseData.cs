@@ -65,14 +65,14 @@ namespace Client.Data.User
             if (type == RewardVideoType.Revive)
             {
                 Debug.Log("======type====="+type);
-                // On the first call of a new day the revive count is reset to 2, but this call
-                // still returns 0.
+                // On the first call of a new day the revive count is reset to 2, and this call
+                // returns 2.
                 if (PlayerPrefs.GetString(type + "LastReviveDate") != today)
                 {
                     Debug.Log("=======复活时间===="+PlayerPrefs.GetString(type + "LastReviveDate")+"||"+today);
                     PlayerPrefs.SetString(type + "LastReviveDate", today);
                     PlayerPrefs.SetInt(type + "ReviveADTimes", MaxReviveAdTime); //新的一天,广告次数刷新
-                    return 0;
+                    return MaxReviveAdTime;
                 }
                 else
                 {

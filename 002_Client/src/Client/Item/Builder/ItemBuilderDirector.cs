@@ -20,16 +20,17 @@ namespace Client.Item.Builder
         {
             m_coinItemBuilder.InitBuildData();
 
-            m_coinItemBuilder.ResLoad();
+            if (!m_coinItemBuilder.ResLoad())
+            {
+                return false;
+            }
 
             m_coinItemBuilder.SetPosition();
 
             m_coinItemBuilder.SetScale();
 
-            m_coinItemBuilder.AddBehaviour();
-
-            // Step results are ignored, so this returns true even when loading fails.
-            return true;
+            // The later steps only fail when ResLoad made no object.
+            return m_coinItemBuilder.AddBehaviour();
         }
     }
 }

@@ -89,9 +89,9 @@ namespace Client.Game.BaseMoudle.Data.@dynamic.UserData
         {
             get 
             {
-                // Key concatenates year, month and day without padding, so for example 2021-1-11
-                // and 2021-11-1 both produce "todayreceivetime2021111".
-                return PlayerPrefs.GetInt(m_todayReceiveTimeKeyHead + DateTime.Now.Year + DateTime.Now.Month + DateTime.Now.Day, 0);
+                // Key ends in the padded local date, so for example 2021-1-11 gives
+                // "todayreceivetime20210111" and 2021-11-1 gives "todayreceivetime20211101".
+                return PlayerPrefs.GetInt(m_todayReceiveTimeKeyHead + DateTime.Now.ToString("yyyyMMdd"), 0);
             }
         }
 
@@ -100,9 +100,9 @@ namespace Client.Game.BaseMoudle.Data.@dynamic.UserData
         /// </summary>
         public void AddTodayReceiveTime()
         {
-            int todayreceivetime= PlayerPrefs.GetInt(m_todayReceiveTimeKeyHead + DateTime.Now.Year + DateTime.Now.Month + DateTime.Now.Day, 0);
+            int todayreceivetime= PlayerPrefs.GetInt(m_todayReceiveTimeKeyHead + DateTime.Now.ToString("yyyyMMdd"), 0);
             todayreceivetime++;
-            PlayerPrefs.SetInt(m_todayReceiveTimeKeyHead + DateTime.Now.Year + DateTime.Now.Month + DateTime.Now.Day, todayreceivetime);
+            PlayerPrefs.SetInt(m_todayReceiveTimeKeyHead + DateTime.Now.ToString("yyyyMMdd"), todayreceivetime);
         }
     }
 
