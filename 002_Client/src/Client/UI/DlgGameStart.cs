@@ -299,10 +299,9 @@ namespace Client.UI
                 {
                     hour = Convert.ToString(ts.Hours);
                 }
-                // Because seconds are not shown, "00:00" is reached while up to 59 seconds remain,
-                // and from then on RefreshFreeCoinButton runs on every fixed step until the label
-                // is hidden; in the NoReceive state each call restarts the one countdown coroutine.
-                if (min == "00" && hour == "00")//倒计时结束
+                // Seconds are not shown, so "00:00" stays for the last minute; RefreshFreeCoinButton
+                // runs once the countdown itself has reached zero.
+                if (m_countDownFreeCoinTime <= 0)//倒计时结束
                 {
                     RefreshFreeCoinButton();
                 }
