@@ -43,7 +43,7 @@ public class TutorialTests
 			// Its tap enters the battle state, which hands over to the mode card; items and AI wait.
 			Run("click DlgTutorial.m_Button_StartTutorial");
 			Assert.True(InBattle);
-			Step(EnumTutorialState.TutrialStep1_1);
+			Step(EnumTutorialState.eState_ModeBasis);
 			Assert.False(ItemManager.singleton.IsAllowUpdateItem || PlayerManager.singleton.IsAllowUpdateAI);
 			Assert.False(DlgBattleInfo.singleton.IsVisible());
 

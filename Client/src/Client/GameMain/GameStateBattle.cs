@@ -30,7 +30,7 @@ namespace Client.GameMain
             // are skipped and control passes to the tutorial.
             if (Singleton<TutorialManager>.singleton.IsTutorialState && !GameBehaviour.Instance.autoTest)
             {
-                Singleton<TutorialManager>.singleton.ChangeTutorialState(Common.EnumTutorialState.TutrialStep1_1);
+                Singleton<TutorialManager>.singleton.ChangeTutorialState(Common.EnumTutorialState.eState_ModeBasis);
             }
             else
             {

@@ -634,7 +634,7 @@ namespace Client.Item
             {
                 switch ((EnumFightItemType)dataItem.TypeID)
                 {
-                    case EnumFightItemType.E_FIGHT_ITEM_ROLE_TYPE_CHANGE:
+                    case EnumFightItemType.eFightItemType_Gesture:
                         int nCurRoleType = dataItem.Param;
                         // Param 4 picks a random role type from 1 to 3; param 9 changes the role
                         // only for Duration.
@@ -649,7 +649,7 @@ namespace Client.Item
                         }
                         player.ChangePlayerType(nCurRoleType);
                         break;
-                    case EnumFightItemType.E_FIGHT_ITEM_TYPES_SPEED_CHANGE://速度变化
+                    case EnumFightItemType.eFightItemType_ChangeSpeedValue://速度变化
                         if (dataItem.Range != 0)
                         {
                             PlayerBase playerTarget = player.GetNearestPlayer(dataItem.Range);
@@ -663,7 +663,7 @@ namespace Client.Item
                             player.ChangeAddedSpeed(dataItem.Param, dataItem.Duration);
                         }
                         break;
-                    case EnumFightItemType.E_FIGHT_ITEM_SPEED_BACK:
+                    case EnumFightItemType.eFightItemType_CurseMoveReserve:
                         if (dataItem.Range != 0)
                         {
                             PlayerBase playerTarget = player.GetNearestPlayer(dataItem.Range);
@@ -673,11 +673,11 @@ namespace Client.Item
                             }
                         }
                         break;
-                    case EnumFightItemType.E_FIGHT_ITEM_STAGNATE:
+                    case EnumFightItemType.eFightItemType_StopMove:
                         int stagnateSpeed = player.RealSpeed * dataItem.Param / 100;
                         player.StopMoveImmediately(dataItem.Duration);
                         break;
-                    case EnumFightItemType.E_FIGHT_ITEM_ADD_POINT:
+                    case EnumFightItemType.eFightItemType_ChangePoints:
                         player.Point += dataItem.Param;
                         player.LastPoint += dataItem.Param;
                         player.AddedSpeedSkillTime += ConfigManager.singleton.GetRecoverAddSpeedValue()/100.0f;
@@ -702,17 +702,17 @@ namespace Client.Item
                             }
                         }
                         break;
-                    case EnumFightItemType.E_FIGHT_ITEM_INPROTECT:
+                    case EnumFightItemType.eFightItemType_Protect:
                         player.EnterProtect(dataItem.Duration);
                         break;
-                    case EnumFightItemType.E_FIGHT_ITEM_HIT_AROUND:
+                    case EnumFightItemType.eFightItemType_Bounce:
                         List<PlayerBase> playersMat = player.GetPlayersInRange(dataItem.Range);
                         for (int i = 0; i < playersMat.Count; i++)
                         {
                             playersMat[i].OnBeAttack(playersMat[i].Pos-player.Pos);
                         }
                         break;
-                    case EnumFightItemType.E_FIGHT_ITEM_ADD_ITEM://计时消失
+                    case EnumFightItemType.eFightItemType_CreateItem://计时消失
                         Vector3 localPos = player.Pos;
                         // Uses the player's floored grid cell as the slot key, so it can match a
                         // key also chosen by the random spawners.
@@ -720,7 +720,7 @@ namespace Client.Item
                                     Mathf.FloorToInt(localPos.z / ITEM_GAP);
                         CreateNewItem((uint)dataItem.Param, localPos, index, dataItem.Duration);
                         break;
-                    case EnumFightItemType.E_FIGHT_ITEM_RANDOM:
+                    case EnumFightItemType.eFightItemType_RandomItem:
                         DealRandomItem(dataItem.Param, player);
                         break;
                     default: break;

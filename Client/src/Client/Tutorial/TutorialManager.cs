@@ -17,7 +17,7 @@ namespace Client.Tutorial
 
         public TutorialManager()
         {
-            m_dicTutorial.Add(EnumTutorialState.TutrialStep1_1, new ModeBasisTutorial());
+            m_dicTutorial.Add(EnumTutorialState.eState_ModeBasis, new ModeBasisTutorial());
             m_dicTutorial.Add(EnumTutorialState.Idle, new IdleTutorial());
             m_dicTutorial.Add(EnumTutorialState.EnumTutoralWithCoins, new CoinsTutorial());
             m_dicTutorial.Add(EnumTutorialState.EnumTutoralWithMonster, new MonsterTutorial());

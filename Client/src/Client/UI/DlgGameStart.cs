@@ -694,14 +694,14 @@ namespace Client.UI
             }
         }
         /// <summary>
-        /// Sets the free coin button for the current FreeCoinManager state; NoReceive also starts a
+        /// Sets the free coin button for the current FreeCoinManager state; NONRECEIVE also starts a
         /// new countdown.
         /// </summary>
         private void RefreshFreeCoinButton()
         {
             switch (FreeCoinManager.singleton.GetState())
             {
-                case FreeCoinState.NoReceive:
+                case FreeCoinState.NONRECEIVE:
                     uiBehaviour.m_Button_FreeCoin.SetEnable(false);
                     uiBehaviour.m_Label_Tomorrow.SetVisible(false);
                     uiBehaviour.m_Sprite_NoReceive.SetVisible(true);
@@ -711,7 +711,7 @@ namespace Client.UI
                     uiBehaviour.m_Label_FreeCoinTime.SetVisible(true);
                     LaunchFreeCoinTimeProgress();
                     break;
-                case FreeCoinState.CanReceive:
+                case FreeCoinState.CANRECEIVE:
                     uiBehaviour.m_Button_FreeCoin.SetEnable(true);
                     uiBehaviour.m_Label_Tomorrow.SetVisible(false);
                     uiBehaviour.m_Sprite_NoReceive.SetVisible(false);
@@ -720,7 +720,7 @@ namespace Client.UI
                     uiBehaviour.m_Label_NextInFreeCoin.SetVisible(false);
                     uiBehaviour.m_Label_FreeCoinTime.SetVisible(false);
                     break;
-                case FreeCoinState.Tomorrow:
+                case FreeCoinState.RECEIVEEND:
                     uiBehaviour.m_Button_FreeCoin.SetEnable(false);
                     uiBehaviour.m_Label_Tomorrow.SetVisible(true);
                     uiBehaviour.m_Sprite_NoReceive.SetVisible(true);

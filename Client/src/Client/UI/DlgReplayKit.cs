@@ -14,7 +14,7 @@ namespace Client.UI
     /// </summary>
     public class DlgReplayKit : DlgBase<DlgReplayKit, DlgReplayKitBehaviour>
     {
-        private EnumReplayKitState m_buttonState = EnumReplayKitState.Off;
+        private EnumReplayKitState m_buttonState = EnumReplayKitState.IDLE;
         IEnumerator m_refreshBtnState = null;
         public override string fileName
         {
@@ -43,7 +43,7 @@ namespace Client.UI
             base.OnShow();
             // Starts as Off on every show; the poll corrects it within half a second if recording
             // is already running.
-            m_buttonState = EnumReplayKitState.Off;
+            m_buttonState = EnumReplayKitState.IDLE;
             uiBehaviour.m_Sprite_Record.SetVisible(true);
             uiBehaviour.m_Sprite_Stop.SetVisible(false);
 
@@ -75,12 +75,12 @@ namespace Client.UI
             // The click only starts or stops recording; the sprites change on the next poll.
             switch (m_buttonState)
             {
-                case EnumReplayKitState.Off:
+                case EnumReplayKitState.IDLE:
                     {
                         Singleton<ReplayKitManager>.singleton.StartRecord();
                     }
                     break;
-                case EnumReplayKitState.On:
+                case EnumReplayKitState.RECORDING:
                     {
                         Singleton<ReplayKitManager>.singleton.StopAndDelayShowRecord();
                     }
@@ -97,14 +97,14 @@ namespace Client.UI
 
                 if (!Singleton<ReplayKitManager>.singleton.IsRecording)
                 {
-                    m_buttonState = EnumReplayKitState.Off;
+                    m_buttonState = EnumReplayKitState.IDLE;
 
                     uiBehaviour.m_Sprite_Record.SetVisible(true);
                     uiBehaviour.m_Sprite_Stop.SetVisible(false);
                 }
                 else
                 {
-                    m_buttonState = EnumReplayKitState.On;
+                    m_buttonState = EnumReplayKitState.RECORDING;
 
                     uiBehaviour.m_Sprite_Record.SetVisible(false);
                     uiBehaviour.m_Sprite_Stop.SetVisible(true);

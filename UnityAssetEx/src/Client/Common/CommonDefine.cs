@@ -186,17 +186,6 @@ namespace Client.Common
         /// 随机道具
         /// </summary>
         eFightItemType_RandomItem = 100,
-
-        // Names used by ItemManager; the values are DataItem.TypeID.
-        E_FIGHT_ITEM_ROLE_TYPE_CHANGE = eFightItemType_Gesture,
-        E_FIGHT_ITEM_TYPES_SPEED_CHANGE = eFightItemType_ChangeSpeedValue,
-        E_FIGHT_ITEM_STAGNATE = eFightItemType_StopMove,
-        E_FIGHT_ITEM_ADD_POINT = eFightItemType_ChangePoints,
-        E_FIGHT_ITEM_INPROTECT = eFightItemType_Protect,
-        E_FIGHT_ITEM_HIT_AROUND = eFightItemType_Bounce,
-        E_FIGHT_ITEM_ADD_ITEM = eFightItemType_CreateItem,
-        E_FIGHT_ITEM_SPEED_BACK = eFightItemType_CurseMoveReserve,
-        E_FIGHT_ITEM_RANDOM = eFightItemType_RandomItem,
     }
     /// <summary>
     /// 被攻击的类型
@@ -343,12 +332,11 @@ namespace Client.Common
         /// </summary>
         eState_Max,
 
-        // Names used by the tutorial's callers; the first step is the basic mode.
+        // Steps of the tutorial's callers.
         Idle,
         BATTLE_READY,
         EnumTutoralWithCoins,
         EnumTutoralWithMonster,
-        TutrialStep1_1 = eState_ModeBasis,
     }
 
     /// <summary>
@@ -643,14 +631,6 @@ namespace Client.Common
         NONRECEIVE,
         //今天不能领取
         RECEIVEEND,
-
-        // FreeCoinManager's and DlgGameStart's names for the same three states.
-        CanReceive = CANRECEIVE,
-        Not_Receive = CANRECEIVE,
-        NoReceive = NONRECEIVE,
-        Not_Enough_Time = NONRECEIVE,
-        Tomorrow = RECEIVEEND,
-        All_Receive_Today = RECEIVEEND,
     }
 
     /// <summary>
@@ -663,9 +643,6 @@ namespace Client.Common
         /// </summary>
         IDLE,
         RECORDING,
-
-        Off = IDLE,
-        On = RECORDING,
     }
 
     /// <summary>

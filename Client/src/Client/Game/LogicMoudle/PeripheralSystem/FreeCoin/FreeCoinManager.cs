@@ -29,20 +29,20 @@ namespace Client.Game.LogicMoudle.PeripheralSystem.FreeCoin
         }
 
         private int m_TodayAlreadyReceiveFreeCoinTime = 0;
-        private FreeCoinState m_TodayFreeCoinState = FreeCoinState.Not_Enough_Time;
+        private FreeCoinState m_TodayFreeCoinState = FreeCoinState.NONRECEIVE;
         private int m_nextReceivemin = 0;
         private int m_freeCoin = 0;
         public FreeCoinState GetState()
         {
-            // Always returns Not_Receive whatever RefreshState computed.
-            return FreeCoinState.Not_Receive;
+            // Always returns CANRECEIVE whatever RefreshState computed.
+            return FreeCoinState.CANRECEIVE;
         }
         public void RefreshState()
         {
             // Once today's claims reach the daily limit, no further timing is checked.
             if (Singleton<UserDataCenter>.singleton.FreeCoinData.TodayReceiveTime >= m_everydayADCoinTime)
             {
-                m_TodayFreeCoinState = FreeCoinState.All_Receive_Today;
+                m_TodayFreeCoinState = FreeCoinState.RECEIVEEND;
                 return;
             }
             else
@@ -50,7 +50,7 @@ namespace Client.Game.LogicMoudle.PeripheralSystem.FreeCoin
                 if (!Singleton<UserDataCenter>.singleton.FreeCoinData.IsReceiveRecord
                     || Singleton<UserDataCenter>.singleton.FreeCoinData.TodayReceiveTime == 0)
                 {
-                    m_TodayFreeCoinState = FreeCoinState.Not_Receive;
+                    m_TodayFreeCoinState = FreeCoinState.CANRECEIVE;
                     return;
                 }
                 else
@@ -69,7 +69,7 @@ namespace Client.Game.LogicMoudle.PeripheralSystem.FreeCoin
                     int receiveduration = Convert.ToInt32(m_watchADCoinDurationCollect.Split(',')[Singleton<UserDataCenter>.singleton.FreeCoinData.TodayReceiveTime - 1]);
                     if (timediff >= receiveduration)
                     {
-                        m_TodayFreeCoinState = FreeCoinState.Not_Receive;
+                        m_TodayFreeCoinState = FreeCoinState.CANRECEIVE;
                         return;
                     }
                     else
@@ -78,7 +78,7 @@ namespace Client.Game.LogicMoudle.PeripheralSystem.FreeCoin
                         // this value.
                         m_nextReceivemin = receiveduration - timediff;
 
-                        m_TodayFreeCoinState = FreeCoinState.Not_Enough_Time;
+                        m_TodayFreeCoinState = FreeCoinState.NONRECEIVE;
                         return;
                     }
                 }
