@@ -638,11 +638,11 @@ namespace Client.Item
                         int nCurRoleType = dataItem.Param;
                         // Param 4 picks a random role type from 1 to 3; param 9 changes the role
                         // only for Duration.
-                        if (nCurRoleType == 4)
+                        if (nCurRoleType == PlayerBase.PLAYER_TYPE_RANDOM)
                         {
                             nCurRoleType = Random.Range(1, 4);
                         }
-                        else if (nCurRoleType == 9)
+                        else if (nCurRoleType == PlayerBase.PLAYER_TYPE_WUDI)
                         {
                             player.ChangePlayerTypeDuration(nCurRoleType, dataItem.Duration);
                             return;
@@ -736,7 +736,7 @@ namespace Client.Item
                 if (player.IsRole && !String.IsNullOrEmpty(dataItem.UsingAudioId))
                 {
                     // Item 301 only advances the audio index, cycling 0, 1, 2.
-                    if (dataItem.Id == 301)
+                    if (dataItem.Id == COIN_ITEM_ID)
                     {
                         curAudioIndex = (curAudioIndex + 1) % 3;
                     }

@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Common;
+using Client.Common;
 using Config;
 using Client.Item;
 
@@ -211,7 +212,7 @@ namespace Client.Player
                 int nUseFly = 0;
                 // Item type 2 with a positive Param gives a 50% chance to use the item instead of
                 // the fire attack; otherwise fire is tried only inside FlyDistance.
-                if (CurrentItem != null && CurrentItem.TypeID == 2 && CurrentItem.Param > 0)
+                if (CurrentItem != null && CurrentItem.TypeID == (int)EnumFightItemType.eFightItemType_ChangeSpeedValue && CurrentItem.Param > 0)
                     nUseFly = UnityEngine.Random.Range(0, 2);
 
                 if (nUseFly < 1)

@@ -1530,7 +1530,7 @@ namespace Client.Player
 		{
 			if (m_playerBehaviour != null)
 			{
-				m_playerBehaviour.TransCached.localScale = Vector3.one * (float)m_nScale / 100f;
+				m_playerBehaviour.TransCached.localScale = Vector3.one * m_nScale / BASE_SCALE;
 
                 ChangeEffectScale();
 			}

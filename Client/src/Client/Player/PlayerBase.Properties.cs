@@ -343,7 +343,7 @@ namespace Client.Player
             get
             {
                 // Stored as a percentage; 150 gives 1.5.
-                return m_nScale/100f;
+                return m_nScale / BASE_SCALE;
             }
         }
 

@@ -5,6 +5,7 @@ using System.Linq;
 using Game;
 
 using Common;
+using Client.PathFinding;
 using Client.Scene;
 using Client.Data;
 using Client.UI;
@@ -127,7 +128,7 @@ namespace Client.Player
                     //使用记录的死亡时间，来规定再重生的时候
                     if (playerBase.HasDeadTime > 5 && !playerBase.IsRole)
                     {
-                        if (Client.UI.UICommon.DlgBase<DlgGameStart, DlgGameStartBehaviour>.singleton.CurrentLevelChoose == 3 && playerBase.DeathCount >= Client.Data.GameConfig.BattleConfig.MaxLife)
+                        if (Client.UI.UICommon.DlgBase<DlgGameStart, DlgGameStartBehaviour>.singleton.CurrentLevelChoose == (uint)MapType.Battle && playerBase.DeathCount >= Client.Data.GameConfig.BattleConfig.MaxLife)
                         { }
                         else
                         {
@@ -168,7 +169,7 @@ namespace Client.Player
                     }
                 }
 
-                if (Client.UI.UICommon.DlgBase<DlgGameStart, DlgGameStartBehaviour>.singleton.CurrentLevelChoose == 3)
+                if (Client.UI.UICommon.DlgBase<DlgGameStart, DlgGameStartBehaviour>.singleton.CurrentLevelChoose == (uint)MapType.Battle)
                 {
                     bool bAllDead = true;
                     for (int i = 0; i < m_listAllPlayer.Count; i++)

@@ -5,12 +5,14 @@ using norleTia.Audio;
 using UnityAssetEx;
 using UnityEngine;
 using Common;
+using Client.Common;
 using Game;
 using Client.Data;
 using Client.Data.GameConfig;
 using Client.Data.User;
 using Client.GameMain;
 using Client.UI;
+using Client.PathFinding;
 using Client.Scene;
 using Client.BattleTip;
 using norleTia.Platform;
@@ -356,7 +358,7 @@ namespace Client.Player
                 return;
             // When level choice 3 is selected, reaching BattleConfig.MaxLife deaths ends the match
             // at once instead of showing the continue prompt.
-            if (DlgGameStart.singleton.CurrentLevelChoose == 3)//地狱
+            if (DlgGameStart.singleton.CurrentLevelChoose == (uint)MapType.Battle)//地狱
             {
                 if (DeathCount >= BattleConfig.MaxLife)
                 {
@@ -398,7 +400,7 @@ namespace Client.Player
             // Only items with TypeID 2 or 8 need a target within their Range. Any other item, or
             // no item, always returns true.
             if (PlayerBase.CurrentItem != null)
-                if (PlayerBase.CurrentItem.TypeID == 2 || PlayerBase.CurrentItem.TypeID == 8)
+                if (PlayerBase.CurrentItem.TypeID == (int)EnumFightItemType.eFightItemType_ChangeSpeedValue || PlayerBase.CurrentItem.TypeID == (int)EnumFightItemType.eFightItemType_CurseMoveReserve)
                 {
                     var tmpPlayer = PlayerBase.GetNearestPlayer(PlayerBase.CurrentItem.Range);
                     if (tmpPlayer == null)
@@ -415,7 +417,7 @@ namespace Client.Player
         {
             // Level choice 3 has no match timer. That mode ends only through the death limit in
             // OnDead.
-            if (DlgGameStart.singleton.CurrentLevelChoose != 3)
+            if (DlgGameStart.singleton.CurrentLevelChoose != (uint)MapType.Battle)
             {
                 MatchTime = gameTime;
                 LaunchGameTimeProgress();
@@ -495,7 +497,7 @@ namespace Client.Player
 
             // Scene index 1 reports under the NL_ event names and index 2 under the HL_ names. Any
             // other scene sends no match-end events.
-            if(GameSceneManager.singleton.SceneIndex == 1)//普通
+            if(GameSceneManager.singleton.SceneIndex == (int)EnumScene.BattleLevel1)//普通
             {
                 PluginToolWrapper.singleton.ToggleUMEvent("event_finishgame");
                 PluginToolWrapper.singleton.ToggleUMEvent("NL_kill", (int)PlayerRole.singleton.KillCount);
@@ -508,7 +510,7 @@ namespace Client.Player
                 PluginToolWrapper.singleton.ToggleUMEvent("NL_end");
 
 
-            }else if (GameSceneManager.singleton.SceneIndex == 2)//中级
+            }else if (GameSceneManager.singleton.SceneIndex == (int)EnumScene.BattleLevel2)//中级
             {
                 PluginToolWrapper.singleton.ToggleUMEvent("event_Hfinishgame");
                 PluginToolWrapper.singleton.ToggleUMEvent("HL_kill", (int)PlayerRole.singleton.KillCount);

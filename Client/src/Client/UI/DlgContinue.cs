@@ -44,7 +44,7 @@ namespace Client.UI
             
             // Level choice 3 counts revives against MaxLife; other choices show survival time and
             // the match countdown instead.
-            if (DlgGameStart.singleton.CurrentLevelChoose == 3)
+            if (DlgGameStart.singleton.CurrentLevelChoose == (uint)PathFinding.MapType.Battle)
             {
                 // Example with MaxLife 3 and DeathCount 1: the label reads "Revive (2/2)"; after
                 // the second death it reads "(1/2)".
@@ -130,13 +130,13 @@ namespace Client.UI
             PlayerPrefs.Save();
             // Scene index 1 and 2 report under separate analytics event prefixes; other scenes
             // send none of these.
-            if (Scene.GameSceneManager.singleton.SceneIndex == 1)
+            if (Scene.GameSceneManager.singleton.SceneIndex == (int)Scene.EnumScene.BattleLevel1)
             {
                 norleTia.Platform.PluginToolWrapper.singleton.ToggleUMEvent("NL_disconnect");
                 norleTia.Platform.PluginToolWrapper.singleton.ToggleUMEvent("NL_dis_kill", (int)PlayerRole.singleton.KillCount);
                 norleTia.Platform.PluginToolWrapper.singleton.ToggleUMEvent("NL_dis_death", (int)PlayerRole.singleton.DeathCount);
             }
-            else if (Scene.GameSceneManager.singleton.SceneIndex == 2)
+            else if (Scene.GameSceneManager.singleton.SceneIndex == (int)Scene.EnumScene.BattleLevel2)
             {
                 norleTia.Platform.PluginToolWrapper.singleton.ToggleUMEvent("HL_disconnect");
                 norleTia.Platform.PluginToolWrapper.singleton.ToggleUMEvent("HL_dis_kill", (int)PlayerRole.singleton.KillCount);

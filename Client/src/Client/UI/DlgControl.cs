@@ -115,7 +115,7 @@ namespace Client.UI
             RefreshItem();
             
             // Scene index 1 has no item button.
-            if (Scene.GameSceneManager.singleton.SceneIndex == 1)
+            if (Scene.GameSceneManager.singleton.SceneIndex == (int)Scene.EnumScene.BattleLevel1)
             {
                 uiBehaviour.m_Button_Item.SetVisible(false);
             }

@@ -35,7 +35,7 @@ namespace Client.UI
         {
             get
             {
-                return 2;
+                return (uint)UIType.Fixed;
             }
         }
 
@@ -331,11 +331,11 @@ namespace Client.UI
             Singleton<PluginToolWrapper>.singleton.ToggleUMEventInFirst("SHOW_again_btn", "SHOW_again_btn");
             // Only scene indices 1 and 2 send a per-scene replay event; other scenes send just the
             // generic one.
-            if (Singleton<GameSceneManager>.singleton.SceneIndex == 1)
+            if (Singleton<GameSceneManager>.singleton.SceneIndex == (int)EnumScene.BattleLevel1)
             {
                 Singleton<PluginToolWrapper>.singleton.ToggleUMEvent("NL_again");
             }
-            else if (Singleton<GameSceneManager>.singleton.SceneIndex == 2)
+            else if (Singleton<GameSceneManager>.singleton.SceneIndex == (int)EnumScene.BattleLevel2)
             {
                 Singleton<PluginToolWrapper>.singleton.ToggleUMEvent("HL_again");
             }

@@ -5,6 +5,7 @@ using Client.Game.LogicMoudle.ReplayKit;
 using UnityEngine;
 using Common;
 using Client.Data.GameConfig;
+using Client.PathFinding;
 using Client.Scene;
 using Client.GameMain;
 using norleTia.Audio;
@@ -63,7 +64,7 @@ namespace Client.UI
         {
             get
             {
-                return 1;
+                return (uint)UIType.Panel;
             }
         }
 
@@ -347,7 +348,7 @@ namespace Client.UI
                 uiBehaviour.m_Label_BestKillValue.Color = new Color(143.0f / 255, 49.0f / 255, 24.0f / 255);
                 uiBehaviour.m_Label_BestKill.Color = new Color(216.0f / 255, 80.0f / 255, 13.0f / 255);
             }
-            else if (CurrentLevelChoose == 3)
+            else if (CurrentLevelChoose == (uint)MapType.Battle)
             {
                 if (PlayerPrefs.GetInt("killtotal") < 50)
                 {
@@ -417,7 +418,7 @@ namespace Client.UI
         private bool OnButtonStartPlay(IXUIObject uiObject)
         {
             // A locked level ignores the click and returns true.
-            if ((CurrentLevelChoose == 2 || CurrentLevelChoose == 3) && PlayerPrefs.GetInt("killtotal") < 50)
+            if ((CurrentLevelChoose == 2 || CurrentLevelChoose == (uint)MapType.Battle) && PlayerPrefs.GetInt("killtotal") < 50)
             {
                 return true;
             }

@@ -33,7 +33,7 @@ namespace Client.UI
         {
             get
             {
-                return 1u;
+                return (uint)UIType.Panel;
             }
         }
 

@@ -204,22 +204,22 @@ namespace Client.UI
 			// btnstate 1 is buyable, 2 is owned and can be equipped, 3 is equipped; other values
 			// leave the label text unchanged.
 			switch (thisItem.btnstate) {
-			case 1:
+			case (int)StoreBtnState.Purchase:
 				if (thisItem.useamount != 0)
 					label.SetText (thisItem.useamount.ToString ());
 				else
 					label.SetText (LanguageManager.singleton.GetLabelById (82));
 				break;
-			case 2:
+			case (int)StoreBtnState.Wear:
 				label.SetText (LanguageManager.singleton.GetLabelById (83));
 				break;
-			case 3:
+			case (int)StoreBtnState.UnWear:
 				label.SetText (LanguageManager.singleton.GetLabelById (84));
 				break;
 			}
 			// The coin sprite shows only for a purchasable skin with a nonzero price; free, owned
 			// and equipped states hide it.
-			if (thisItem.btnstate != 1 || (thisItem.btnstate == 1 && thisItem.useamount == 0)){
+			if (thisItem.btnstate != (int)StoreBtnState.Purchase || (thisItem.btnstate == (int)StoreBtnState.Purchase && thisItem.useamount == 0)){
 				sprite.SetVisible (false);
 			} else {
 				sprite.SetVisible (true);

@@ -13,7 +13,7 @@ namespace Client.UI
 		/// <summary>
 		/// 1 buyable, 2 owned, 3 equipped, as read by the store and preview dialogs.
 		/// </summary>
-		public int btnstate = 1;
+		public int btnstate = (int)StoreBtnState.Purchase;
 		public int sort = 99;
 		public int usetype = 1;
 		public int useamount = 0;

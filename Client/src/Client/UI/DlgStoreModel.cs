@@ -83,7 +83,7 @@ namespace Client.UI
 				return;			
 			sprite.SetVisible (true);
 			switch (DlgStore.singleton.CurrentItem.btnstate) {
-			case 1:
+			case (int)StoreBtnState.Purchase:
 				uiBehaviour.m_Button_Model.SetVisible(true);
 				uiBehaviour.m_Sprite_Equiped.SetVisible(false);
 				if (DlgStore.singleton.CurrentItem.useamount != 0){
@@ -99,7 +99,7 @@ namespace Client.UI
 				sprite.SetSprite("jixuanniu");
 				sprite.Color = Color.white;
 				break;
-			case 2:
+			case (int)StoreBtnState.Wear:
 				uiBehaviour.m_Button_Model.SetVisible(true);
 				uiBehaviour.m_Sprite_Equiped.SetVisible(false);
 				uiBehaviour.m_Sprite_Icon.SetVisible(false);
@@ -108,7 +108,7 @@ namespace Client.UI
 				uiBehaviour.m_Label_ModelBtn.CachedTransform.localPosition = new Vector3(0,uiBehaviour.m_Label_ModelBtn.CachedTransform.localPosition.y,uiBehaviour.m_Label_ModelBtn.CachedTransform.localPosition.z);
 				sprite.Color = Color.white;
 				break;
-			case 3:
+			case (int)StoreBtnState.UnWear:
 				uiBehaviour.m_Button_Model.SetVisible(false);
 				uiBehaviour.m_Sprite_Equiped.SetVisible(true);
 				uiBehaviour.m_Sprite_Icon.SetVisible(false);
@@ -156,7 +156,7 @@ namespace Client.UI
 			DlgStoreItem dsi = DlgStore.singleton.CurrentItem;
 
 			switch (dsi.btnstate) {
-			case 1:
+			case (int)StoreBtnState.Purchase:
 				// Coins are taken and the item added, then saved, before any UI changes, so a
 				// failure in the effects does not undo the purchase.
 				if (UserDataCenter.singleton.BaseData.coin >= dsi.useamount) {
@@ -175,11 +175,11 @@ namespace Client.UI
 					DlgTips.singleton.SetVisible (true);
 				}
 				break;
-			case 2:
+			case (int)StoreBtnState.Wear:
 				UserDataCenter.singleton.StoreData.EquipItem(dsi);
 				UserDataCenter.singleton.Save ();
 				break;
-			case 3:
+			case (int)StoreBtnState.UnWear:
 				Debug.Log ("无效");
 				break;
 			}

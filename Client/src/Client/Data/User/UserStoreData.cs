@@ -42,7 +42,7 @@ namespace Client.Data.User
                 dlgStoreItem.icon = dataStoretemp.Commodityicon;
                 dlgStoreItem.usetype = dataStoretemp.Usetype;
                 dlgStoreItem.useamount = dataStoretemp.Useamount;
-                dlgStoreItem.btnstate =1;
+                dlgStoreItem.btnstate = (int)StoreBtnState.Purchase;
                 dlgStoreItem.sort = dataStoretemp.Commoditysort;
                 dlgStoreItem.model = dataStoretemp.Commoditymodel;
                 dlgStoreItem.Commoditycounter = dataStoretemp.Commoditycounter;
