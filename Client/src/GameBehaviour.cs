@@ -111,8 +111,7 @@ public class GameBehaviour : UnityEngine.MonoBehaviour
     /// </summary>
     private void OnDoubleClick()
     {
-        bool eventProcessed = Common.Singleton<InputManager>.singleton.OnDoubleClick();
-        UIManager.singleton.IsEventProcessed = eventProcessed;
+        UIManager.singleton.IsEventProcessed = Common.Singleton<InputManager>.singleton.OnDoubleClick();
     }
 
     /// <summary>

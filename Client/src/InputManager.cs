@@ -255,8 +255,6 @@ public class InputManager : Singleton<InputManager>
 
     public void OnDrop(XUIObjectBase uiObject)
     {
-        bool isIncharge = UIManager.singleton.IsEventProcessed;
-
         if (-2 == UIManager.singleton.CurrentTouchID)
         {
         }

@@ -121,8 +121,7 @@ public class UnityGameEntry : MonoBehaviour
     void OnDoubleClick()
     {
         // Tells UIManager whether input consumed the double click.
-        bool bDealEvent = InputManager.singleton.OnDoubleClick();
-        UIManager.singleton.IsEventProcessed = bDealEvent;
+        UIManager.singleton.IsEventProcessed = InputManager.singleton.OnDoubleClick();
     }
 
     void OnDrop(GameObject obj)

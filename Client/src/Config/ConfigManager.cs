@@ -30,9 +30,7 @@ namespace Config
         /// </summary>
         public void Init()
         {
-            string strFileName = "config/config.xml";
-
-            LoadXml(strFileName);
+            LoadXml("config/config.xml");
             ItemManager.singleton.LoadConfig();
             XLog.Log.Debug("=====configData Init success=========");
         }

@@ -50,7 +50,7 @@ namespace Effect
                 var effectPrefab = Resources.Load(path) as GameObject;
                 if (effectPrefab != null)
                 {
-                    effect = GameObject.Instantiate(effectPrefab) as GameObject;
+                    effect = GameObject.Instantiate(effectPrefab);
                 }
                 else
                 {
@@ -154,7 +154,7 @@ namespace Effect
                 var effectPrefab = Resources.Load(path) as GameObject;
                 if (effectPrefab != null)
                 {
-                    effect = GameObject.Instantiate(effectPrefab) as GameObject;
+                    effect = GameObject.Instantiate(effectPrefab);
                 }
                 else
                 {
@@ -211,7 +211,7 @@ namespace Effect
                 UnityEngine.GameObject effectPrefab = Resources.Load(path) as UnityEngine.GameObject;
                 if (effectPrefab != null)
                 {
-                    effect = GameObject.Instantiate(effectPrefab) as GameObject;
+                    effect = GameObject.Instantiate(effectPrefab);
                 }
                 else
                 {

@@ -43,10 +43,8 @@ namespace Client.Effect
         /// </summary>
         public static Vector3 BezierCurve(Vector3 P0, Vector3 P1, float t)
         {
-            Vector3 ptEnd = Vector3.zero;
             float fIndex = 1 - t;
-            ptEnd = fIndex*P0 + P1 * t;
-            return ptEnd;
+            return fIndex*P0 + P1 * t;
         }
     }
 

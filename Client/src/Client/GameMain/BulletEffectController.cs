@@ -85,8 +85,7 @@ namespace Client.GameMain
                 }
                 GameObject goEffect = GameObject.Instantiate(bulletEffectPrefab, Vector3.zero, Quaternion.identity) as GameObject;
                 goEffect.transform.localScale = Vector3.one;
-                BulletEffectBehaviour effect = goEffect.AddComponent<BulletEffectBehaviour>();
-                return effect;
+                return goEffect.AddComponent<BulletEffectBehaviour>();
             }
         }
     }

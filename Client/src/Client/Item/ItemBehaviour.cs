@@ -422,8 +422,7 @@ namespace Client.Item
             try
             {
 
-                AnimationState clip = null;
-                clip = m_anim[animName];
+                AnimationState clip = m_anim[animName];
 
                 if (clip != null)
                 {

@@ -47,8 +47,7 @@ namespace Client.Pet
         /// </summary>
         public void ChangeTarget(PlayerBase player)
         {
-            IFollowTarget target = player.GetRealFollowTarget();
-            ChangeFollowTarget(target);
+            ChangeFollowTarget(player.GetRealFollowTarget());
             player.AddFollowPet(this);
         }
 

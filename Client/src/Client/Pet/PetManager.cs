@@ -35,7 +35,7 @@ namespace Client.Pet
         public PetBehaviour LoadPet(int typeID)
         {
             // Returns null for an unknown type id.
-            DataPet dataPet = DataPetManager.Instance.GetDataById((int)typeID);
+            DataPet dataPet = DataPetManager.Instance.GetDataById(typeID);
 
             if (dataPet == null)
             {
@@ -65,9 +65,7 @@ namespace Client.Pet
 
             // AddComponent on an active object runs Awake at once, so the run animation starts
             // here.
-            PetBehaviour petBehaviour = itemObj.AddComponent<PetBehaviour>();
-
-            return petBehaviour;
+            return itemObj.AddComponent<PetBehaviour>();
         }
 
         public void Update()

@@ -1359,7 +1359,7 @@ namespace Client.Player
                 return;
             }
 
-            GameObject instObj = UnityEngine.Object.Instantiate(obj) as GameObject;
+            GameObject instObj = UnityEngine.Object.Instantiate(obj);
             Transform instTrans = instObj.transform;
             instTrans.parent = GameBehaviour.Instance.PlayerRoot;
             instTrans.localPosition = Vector3.zero;

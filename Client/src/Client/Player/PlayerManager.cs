@@ -347,7 +347,7 @@ namespace Client.Player
                 }
                 // For example with counts 5/5/3: ids 1-5 get level 1, 6-10 level 2, 11-13 level 3,
                 // and above 13 level 4.
-                if (playerId >(int)( m_dataScene.LowAICount+ m_dataScene.MiddleCount+ m_dataScene.HeightAICount))
+                if (playerId > m_dataScene.LowAICount + m_dataScene.MiddleCount + m_dataScene.HeightAICount)
                 {
                     aiLevel = 4;
                 }

@@ -179,7 +179,6 @@ namespace Client.UI
                 if (i < topPointPlayer.Count)
                 {
                     uint key = topPointPlayer[i];
-                    uint num5 = (uint) i;
                     PlayerBase player = Singleton<PlayerManager>.singleton.GetPlayer(key);
                     itemByIndex.SetText("Label", player.Name);
                     itemByIndex.SetText("Label_Score", player.Point.ToString());

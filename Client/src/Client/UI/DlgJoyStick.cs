@@ -123,9 +123,6 @@ namespace Client.UI
 
             CalculateLimitLength();
 
-
-            Vector2 temp = m_touchToCenterDir;
-
             // A press near the centre keeps the background where it is; only the knob moves to the
             // touch. As for a far press, the start point is the background's screen position.
             if (m_touchToCenterDir.magnitude < MaxDistance)
@@ -249,7 +246,7 @@ namespace Client.UI
                         {
                             return;
                         }
-                        PlayerRole.singleton.ChangeDirection(posScreenDelta - (new Vector2(screenPosBG.x, screenPosBG.y)));
+                        PlayerRole.singleton.ChangeDirection(posScreenDelta - screenPosBG);
                     }
                 }
                 else

@@ -56,8 +56,7 @@ namespace Client.UI
                 // manager has dropped the id.
                 get
                 {
-                    var player = Singleton<PlayerManager>.singleton.GetPlayer(m_unPlayerId);
-                    return player;
+                    return Singleton<PlayerManager>.singleton.GetPlayer(m_unPlayerId);
                 }
             }
         }

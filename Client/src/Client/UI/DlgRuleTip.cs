@@ -139,7 +139,7 @@ namespace Client.UI
             //计算因为旋转角色控件与圆盘心所在方向的单位矢量
             var vecToward = ((Vector2) roleScreenPos - (Vector2) roundScreenPos).normalized;
             //控制角色显示在圆的半径值
-            var radius = (float)(UIManager.singleton.UICamera.pixelHeight / ConfigManager.singleton.GetRotatingDistance());
+            var radius = UIManager.singleton.UICamera.pixelHeight / ConfigManager.singleton.GetRotatingDistance();
             vecToward = vecToward*radius;
             vecToward = (Vector2) roundScreenPos + vecToward;
             roleGameObj.CachedTransform.position =

@@ -78,7 +78,7 @@ namespace Client.UI
 			SetButtonStatus ();
 		}
 		private void SetButtonStatus(){
-			IXUISprite sprite = uiBehaviour.m_Sprite_btnbg as IXUISprite;
+			IXUISprite sprite = uiBehaviour.m_Sprite_btnbg;
 			if (sprite == null)
 				return;			
 			sprite.SetVisible (true);
@@ -200,7 +200,7 @@ namespace Client.UI
 				Debug.Log ("DlgStoreMode LoadModel null==obj");
 				return;
 			}
-			m_cachedModel = GameObject.Instantiate (obj) as GameObject;
+			m_cachedModel = GameObject.Instantiate (obj);
 			// The preview must not collide or fall, and its ground shadow is switched off. The
 			// prefab must contain a BoxCollider, a Rigidbody, a "Shadow" child and a "Model" child
 			// with an IDLE01 clip, or these calls throw.

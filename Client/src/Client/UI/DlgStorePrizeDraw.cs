@@ -173,7 +173,7 @@ namespace Client.UI
 			}
 				
 			GameObject roleObj=null;
-			roleObj=Object.Instantiate(obj)as GameObject;
+			roleObj=Object.Instantiate(obj);
 			// The display copy must neither collide nor fall while it sits in the render slot.
 			roleObj.GetComponent<BoxCollider>().enabled=false;
 			roleObj.GetComponent<Rigidbody>().useGravity=false;
@@ -227,7 +227,7 @@ namespace Client.UI
 			}
 				
 			GameObject roleObj=null;
-			roleObj=Object.Instantiate(obj)as GameObject;
+			roleObj=Object.Instantiate(obj);
 			roleObj.GetComponent<BoxCollider>().enabled=false;
 			roleObj.GetComponent<Rigidbody>().useGravity=false;
 			roleObj.transform.GetChild (1).gameObject.SetActive(false);

@@ -12,7 +12,7 @@ namespace Client.UI
             // "0" is the unset ID, so a draw with no commodity chosen never wins.
             if (m_commodityID == "0")
                 return false;
-            DataStore store = DataStoreManager.Instance.GetDataById(m_commodityID) as DataStore;
+            DataStore store = DataStoreManager.Instance.GetDataById(m_commodityID);
             int rate = store.Winprobability;
             if (rate > 99)
                 return true;

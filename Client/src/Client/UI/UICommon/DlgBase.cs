@@ -99,7 +99,7 @@ namespace Client.UI.UICommon
 				return;
 			}
 			GameObject prefab = Resources.Load("UI/" + fileName) as GameObject;
-			GameObject dlgObject = Object.Instantiate(prefab) as GameObject;
+			GameObject dlgObject = Object.Instantiate(prefab);
 			dlgObject.name = fileName;
 			dlgObject.transform.parent = UIManager.singleton.UIRoot;
 			dlgObject.SetActive(false);
