@@ -36,9 +36,9 @@ namespace Client.GameMain
             {
                 DlgLoading.singleton.SetVisible(true);
                 Singleton<PlayerManager>.singleton.Init();
-                // Integer Random.Range excludes the maximum, so val is 1, 2 or 3.
-                int val = UnityEngine.Random.Range(1, 4);
-                Singleton<PlayerRole>.singleton.Born(val);
+                // Integer Random.Range excludes the maximum, so playerTypeId is 1, 2 or 3.
+                int playerTypeId = UnityEngine.Random.Range(1, 4);
+                Singleton<PlayerRole>.singleton.Born(playerTypeId);
                 Singleton<BattleTipInfoManager>.singleton.SendMessageCount = 0;
                 XLog.Log.Debug("GameStateGameMain:OnEnter_End");
             }

@@ -209,13 +209,13 @@ namespace Client.Player
                 SetDirection(dir.normalized);
 
                 // 自动使用技能
-                int nUseFly = 0;
+                int nUseItemOnly = 0;
                 // Item type 2 with a positive Param gives a 50% chance to use the item instead of
                 // the fire attack; otherwise fire is tried only inside FlyDistance.
                 if (CurrentItem != null && CurrentItem.TypeID == (int)EnumFightItemType.eFightItemType_ChangeSpeedValue && CurrentItem.Param > 0)
-                    nUseFly = UnityEngine.Random.Range(0, 2);
+                    nUseItemOnly = UnityEngine.Random.Range(0, 2);
 
-                if (nUseFly < 1)
+                if (nUseItemOnly < 1)
                 {
                     if (targetDir.magnitude < FlyDistance)
                     {

@@ -219,8 +219,8 @@ namespace Client.Player
                 // changes keep the points the player has earned.
                 if (null == m_playerBehaviour)
                     m_nPoint = data.Point;
-                m_fInitSpeedValue = data.Speed;
-                m_baseSpeed = m_fInitSpeedValue;
+                m_nInitSpeedValue = data.Speed;
+                m_baseSpeed = m_nInitSpeedValue;
 
                 if (!string.IsNullOrEmpty(data.ModelFile))
                 {
@@ -731,8 +731,8 @@ namespace Client.Player
             if (null != data)
             {
                 Point = data.Point;
-                m_fInitSpeedValue = data.Speed;
-                m_baseSpeed = m_fInitSpeedValue;
+                m_nInitSpeedValue = data.Speed;
+                m_baseSpeed = m_nInitSpeedValue;
             }
         }
 
@@ -749,7 +749,7 @@ namespace Client.Player
             // Speed is restored first, and the position is picked before AdjustLevel so the scale
             // applies to the new model spot. Protection starts last, which turns off the collider.
             m_bIsDead = false;
-            m_baseSpeed = m_fInitSpeedValue;
+            m_baseSpeed = m_nInitSpeedValue;
             LastKillCount = 0;
             LastPoint = 0;
             // Perfect rebirth also clears the score back to the type's starting points and zeroes
@@ -1005,11 +1005,11 @@ namespace Client.Player
                 {
                     // Same cycle as NextType, so a switch always moves one step forward, 1 to 2, 2
                     // to 3, 3 to 1.
-                    int curType = (this.m_nTypeId + 1) % 3 + 1;
+                    int nextType = (this.m_nTypeId + 1) % 3 + 1;
 
                     if(changeNow)
                     {
-                        ChangePlayerType(curType);
+                        ChangePlayerType(nextType);
                     }
                     else
                     {
@@ -1018,7 +1018,7 @@ namespace Client.Player
                         // still alive.
                         SetSpeed(0);
                         changeTypeEffect = EffectManager.singleton.PlayEffect((int)EnumEffect.ChangePlayerTypeEffect, this, 0);
-                        GameBehaviour.Instance.StartCoroutine(ChangePlayerTypeDelay(curType, Singleton<ConfigManager>.singleton.GetStiffDuration()));
+                        GameBehaviour.Instance.StartCoroutine(ChangePlayerTypeDelay(nextType, Singleton<ConfigManager>.singleton.GetStiffDuration()));
                         PlayAnim(EnumAnimType.eAnimType_SWITCH);
                     }
                 }
@@ -1265,7 +1265,7 @@ namespace Client.Player
                 }
             }
             //速度设置到最后再恢复
-            m_baseSpeed = m_fInitSpeedValue;
+            m_baseSpeed = m_nInitSpeedValue;
         }
 
         public void EnableAgent(bool enable)
@@ -1622,10 +1622,10 @@ namespace Client.Player
             yield return new WaitForSeconds(1);
 
             AddSpeedSkill(0);
-            float m_pressUpTime = Time.time;
+            float pressUpTime = Time.time;
             // Stamina recovery starts only if the button was held longer than 0.5 s. The check
             // runs 1 s after release.
-            if (m_pressUpTime - m_pressDownTime > 0.5f)
+            if (pressUpTime - m_pressDownTime > 0.5f)
             {
                 m_bIsRecoverEnery = true;
             }

@@ -58,7 +58,7 @@ namespace Client.Player
         private int m_nPoint = 0;
         private int m_nLevel = 1;
         private int m_nScale = 100;
-        private int m_fInitSpeedValue = 300;
+        private int m_nInitSpeedValue = 300;
         private int m_baseSpeed = 300;
         private int m_addedSpeed = 0;
         private int m_deadRange = 30;

@@ -694,11 +694,11 @@ namespace Client.Player
                         }
 
                         //比较战力，胜利效果处理
-                        int nTypeId = m_player.GetFightResult(playerBase); //0-输 1-赢 2-和
+                        int nFightResult = m_player.GetFightResult(playerBase); //0-输 1-赢 2-和
                         // In a charge contact only a win (1) triggers the fight outcome; a loss or
                         // draw resolves nothing here.
                         m_player.OnTriggerPlayer();
-                        if (nTypeId == 1)
+                        if (nFightResult == 1)
                         {
                             m_player.OnTriggerFight(playerBase);
                         }
@@ -755,13 +755,13 @@ namespace Client.Player
                         return;
                     }
                     m_player.OnTriggerPlayer();
-                    int nTypeId = m_player.GetFightResult(targetPlayer); //0-输 1-赢 2-和
+                    int nFightResult = m_player.GetFightResult(targetPlayer); //0-输 1-赢 2-和
 
-                    if (nTypeId == 0)
+                    if (nFightResult == 0)
                     {
                         m_player.OnTriggerChange(targetPlayer); //失败，吃豆子
                     }
-                    else if (nTypeId == 1)
+                    else if (nFightResult == 1)
                     {
                         m_player.OnTriggerFight(targetPlayer);
                     }

@@ -118,7 +118,7 @@ namespace Client.Player
                 }
 
                 //找最高分
-                int nTopIndex = 0;
+                int nTopPoint = 0;
                 uint unTopPlayerId = 0;
                 for (int i = 0; i < m_listAllPlayer.Count; i++)
                 {
@@ -142,9 +142,9 @@ namespace Client.Player
                     
                     if (!playerBase.IsDead)
                     {
-                        if (playerBase.Point > nTopIndex)
+                        if (playerBase.Point > nTopPoint)
                         {
-                            nTopIndex = playerBase.Point;
+                            nTopPoint = playerBase.Point;
                             unTopPlayerId = playerBase.Id;
                         }
                     }

@@ -240,8 +240,8 @@ namespace Client.Player
             if (PlayerPrefs.HasKey("nation"))
             {
                 Debug.Log("xxxxxxxnation:"+ PlayerPrefs.GetString("nation"));
-                var t = DataNationalManager.Instance.GetDataByNationName(PlayerPrefs.GetString("nation"));
-                m_playerBase.NationalName = t.BannerSpriteName;
+                var nationData = DataNationalManager.Instance.GetDataByNationName(PlayerPrefs.GetString("nation"));
+                m_playerBase.NationalName = nationData.BannerSpriteName;
             }
             m_fBornTime = Time.time;
             DlgHeadInfo.singleton.Refresh(m_playerBase);
@@ -321,24 +321,24 @@ namespace Client.Player
                 List<PlayerBase> players = PlayerManager.singleton.ListAllPlayer;
                 // This list is filled nowhere and is allocated again on each call.
                 List<uint> has = new List<uint>();
-                foreach (var box in players)
+                foreach (var player in players)
                 {
-                    if (box == m_playerBase || box.IsDead)
+                    if (player == m_playerBase || player.IsDead)
                         continue;
                     
-                    int flag = m_playerBase.GetFightResult(box);
+                    int fightResult = m_playerBase.GetFightResult(player);
 
-                    if (flag == -1)
+                    if (fightResult == -1)
                     {
-                        box.SetTagColor(Color.red);
+                        player.SetTagColor(Color.red);
                     }
-                    else if (flag == 0)
+                    else if (fightResult == 0)
                     {
-                        box.SetTagColor(Color.white);
+                        player.SetTagColor(Color.white);
                     }
-                    else if (flag == 1)
+                    else if (fightResult == 1)
                     {
-                        box.SetTagColor(Color.green);
+                        player.SetTagColor(Color.green);
                     }
                 }
             }

@@ -17,20 +17,20 @@ namespace Client.Player
     /// </summary>
     public class PlayerStateManager
     {
-        public PlayerStateManager(PlayerBase enemy)
+        public PlayerStateManager(PlayerBase owner)
         {
-            this.m_enemy = enemy;
-            m_dicEnemyState.Add(EnumState.eState_Run, new PlayerStateRun(this));
-            m_dicEnemyState.Add(EnumState.eState_Idle, new PlayerStateIdle(this));
-            m_dicEnemyState.Add(EnumState.eState_BeAttack, new PlayerStateBeAttacked(this));
-            m_dicEnemyState.Add(EnumState.eState_Dead, new PlayerStateDead(this));
-            m_dicEnemyState.Add(EnumState.eState_Attack, new PlayerStateAttack(this));
+            this.m_owner = owner;
+            m_dicState.Add(EnumState.eState_Run, new PlayerStateRun(this));
+            m_dicState.Add(EnumState.eState_Idle, new PlayerStateIdle(this));
+            m_dicState.Add(EnumState.eState_BeAttack, new PlayerStateBeAttacked(this));
+            m_dicState.Add(EnumState.eState_Dead, new PlayerStateDead(this));
+            m_dicState.Add(EnumState.eState_Attack, new PlayerStateAttack(this));
         }
 
         #region properties
-        public PlayerBase Enemy
+        public PlayerBase Owner
         {
-            get { return m_enemy; }
+            get { return m_owner; }
         }
         #endregion
 
@@ -42,7 +42,7 @@ namespace Client.Player
         public void Init()
         {
             m_eStateCurrent = EnumState.eState_Run;
-            m_dicEnemyState[m_eStateCurrent].OnEnter();
+            m_dicState[m_eStateCurrent].OnEnter();
         }
 
         //状态切换
@@ -56,7 +56,7 @@ namespace Client.Player
             }
 
             PlayerStateBase state = null;
-            m_dicEnemyState.TryGetValue(eState, out state);
+            m_dicState.TryGetValue(eState, out state);
             // A state with no registered handler is refused, and the current state stays as it is.
             if (state == null)
                 return false;
@@ -65,23 +65,23 @@ namespace Client.Player
 
             // OnLeave of the old state always runs before OnEnter of the new one, so the
             // BeAttacked effect and speed are restored before Run resets them.
-            m_dicEnemyState[m_eStateLast].OnLeave();
+            m_dicState[m_eStateLast].OnLeave();
 
             m_eStateCurrent = eState;
 
-            m_dicEnemyState[m_eStateCurrent].OnEnter();
+            m_dicState[m_eStateCurrent].OnEnter();
 
             return true;
         }
 
         public void OnUpdate()
         {
-            m_dicEnemyState[m_eStateCurrent].OnUpdate();
+            m_dicState[m_eStateCurrent].OnUpdate();
         }
 
         public void OnBeAttack(ParamShot param)
         {
-            m_dicEnemyState[m_eStateCurrent].OnBeAttack(param);
+            m_dicState[m_eStateCurrent].OnBeAttack(param);
         }
 
         public void Reset()
@@ -91,7 +91,7 @@ namespace Client.Player
 
         public void OnChangeModel()
         {
-            m_dicEnemyState[m_eStateCurrent].OnChangeModel();
+            m_dicState[m_eStateCurrent].OnChangeModel();
         }
 
         public bool CheckIsCurrentState(EnumState stateToCheck)
@@ -105,7 +105,7 @@ namespace Client.Player
             {
                 // This cast relies on the Attack entry being a PlayerStateAttack, as the
                 // constructor registers it.
-                PlayerStateAttack attackState = m_dicEnemyState[m_eStateCurrent] as PlayerStateAttack;
+                PlayerStateAttack attackState = m_dicState[m_eStateCurrent] as PlayerStateAttack;
                 return attackState.AttackDirection;
             }
             return Vector3.zero;
@@ -118,12 +118,12 @@ namespace Client.Player
         #endregion
 
         #region private 
-        private PlayerBase m_enemy = null;
+        private PlayerBase m_owner = null;
         //状态缓存
         private EnumState m_eStateLast = EnumState.eState_Run;
         //当前状态
         private EnumState m_eStateCurrent = EnumState.eState_Run;
-        private Dictionary<EnumState, PlayerStateBase> m_dicEnemyState = new Dictionary<EnumState, PlayerStateBase>();
+        private Dictionary<EnumState, PlayerStateBase> m_dicState = new Dictionary<EnumState, PlayerStateBase>();
         private IXLog m_log = XLog.GetLog<PlayerStateManager>();
         #endregion
     }
@@ -169,10 +169,10 @@ namespace Client.Player
 
         public override void OnEnter()
         {
-            m_stateManager.Enemy.ResetSpeed();
+            m_stateManager.Owner.ResetSpeed();
             m_fLastTime = Time.time;
-            m_stateManager.Enemy.PlayAnim(EnumAnimType.eAnimType_Run, true);
-            m_stateManager.Enemy.SetColor(Color.white);
+            m_stateManager.Owner.PlayAnim(EnumAnimType.eAnimType_Run, true);
+            m_stateManager.Owner.SetColor(Color.white);
 
         }
 
@@ -199,7 +199,7 @@ namespace Client.Player
 
         public override void OnChangeModel()
         {
-            m_stateManager.Enemy.PlayAnim(EnumAnimType.eAnimType_Run, true);
+            m_stateManager.Owner.PlayAnim(EnumAnimType.eAnimType_Run, true);
         }
 
         float m_fLastTime = 0;
@@ -215,17 +215,17 @@ namespace Client.Player
 
         public override void OnEnter()
         {
-            m_stateManager.Enemy.PlayAnim(EnumAnimType.eAnimType_BeAttacked);
-            m_stateManager.Enemy.SetColor(Color.red);
+            m_stateManager.Owner.PlayAnim(EnumAnimType.eAnimType_BeAttacked);
+            m_stateManager.Owner.SetColor(Color.red);
             m_fLastBeAttackedTime = Time.time;
-            m_stateManager.Enemy.SetSpeed(0);
+            m_stateManager.Owner.SetSpeed(0);
 
-            attackedEffect = EffectManager.singleton.PlayEffect((int)EnumEffectType.EET_BEATTACK, m_stateManager.Enemy, 0f);
+            attackedEffect = EffectManager.singleton.PlayEffect((int)EnumEffectType.EET_BEATTACK, m_stateManager.Owner, 0f);
         }
 
         public override void OnLeave()
         {
-            m_stateManager.Enemy.ResetSpeed();
+            m_stateManager.Owner.ResetSpeed();
             if (attackedEffect != null)
             {
                 EffectManager.singleton.StopEffect((int)EnumEffectType.EET_BEATTACK, attackedEffect);
@@ -242,19 +242,19 @@ namespace Client.Player
                 return;
             base.OnBeAttack(param);
 
-            m_stateManager.Enemy.PlayAnim(EnumAnimType.eAnimType_BeAttacked);
+            m_stateManager.Owner.PlayAnim(EnumAnimType.eAnimType_BeAttacked);
 
             m_fLastBeAttackedTime = Time.time;
 
             Vector2 direction = param.Direction.normalized;
 
-            m_tempTarget = m_stateManager.Enemy.Pos;
+            m_tempTarget = m_stateManager.Owner.Pos;
             // The 2D hit direction is mapped onto the ground plane: x stays x and y becomes z. The
             // height (y) of the target is never set, so it stays 0.
-            Vector2 nextPos = direction * m_stateManager.Enemy.FlyDistance;
+            Vector2 nextPos = direction * m_stateManager.Owner.FlyDistance;
             m_targetPosition.x = m_tempTarget.x + nextPos.x;
             m_targetPosition.z = m_tempTarget.z + nextPos.y;
-            m_stateManager.Enemy.SetAttackTargetPosition(m_targetPosition);
+            m_stateManager.Owner.SetAttackTargetPosition(m_targetPosition);
 
         }
 
@@ -272,7 +272,7 @@ namespace Client.Player
             base.OnUpdate();
             // A living player returns to Run once the stiff duration has passed since the last
             // hit. A dead player stays in this state until something else changes it.
-            if (!m_stateManager.Enemy.IsDead && Time.time - m_fLastBeAttackedTime > Singleton<ConfigManager>.singleton.GetStiffDuration())
+            if (!m_stateManager.Owner.IsDead && Time.time - m_fLastBeAttackedTime > Singleton<ConfigManager>.singleton.GetStiffDuration())
             {
                 m_stateManager.ChangeState(EnumState.eState_Run);
             }
@@ -292,13 +292,13 @@ namespace Client.Player
 
         public override void OnEnter()
         {
-            m_stateManager.Enemy.SetSpeed(0);
-            m_stateManager.Enemy.PlayAnim(EnumAnimType.eAnimType_Idle, true);
+            m_stateManager.Owner.SetSpeed(0);
+            m_stateManager.Owner.PlayAnim(EnumAnimType.eAnimType_Idle, true);
         }
 
         public override void OnChangeModel()
         {
-            m_stateManager.Enemy.PlayAnim(EnumAnimType.eAnimType_Idle, true);
+            m_stateManager.Owner.PlayAnim(EnumAnimType.eAnimType_Idle, true);
         }
     }
 
@@ -317,11 +317,11 @@ namespace Client.Player
 
         public override void OnEnter()
         {
-            m_stateManager.Enemy.SetSpeed(0);
-            m_stateManager.Enemy.PlayAnim(EnumAnimType.eAnimType_Dead);
-            m_stateManager.Enemy.FadeOut();
+            m_stateManager.Owner.SetSpeed(0);
+            m_stateManager.Owner.PlayAnim(EnumAnimType.eAnimType_Dead);
+            m_stateManager.Owner.FadeOut();
 
-            if (m_stateManager.Enemy.IsRole)
+            if (m_stateManager.Owner.IsRole)
             {
                 PlayerRole.singleton.OnDead();
             }
@@ -350,28 +350,28 @@ namespace Client.Player
 
         public override void OnEnter()
         {
-            PlayerBase enemy = m_stateManager.Enemy;
+            PlayerBase owner = m_stateManager.Owner;
             m_fStartTime = Time.time;
 
-            Vector2 dir = enemy.GetModelDirection().normalized;
+            Vector2 dir = owner.GetModelDirection().normalized;
             m_attackDirection = new Vector3(dir.x, 0, dir.y);
-            enemy.SetAttackTargetPosition(enemy.Pos + m_attackDirection * enemy.FlyDistance);
+            owner.SetAttackTargetPosition(owner.Pos + m_attackDirection * owner.FlyDistance);
 
-            enemy.Attack(true);
-            enemy.PlayAnim(EnumAnimType.eAnimType_Attack);
+            owner.Attack(true);
+            owner.PlayAnim(EnumAnimType.eAnimType_Attack);
         }
 
         public override void OnLeave()
         {
-            m_stateManager.Enemy.Attack(false);
+            m_stateManager.Owner.Attack(false);
             // A wall hit during the dash stops the player until the dash is over.
-            m_stateManager.Enemy.IsAllowMove = true;
+            m_stateManager.Owner.IsAllowMove = true;
         }
 
         public override void OnUpdate()
         {
             base.OnUpdate();
-            if (Time.time - m_fStartTime > m_stateManager.Enemy.FlyDuration + Singleton<ConfigManager>.singleton.GetAfterFlyDuration())
+            if (Time.time - m_fStartTime > m_stateManager.Owner.FlyDuration + Singleton<ConfigManager>.singleton.GetAfterFlyDuration())
             {
                 m_stateManager.ChangeState(EnumState.eState_Run);
             }
@@ -379,7 +379,7 @@ namespace Client.Player
 
         public override void OnChangeModel()
         {
-            m_stateManager.Enemy.PlayAnim(EnumAnimType.eAnimType_Attack);
+            m_stateManager.Owner.PlayAnim(EnumAnimType.eAnimType_Attack);
         }
 
         private float m_fStartTime = 0;
