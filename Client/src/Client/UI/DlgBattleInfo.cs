@@ -119,7 +119,7 @@ namespace Client.UI
                     uiListItem.SetVisible(true);
 
                     //排名
-                    IXUILabel Label_Score = uiListItem.GetUIObject("Label_Score_Rank") as IXUILabel;
+                    IXUILabel rankLabel = uiListItem.GetUIObject("Label_Score_Rank") as IXUILabel;
                     IXUISprite Sprite_Medal = uiListItem.GetUIObject("Sprite_Medal") as IXUISprite;
                     IXUILabel DeathMark = uiListItem.GetUIObject("DeathMark") as IXUILabel;
 
@@ -158,7 +158,7 @@ namespace Client.UI
                             if (i >= 3)
                             {
                                 Sprite_Medal.SetVisible(false);
-                                Label_Score.SetVisible(true);
+                                rankLabel.SetVisible(true);
                             }
                         }
                     }
@@ -170,10 +170,10 @@ namespace Client.UI
                         Label.Color = colorBlue;
                         if (i >= 3)
                         {
-                            Label_Score.Color = colorBlue;
+                            rankLabel.Color = colorBlue;
                         }
-                        IXUILabel Label_s = uiListItem.GetUIObject("Label_Score") as IXUILabel;
-                        Label_s.Color = colorBlue;
+                        IXUILabel scoreLabel = uiListItem.GetUIObject("Label_Score") as IXUILabel;
+                        scoreLabel.Color = colorBlue;
                     }
                     else
                     {
@@ -194,10 +194,10 @@ namespace Client.UI
                         Label.Color = tcolor;
                         if (i >= 3)
                         {
-                            Label_Score.Color = tcolor;
+                            rankLabel.Color = tcolor;
                         }
-                        IXUILabel Label_s = uiListItem.GetUIObject("Label_Score") as IXUILabel;
-                        Label_s.Color = tcolor;
+                        IXUILabel scoreLabel = uiListItem.GetUIObject("Label_Score") as IXUILabel;
+                        scoreLabel.Color = tcolor;
                     }
                 }
                 else

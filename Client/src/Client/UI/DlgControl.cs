@@ -28,7 +28,7 @@ namespace Client.UI
          /// <summary>
          /// Only OnButtonFireClick increases this; FireSkillCount can set it from outside.
          /// </summary>
-         private int m_uFireSkillCount = 0;
+         private int m_nFireSkillCount = 0;
         private float m_lastStopChangeSpeedtime = 0;
         private float m_lastChangeSpeedtime = 0;
         private bool m_bDuringSkill = false;
@@ -274,7 +274,7 @@ namespace Client.UI
             {
                 // Fires only when neither the duration nor the cooldown phase is running; Update
                 // then drives both bars.
-                m_uFireSkillCount++;
+                m_nFireSkillCount++;
                 PlayerRole.singleton.PlayerBase.ChangeState(EnumState.eState_Attack);
                 m_bDuringSkill = true;
                 return true;
@@ -285,11 +285,11 @@ namespace Client.UI
         {
             set
             {
-                m_uFireSkillCount = value;
+                m_nFireSkillCount = value;
             }
             get
             {
-                return m_uFireSkillCount;
+                return m_nFireSkillCount;
             }
         }
 

@@ -71,9 +71,9 @@ namespace Client.UI
                 try
                 {
                     this.reduceUI();
-                    foreach (GameObject obj2 in this.m_clearBgobj)
+                    foreach (GameObject panel in this.m_clearBgobj)
                     {
-                        UIManager.singleton.BeginTweenScale(obj2, 0.3f, new Vector3(1f, 1f, 1f));
+                        UIManager.singleton.BeginTweenScale(panel, 0.3f, new Vector3(1f, 1f, 1f));
                     }
                     base.uiBehaviour.m_Label_GameOver.SetText(Singleton<LanguageManager>.singleton.GetLabelById(8));
                     base.uiBehaviour.m_Label_Home.SetText(Singleton<LanguageManager>.singleton.GetLabelByDesc("Home"));
@@ -106,21 +106,21 @@ namespace Client.UI
         protected override void OnRefresh()
         {
             base.OnRefresh();
-            int point = 100;
+            int roleRank = 100;
             base.uiBehaviour.m_Label_MyInfo.SetText(Singleton<PlayerRole>.singleton.Name);
             base.uiBehaviour.m_Label_MyScore.SetText(Singleton<PlayerRole>.singleton.Point.ToString());
             base.uiBehaviour.m_Label_Mykill.SetText(Singleton<PlayerRole>.singleton.KillCount.ToString());
             base.uiBehaviour.m_Label_MyHighScore.SetText(Singleton<PlayerRole>.singleton.HighestPoint.ToString());
             base.uiBehaviour.m_Sprite_nation.SetSprite(Singleton<PlayerRole>.singleton.PlayerBase.NationalName);
             // GetTopPointPlayer returns at most as many ids as the list has rows, and writes the
-            // local player's rank into point through the ref argument; 100 only stays if the call
+            // local player's rank into roleRank through the ref argument; 100 only stays if the call
             // leaves it unchanged.
-            List<uint> topPointPlayer = Singleton<PlayerManager>.singleton.GetTopPointPlayer(base.uiBehaviour.m_List_Info.Count, ref point);
+            List<uint> topPointPlayer = Singleton<PlayerManager>.singleton.GetTopPointPlayer(base.uiBehaviour.m_List_Info.Count, ref roleRank);
             // Both maxima are taken over the shown top players only, so the local player's own
             // badges compare against that subset and not the whole match.
             this.CalculateKillMax(topPointPlayer);
             this.CalculateMaxHighScore(topPointPlayer);
-            bool flag = false;
+            bool streakBadgeShown = false;
             base.uiBehaviour.m_My5kill_a.SetVisible(false);
             base.uiBehaviour.m_My4kill_a.SetVisible(false);
             base.uiBehaviour.m_My3kill_a.SetVisible(false);
@@ -129,17 +129,17 @@ namespace Client.UI
             if (Singleton<PlayerRole>.singleton.PlayerBase.IsPentakill)
             {
                 base.uiBehaviour.m_My5kill_a.SetVisible(true);
-                flag = true;
+                streakBadgeShown = true;
             }
             else if (Singleton<PlayerRole>.singleton.PlayerBase.IsQuadrakill)
             {
-                if (!flag)
+                if (!streakBadgeShown)
                 {
                     base.uiBehaviour.m_My4kill_a.SetVisible(true);
-                    flag = true;
+                    streakBadgeShown = true;
                 }
             }
-            else if (Singleton<PlayerRole>.singleton.PlayerBase.IsTriplekill && !flag)
+            else if (Singleton<PlayerRole>.singleton.PlayerBase.IsTriplekill && !streakBadgeShown)
             {
                 base.uiBehaviour.m_My3kill_a.SetVisible(true);
             }
@@ -173,109 +173,109 @@ namespace Client.UI
             }
             for (int i = 0; i < base.uiBehaviour.m_List_Info.Count; i++)
             {
-                IXUIListItem itemByIndex = base.uiBehaviour.m_List_Info.GetItemByIndex(i);
+                IXUIListItem listItem = base.uiBehaviour.m_List_Info.GetItemByIndex(i);
                 // Rows beyond the number of returned players are hidden, so a match with fewer
                 // players than rows leaves no stale entries.
                 if (i < topPointPlayer.Count)
                 {
-                    uint key = topPointPlayer[i];
-                    PlayerBase player = Singleton<PlayerManager>.singleton.GetPlayer(key);
-                    itemByIndex.SetText("Label", player.Name);
-                    itemByIndex.SetText("Label_Score", player.Point.ToString());
-                    itemByIndex.SetText("kill", player.KillCount.ToString());
-                    itemByIndex.SetText("HighScore", player.HighestPoint.ToString());
+                    uint playerId = topPointPlayer[i];
+                    PlayerBase player = Singleton<PlayerManager>.singleton.GetPlayer(playerId);
+                    listItem.SetText("Label", player.Name);
+                    listItem.SetText("Label_Score", player.Point.ToString());
+                    listItem.SetText("kill", player.KillCount.ToString());
+                    listItem.SetText("HighScore", player.HighestPoint.ToString());
                     // With Simplified Chinese as the configured language every row shows the same
                     // flag, whatever the player's own nation.
                     if (Singleton<LanguageManager>.singleton.configLanguage == SystemLanguage.ChineseSimplified)
                     {
-                        itemByIndex.SetSprite("Sprite_nation", "zhongguo");
+                        listItem.SetSprite("Sprite_nation", "zhongguo");
                     }
                     else
                     {
-                        itemByIndex.SetSprite("Sprite_nation", player.NationalName);
+                        listItem.SetSprite("Sprite_nation", player.NationalName);
                     }
-                    IXUISprite sprite = itemByIndex.GetUIObject("killer_a") as IXUISprite;
-                    IXUISprite sprite2 = itemByIndex.GetUIObject("rich_a") as IXUISprite;
+                    IXUISprite killerBadge = listItem.GetUIObject("killer_a") as IXUISprite;
+                    IXUISprite richBadge = listItem.GetUIObject("rich_a") as IXUISprite;
                     // A listed player only keeps the killer badge if the local player has not
                     // passed them; e.g. listed max 7 and own 9 hides every row badge and shows
                     // only the player's own.
                     if ((player.KillCount == this.m_maxkillcount) && (Singleton<PlayerRole>.singleton.KillCount <= this.m_maxkillcount))
                     {
-                        sprite.SetVisible(true);
+                        killerBadge.SetVisible(true);
                     }
                     else
                     {
-                        sprite.SetVisible(false);
+                        killerBadge.SetVisible(false);
                     }
                     if (player.HighestPoint == this.m_maxHighScore)
                     {
-                        sprite2.SetVisible(true);
+                        richBadge.SetVisible(true);
                     }
                     else
                     {
-                        sprite2.SetVisible(false);
+                        richBadge.SetVisible(false);
                     }
-                    IXUISprite sprite3 = itemByIndex.GetUIObject("3kill_a") as IXUISprite;
-                    IXUISprite sprite4 = itemByIndex.GetUIObject("4kill_a") as IXUISprite;
-                    IXUISprite sprite5 = itemByIndex.GetUIObject("5kill_a") as IXUISprite;
-                    sprite3.SetVisible(false);
-                    sprite4.SetVisible(false);
-                    sprite5.SetVisible(false);
-                    bool flag2 = false;
+                    IXUISprite tripleKillBadge = listItem.GetUIObject("3kill_a") as IXUISprite;
+                    IXUISprite quadraKillBadge = listItem.GetUIObject("4kill_a") as IXUISprite;
+                    IXUISprite pentaKillBadge = listItem.GetUIObject("5kill_a") as IXUISprite;
+                    tripleKillBadge.SetVisible(false);
+                    quadraKillBadge.SetVisible(false);
+                    pentaKillBadge.SetVisible(false);
+                    bool rowStreakBadgeShown = false;
                     if (player.IsPentakill)
                     {
-                        sprite5.SetVisible(true);
-                        flag2 = true;
+                        pentaKillBadge.SetVisible(true);
+                        rowStreakBadgeShown = true;
                     }
                     else if (player.IsQuadrakill)
                     {
-                        if (!flag2)
+                        if (!rowStreakBadgeShown)
                         {
-                            sprite4.SetVisible(true);
-                            flag2 = true;
+                            quadraKillBadge.SetVisible(true);
+                            rowStreakBadgeShown = true;
                         }
                     }
-                    else if (player.IsTriplekill && !flag2)
+                    else if (player.IsTriplekill && !rowStreakBadgeShown)
                     {
-                        sprite3.SetVisible(true);
+                        tripleKillBadge.SetVisible(true);
                     }
-                    IXUISprite sprite6 = itemByIndex.GetUIObject("legendary_a") as IXUISprite;
+                    IXUISprite legendBadge = listItem.GetUIObject("legendary_a") as IXUISprite;
                     if (player.Islegend)
                     {
-                        sprite6.SetVisible(true);
+                        legendBadge.SetVisible(true);
                     }
                     else
                     {
-                        sprite6.SetVisible(false);
+                        legendBadge.SetVisible(false);
                     }
-                    itemByIndex.SetVisible(true);
-                    IXUILabel label = itemByIndex.GetUIObject("Label") as IXUILabel;
-                    IXUILabel label2 = itemByIndex.GetUIObject("Label_Score") as IXUILabel;
-                    IXUILabel label3 = itemByIndex.GetUIObject("kill") as IXUILabel;
-                    IXUILabel label4 = itemByIndex.GetUIObject("HighScore") as IXUILabel;
+                    listItem.SetVisible(true);
+                    IXUILabel nameLabel = listItem.GetUIObject("Label") as IXUILabel;
+                    IXUILabel scoreLabel = listItem.GetUIObject("Label_Score") as IXUILabel;
+                    IXUILabel killLabel = listItem.GetUIObject("kill") as IXUILabel;
+                    IXUILabel highScoreLabel = listItem.GetUIObject("HighScore") as IXUILabel;
                     // Highlights the row that belongs to the local player. The colour is never set
                     // back for other rows, so a reused row item can keep it.
                     if (player.IsRole)
                     {
-                        IXUISprite sprite7 = itemByIndex.GetUIObject("Sprite_Bg") as IXUISprite;
-                        sprite7.Color = new Color(0.157f, 0.784f, 0.917f);
+                        IXUISprite rowBg = listItem.GetUIObject("Sprite_Bg") as IXUISprite;
+                        rowBg.Color = new Color(0.157f, 0.784f, 0.917f);
                     }
                 }
                 else
                 {
-                    itemByIndex.SetVisible(false);
+                    listItem.SetVisible(false);
                 }
             }
-            base.uiBehaviour.m_Label_MyRank.SetText(point.ToString());
+            base.uiBehaviour.m_Label_MyRank.SetText(roleRank.ToString());
             // The rank is stored on the player as well as shown, so it outlives this dialog.
-            Singleton<PlayerRole>.singleton.Rank = point;
+            Singleton<PlayerRole>.singleton.Rank = roleRank;
             // Ranks 1 to 3 swap the number for a medal sprite: gold, silver and bronze in that
             // order; any other rank, including 0 or the default 100, shows the number.
-            if ((point > 0) && (point <= 3))
+            if ((roleRank > 0) && (roleRank <= 3))
             {
                 base.uiBehaviour.m_Label_MyRank.SetVisible(false);
                 base.uiBehaviour.m_Sprite_MyCrown.SetVisible(true);
-                switch (point)
+                switch (roleRank)
                 {
                     case 1:
                         base.uiBehaviour.m_Sprite_MyCrown.SetSprite("jinpai");
@@ -318,10 +318,10 @@ namespace Client.UI
             // starts with an empty world.
             Singleton<PlayerManager>.singleton.DeleteAll();
             Singleton<ItemManager>.singleton.DeleteAll();
-            // Random.Range with int bounds leaves out the upper bound, so the spawn index is 1, 2
+            // Random.Range with int bounds leaves out the upper bound, so the player type id is 1, 2
             // or 3.
-            int index = UnityEngine.Random.Range(1, 4);
-            Singleton<PlayerRole>.singleton.Born(index);
+            int playerTypeId = UnityEngine.Random.Range(1, 4);
+            Singleton<PlayerRole>.singleton.Born(playerTypeId);
             Singleton<PlayerRole>.singleton.GameStart(Singleton<ConfigManager>.singleton.MyConfigData.GameTime);
             // The dialog hides and unloads itself before the analytics events, so a failure in the
             // tracking calls cannot leave it on screen.
@@ -384,11 +384,11 @@ namespace Client.UI
             // prefab's children changes which objects animate.
             this.m_clearBgobj.Add(base.uiBehaviour.gameObject.transform.GetChild(1).gameObject);
             this.m_clearBgobj.Add(base.uiBehaviour.gameObject.transform.GetChild(2).gameObject);
-            foreach (GameObject obj2 in this.m_clearBgobj)
+            foreach (GameObject panel in this.m_clearBgobj)
             {
                 // Shrinks both panels almost to nothing so the tween in OnShow can scale them back
                 // to full size over 0.3 seconds.
-                obj2.transform.localScale = new Vector3(0.01f, 0.01f, 1f);
+                panel.transform.localScale = new Vector3(0.01f, 0.01f, 1f);
             }
         }
 
@@ -400,11 +400,11 @@ namespace Client.UI
             // Reads the first entry directly, so an empty list throws here; the caller's try block
             // then logs the error and stops filling the dialog.
             uint killCount = Singleton<PlayerManager>.singleton.GetPlayer(listPlayerId[0]).KillCount;
-            foreach (uint num2 in listPlayerId)
+            foreach (uint playerId in listPlayerId)
             {
-                if (Singleton<PlayerManager>.singleton.GetPlayer(num2).KillCount > killCount)
+                if (Singleton<PlayerManager>.singleton.GetPlayer(playerId).KillCount > killCount)
                 {
-                    killCount = Singleton<PlayerManager>.singleton.GetPlayer(num2).KillCount;
+                    killCount = Singleton<PlayerManager>.singleton.GetPlayer(playerId).KillCount;
                 }
             }
             this.m_maxkillcount = killCount;
@@ -416,11 +416,11 @@ namespace Client.UI
             this.m_maxHighScore = 0;
             // Same rule as for kills: the list must hold at least one id, or this line throws.
             int highestPoint = Singleton<PlayerManager>.singleton.GetPlayer(listPlayerId[0]).HighestPoint;
-            foreach (uint num2 in listPlayerId)
+            foreach (uint playerId in listPlayerId)
             {
-                if (Singleton<PlayerManager>.singleton.GetPlayer(num2).HighestPoint > highestPoint)
+                if (Singleton<PlayerManager>.singleton.GetPlayer(playerId).HighestPoint > highestPoint)
                 {
-                    highestPoint = Singleton<PlayerManager>.singleton.GetPlayer(num2).HighestPoint;
+                    highestPoint = Singleton<PlayerManager>.singleton.GetPlayer(playerId).HighestPoint;
                 }
             }
             this.m_maxHighScore = highestPoint;

@@ -99,14 +99,14 @@ namespace Client.UI
         protected override void OnRefresh()
         {
             base.OnRefresh();
-            var listAllPlayerInfo = Singleton<PlayerManager>.singleton.GetAllPlayerId();
+            var listAllPlayerId = Singleton<PlayerManager>.singleton.GetAllPlayerId();
             // Starts as every known id; ids still present are taken out below, so what remains are
             // the players to remove.
-            var listNewPlayerId = m_dicPlayerInfo.Keys.ToList();
-            for (int i = 0; i < listAllPlayerInfo.Count; i++)
+            var listRemovedPlayerId = m_dicPlayerInfo.Keys.ToList();
+            for (int i = 0; i < listAllPlayerId.Count; i++)
             {
-                var unPlayerId = listAllPlayerInfo[i];
-                listNewPlayerId.Remove(unPlayerId);
+                var unPlayerId = listAllPlayerId[i];
+                listRemovedPlayerId.Remove(unPlayerId);
                 if (!m_dicPlayerInfo.ContainsKey(unPlayerId))
                 {
                     IXUIListItem uiListItemPlayerInfo = null;
@@ -138,17 +138,17 @@ namespace Client.UI
                 }
             }
 
-            for (int i = 0; i < listNewPlayerId.Count; i++)
+            for (int i = 0; i < listRemovedPlayerId.Count; i++)
             {
-                var id = listNewPlayerId[i];
-                MiniMapInfoEntity _;
-                if (m_dicPlayerInfo.TryGetValue(id, out _))
+                var id = listRemovedPlayerId[i];
+                MiniMapInfoEntity mapInfo;
+                if (m_dicPlayerInfo.TryGetValue(id, out mapInfo))
                 {
-                    if (null != _)
+                    if (null != mapInfo)
                     {
                         // The list item is deleted before the entry is removed, so no marker is
                         // left without its entry.
-                        uiBehaviour.m_List_Info.DelItem(_.PlayerInfoItem);
+                        uiBehaviour.m_List_Info.DelItem(mapInfo.PlayerInfoItem);
                         m_dicPlayerInfo.Remove(id);
                     }
                 }
@@ -177,40 +177,40 @@ namespace Client.UI
         public void Refresh(PlayerBase player)
         {
             if (player == null) return;
-            MiniMapInfoEntity _ = null;
-            if (!m_dicPlayerInfo.TryGetValue(player.Id, out _))
+            MiniMapInfoEntity mapInfo = null;
+            if (!m_dicPlayerInfo.TryGetValue(player.Id, out mapInfo))
             {
                 return;
             }
-            if (_ == null)
+            if (mapInfo == null)
             {
                 return;
             }
 
-            if (_.PlayerInfoItem != null)
+            if (mapInfo.PlayerInfoItem != null)
             {
-                UpdateHeadeInfoVisible(_, player);
-                var bet = _.PlayerInfoItem.GetUIObject("Sprite_Player") as IXUISprite;
+                UpdateHeadeInfoVisible(mapInfo, player);
+                var uiSpritePlayer = mapInfo.PlayerInfoItem.GetUIObject("Sprite_Player") as IXUISprite;
                 // Every marker starts at the size for other players; the branches below replace
                 // the sprite and scale by role.
-                bet.CachedTransform.localScale = new Vector3(ConfigManager.singleton.GetOtherMapIconSize(),
+                uiSpritePlayer.CachedTransform.localScale = new Vector3(ConfigManager.singleton.GetOtherMapIconSize(),
                     ConfigManager.singleton.GetOtherMapIconSize());
                 if (player.IsRole == true)
                 {
-                    bet.SetSprite("xing");
-                    bet.CachedTransform.localScale = new Vector3(ConfigManager.singleton.GetSelfMapIconSize(),
+                    uiSpritePlayer.SetSprite("xing");
+                    uiSpritePlayer.CachedTransform.localScale = new Vector3(ConfigManager.singleton.GetSelfMapIconSize(),
                         ConfigManager.singleton.GetSelfMapIconSize());
                     // When the own role changes, every other marker is redrawn, because its colour
                     // depends on the fight result against the role.
-                    foreach (var all in m_dicPlayerInfo.Values)
+                    foreach (var otherInfo in m_dicPlayerInfo.Values)
                     {
                         // Skipping the role stops this method from calling itself without end; a
                         // player who has left has no marker to redraw.
-                        if (all.Player == null || all.Player.IsRole == true)
+                        if (otherInfo.Player == null || otherInfo.Player.IsRole == true)
                         {
                             continue;
                         }
-                        Refresh(all.Player);
+                        Refresh(otherInfo.Player);
                     }
                 }
                 else
@@ -218,23 +218,23 @@ namespace Client.UI
                     // The colour follows the sign of GetFightResult: below zero, zero and above
                     // zero each get their own sprite.
                     if (PlayerRole.singleton.PlayerBase.GetFightResult(player) < 0)
-                        bet.SetSprite("huang");
+                        uiSpritePlayer.SetSprite("huang");
                     else if (PlayerRole.singleton.PlayerBase.GetFightResult(player) == 0)
-                        bet.SetSprite("hong");
+                        uiSpritePlayer.SetSprite("hong");
                     else
-                        bet.SetSprite("lv");
+                        uiSpritePlayer.SetSprite("lv");
                 }
                 // The top-points marker replaces the colour, but never on the own role.
                 if (player.Id == PlayerManager.singleton.TopPointPlayerId && !player.IsRole)
                 {
-                    bet.SetSprite("wang");
+                    uiSpritePlayer.SetSprite("wang");
                 }
                 // The enemy check runs last, so its sprite and size win over every earlier choice.
                 if (player.Id == PlayerRole.singleton.PlayerBase.EnemiesId)
                 {
-                    bet.CachedTransform.localScale = new Vector3(ConfigManager.singleton.GetEnemyMapIconSize(),
+                    uiSpritePlayer.CachedTransform.localScale = new Vector3(ConfigManager.singleton.GetEnemyMapIconSize(),
                         ConfigManager.singleton.GetEnemyMapIconSize());
-                    bet.SetSprite("enemy");
+                    uiSpritePlayer.SetSprite("enemy");
                 }
             }
         }
@@ -274,10 +274,10 @@ namespace Client.UI
                 return;
             }
            
-            foreach (MiniMapInfoEntity _ in m_dicPlayerInfo.Values)
+            foreach (MiniMapInfoEntity mapInfo in m_dicPlayerInfo.Values)
             {
-                Translate(_.Player, _.PlayerInfoItem, false);
-                UpdateHeadeInfoVisible(_, _.Player);
+                Translate(mapInfo.Player, mapInfo.PlayerInfoItem, false);
+                UpdateHeadeInfoVisible(mapInfo, mapInfo.Player);
 
             }
         }

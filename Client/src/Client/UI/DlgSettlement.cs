@@ -129,11 +129,11 @@ namespace Client.UI
                 if (Time.time - lastADTime < 5)
                     return;
             }
-            int temp = m_totalCoin;
+            int previousTotal = m_totalCoin;
             m_totalCoin *= 2;
             lastADTime = Time.time;
             // Counts up from the old total to the doubled one, e.g. 60 to 120.
-            GameBehaviour.Instance.StartCoroutine(ShowTotalCoin(temp));
+            GameBehaviour.Instance.StartCoroutine(ShowTotalCoin(previousTotal));
         }
 
         bool OnButtonGainClicked(IXUIObject uiobject)

@@ -282,22 +282,22 @@ namespace Client.UI
 			
 
 		private bool IsChineseContext(){
-			bool flag = false;
+			bool isChinese = false;
 			switch (LanguageManager.singleton.configLanguage) {
 			case SystemLanguage.ChineseSimplified:
-				flag = true;
+				isChinese = true;
 				break;
 			case SystemLanguage.ChineseTraditional:
-				flag = true;
+				isChinese = true;
 				break;
 			case SystemLanguage.Chinese:
-				flag = true;
+				isChinese = true;
 				break;
 			default:
-				flag = false;
+				isChinese = false;
 				break;
 			}
-			return flag;
+			return isChinese;
 		}
 		public void RefreshCoins(){
 			uiBehaviour.m_Label_TicketsCount.SetText (UserDataCenter.singleton.BaseData.coin.ToString());

@@ -127,9 +127,9 @@ namespace Client.UI
 		void RemoveUserModel()
 		{
 			Transform parent = GameBehaviour.Instance.RenderStoreUserModel.GetChild (0).transform;
-			Transform[] RenderModel1Childs = parent.GetComponentsInChildren<Transform> ();
-			if (RenderModel1Childs != null && RenderModel1Childs.Length > 0) {
-				foreach (Transform child in RenderModel1Childs) {
+			Transform[] children = parent.GetComponentsInChildren<Transform> ();
+			if (children != null && children.Length > 0) {
+				foreach (Transform child in children) {
 					if (child.gameObject.name != "Model")
 						Object.Destroy (child.gameObject);
 				}
@@ -182,10 +182,10 @@ namespace Client.UI
 			// Unity layers are not inherited, so the root and every descendant are set to 19 one
 			// by one.
 			roleObj.layer=19;
-			Transform[]chirls=roleObj.GetComponentsInChildren<Transform> ();
-			foreach(Transform hp in chirls)
+			Transform[]children=roleObj.GetComponentsInChildren<Transform> ();
+			foreach(Transform child in children)
 			{
-				hp.gameObject.layer=19;
+				child.gameObject.layer=19;
 			}
 			Transform role=roleObj.transform;
 			role.parent = GameBehaviour.Instance.RenderStoreUserModel.GetChild (0).transform;
@@ -193,11 +193,11 @@ namespace Client.UI
 			role.eulerAngles=new Vector3(10f,320,0);
 			role.localScale= Vector3.one;
 			role.localEulerAngles=Vector3.zero;					
-			Transform m_modle=role.Find ("Model");
-			Animation m_userAnimation = m_modle.GetComponent<Animation> ();
+			Transform model=role.Find ("Model");
+			Animation userAnimation = model.GetComponent<Animation> ();
 			// Stopping here means the clips the coroutines start always begin from rest.
-			m_userAnimation.Stop ();
-			this.m_userAnimation = m_userAnimation;
+			userAnimation.Stop ();
+			this.m_userAnimation = userAnimation;
 		}
 
 		void LoadAIModel(AIModelType aiModelType)
@@ -232,10 +232,10 @@ namespace Client.UI
 			roleObj.GetComponent<Rigidbody>().useGravity=false;
 			roleObj.transform.GetChild (1).gameObject.SetActive(false);
 			roleObj.layer=19;
-			Transform[]chirls=roleObj.GetComponentsInChildren<Transform> ();
-			foreach(Transform hp in chirls)
+			Transform[]children=roleObj.GetComponentsInChildren<Transform> ();
+			foreach(Transform child in children)
 			{
-				hp.gameObject.layer=19;
+				child.gameObject.layer=19;
 			}
 			Transform role=roleObj.transform;
 			role.parent = GameBehaviour.Instance.RenderStoreAIModel.GetChild (0).transform;
@@ -243,10 +243,10 @@ namespace Client.UI
 			role.eulerAngles=new Vector3(10f,320,0);
 			role.localScale= Vector3.one;
 			role.localEulerAngles=Vector3.zero;					
-			Transform m_modle=role.Find ("Model");
-			Animation m_AIAnimation = m_modle.GetComponent<Animation> ();
-			m_AIAnimation.Stop ();
-			this.m_AIAnimation = m_AIAnimation;
+			Transform model=role.Find ("Model");
+			Animation aiAnimation = model.GetComponent<Animation> ();
+			aiAnimation.Stop ();
+			this.m_AIAnimation = aiAnimation;
 		}
 
 		IEnumerator DelayPlaySwitchAnimation (float delay)

@@ -18,10 +18,10 @@ namespace Client.UI
                 return true;
             if (rate < 1)
                 return false;
-            // The int overload excludes 101, so temp is 1..100; a rate of 30 wins on 30 of those
+            // The int overload excludes 101, so roll is 1..100; a rate of 30 wins on 30 of those
             // 100 values.
-            int temp = UnityEngine.Random.Range(1, 101);
-            if (temp > rate)
+            int roll = UnityEngine.Random.Range(1, 101);
+            if (roll > rate)
             {
                 return false;
             }
