@@ -84,8 +84,8 @@ public class GameBehaviour : UnityEngine.MonoBehaviour
         // never initialised.
         if (null != m_objUIRoot)
         {
-            IXUITool iXUITool = m_objUIRoot.GetComponent("XUITool") as IXUITool;
-            UIManager.singleton.Init(iXUITool, m_objUIRoot);
+            IXUITool uiTool = m_objUIRoot.GetComponent("XUITool") as IXUITool;
+            UIManager.singleton.Init(uiTool, m_objUIRoot);
         }
         if (null == m_transPluginToolRoot)
         {

@@ -84,8 +84,8 @@ public class UnityGameEntry : MonoBehaviour
         // UIManager is initialised only when a UI root is assigned in the inspector.
         if(null != m_objUIRoot)
         {
-            IXUITool Tool = m_objUIRoot.GetComponent("XUITool") as IXUITool;
-            UIManager.singleton.Init(Tool , m_objUIRoot);
+            IXUITool uiTool = m_objUIRoot.GetComponent("XUITool") as IXUITool;
+            UIManager.singleton.Init(uiTool , m_objUIRoot);
         }
 
         // A missing plugin root is only logged, and start-up still continues.

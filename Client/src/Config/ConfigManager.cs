@@ -63,13 +63,13 @@ namespace Config
                 }
                 // SelectNodes returns an empty list rather than null when nothing matches, so a
                 // file with no Config elements loads nothing and logs no error.
-                var noteList = root.SelectNodes("Config");
-                if (null == noteList)
+                var nodeList = root.SelectNodes("Config");
+                if (null == nodeList)
                 {
                     m_log.Error("null == nodeList");
                     return;
                 }
-                foreach (XmlNode xn in noteList)
+                foreach (XmlNode xn in nodeList)
                 {
                     m_ConfigData.Load(xn);
                 }

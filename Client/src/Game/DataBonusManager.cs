@@ -323,13 +323,13 @@ namespace Game
         }
 
         /// <summary>
-        /// The id here is a list position, not DataBonus.Id. The roll rp is checked against
+        /// The index here is a list position, not DataBonus.Id. The roll rp is checked against
         /// cumulative odds. For example, with odds of 50, 30, 15 and 5, rp 60 falls in the second
         /// band (51–80) and returns Multiple2. Any rp above Odds1+Odds2+Odds3 returns Multiple4.
         /// </summary>
-        public int GetRandomMultiple(int id,int rp)
+        public int GetRandomMultiple(int index,int rp)
         {
-            var data = dataList[id];
+            var data = dataList[index];
             if (rp <= data.Odds1) return data.Multiple1;
             if (rp <= data.Odds2 + data.Odds1) return data.Multiple2;
             if (rp <= data.Odds2 + data.Odds1 + data.Odds3) return data.Multiple3;
@@ -337,11 +337,11 @@ namespace Game
         }
 
         /// <summary>
-        /// The id here is also a list position; the result is the row's Remark in lower case.
+        /// The index here is also a list position; the result is the row's Remark in lower case.
         /// </summary>
-        public string GetRankName(int id)
+        public string GetRankName(int index)
         {
-            return dataList[id].Remark.ToLower();
+            return dataList[index].Remark.ToLower();
         }
     }
 }

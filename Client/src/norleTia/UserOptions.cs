@@ -111,31 +111,31 @@ namespace norleTia{
 			XmlElement root = xmldoc.CreateElement("root");
 			xmldoc.AppendChild(root);
 			
-			XmlElement xmlElement = xmldoc.CreateElement("element");
-			xmlElement.SetAttribute ("id", "userid");
-			xmlElement.SetAttribute ("value", m_strUserId);
-			root.AppendChild (xmlElement);
+			XmlElement userIdElement = xmldoc.CreateElement("element");
+			userIdElement.SetAttribute ("id", "userid");
+			userIdElement.SetAttribute ("value", m_strUserId);
+			root.AppendChild (userIdElement);
 			
-			XmlElement xmlElement2 = xmldoc.CreateElement("element");
-			xmlElement2.SetAttribute ("id", "mutesound");
+			XmlElement muteSoundElement = xmldoc.CreateElement("element");
+			muteSoundElement.SetAttribute ("id", "mutesound");
 			// Muting is stored as "1" or "0"; loading treats any nonzero integer as muted.
-			xmlElement2.SetAttribute ("value", m_bMuteSound ? 1.ToString():0.ToString());
-			root.AppendChild (xmlElement2);
+			muteSoundElement.SetAttribute ("value", m_bMuteSound ? 1.ToString():0.ToString());
+			root.AppendChild (muteSoundElement);
 
-			XmlElement xmlElem3 = xmldoc.CreateElement("element");
-			xmlElem3.SetAttribute("id", "playerid");
-			xmlElem3.SetAttribute("value", m_nPlayerId.ToString());
-			root.AppendChild(xmlElem3);
+			XmlElement playerIdElement = xmldoc.CreateElement("element");
+			playerIdElement.SetAttribute("id", "playerid");
+			playerIdElement.SetAttribute("value", m_nPlayerId.ToString());
+			root.AppendChild(playerIdElement);
 
-			XmlElement xmlElem4 = xmldoc.CreateElement("element");
-			xmlElem4.SetAttribute("id", "firstlogintime");
+			XmlElement firstLoginTimeElement = xmldoc.CreateElement("element");
+			firstLoginTimeElement.SetAttribute("id", "firstlogintime");
 			// Written as local time in a fixed format such as "2020-01-05 13:07:09", which
 			// DateTime.Parse reads back as local.
-			xmlElem4.SetAttribute("value", m_dateTimeFirstLogin.ToLocalTime().ToString("yyyy-MM-dd HH:mm:ss"));
-			root.AppendChild(xmlElem4);
+			firstLoginTimeElement.SetAttribute("value", m_dateTimeFirstLogin.ToLocalTime().ToString("yyyy-MM-dd HH:mm:ss"));
+			root.AppendChild(firstLoginTimeElement);
 
-			XmlElement xmlElem5 = xmldoc.CreateElement("element");
-			xmlElem5.SetAttribute("id", "stepids");
+			XmlElement stepIdsElement = xmldoc.CreateElement("element");
+			stepIdsElement.SetAttribute("id", "stepids");
 			// Step ids are joined with commas in set order, e.g. {3, 7, 12} becomes "3,7,12"; an
 			// empty set writes "".
 			string content = string.Empty;
@@ -148,8 +148,8 @@ namespace norleTia{
 					content = string.Format("{0},{1}", content, item.ToString());
 				}
 			}
-			xmlElem5.SetAttribute("value", content);
-			root.AppendChild(xmlElem5);
+			stepIdsElement.SetAttribute("value", content);
+			root.AppendChild(stepIdsElement);
 
 			// Overwrites the whole file, so any element not written here is dropped.
 			xmldoc.Save(fullName);
@@ -164,21 +164,21 @@ namespace norleTia{
 			if(!File.Exists(fullName))
 				return;
 			
-			using(XmlReader root = XmlReader.Create(fullName)){
-				if(root == null)
+			using(XmlReader reader = XmlReader.Create(fullName)){
+				if(reader == null)
 				{
 					return;
 				}
 
 				m_bHasSet = true;
-				while( root.Read() )
+				while( reader.Read() )
 				{
-					if( root.Name == "element" && root.NodeType == XmlNodeType.Element )
+					if( reader.Name == "element" && reader.NodeType == XmlNodeType.Element )
 					{
 						// Ids match case-insensitively; an element without an id attribute throws
 						// here and ends loading.
-						string strId = root.GetAttribute("id").ToLower();
-						string strValue = root.GetAttribute("value");
+						string strId = reader.GetAttribute("id").ToLower();
+						string strValue = reader.GetAttribute("value");
 
 						switch (strId)
 						{

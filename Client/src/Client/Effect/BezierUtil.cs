@@ -7,7 +7,7 @@ namespace Client.Effect
     {
         //计算二阶贝塞尔曲线点
         //计算公式B(t) = (1-t)^2 * P0 + 2t(1-t)P1 + t^2P2 t∈[0,1]，其中P0起始点，P1为控制点，P2为终点
-        public static Vector3 CalculateCubicBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
+        public static Vector3 CalculateQuadraticBezierPoint(float t, Vector3 p0, Vector3 p1, Vector3 p2)
         {
             //根据公式写  
             float u = 1 - t;
@@ -31,8 +31,8 @@ namespace Client.Effect
             for (int i = 1; i <= segmentNum; i++)
             {
                 float t = i / (float)segmentNum;
-                Vector3 pixel = CalculateCubicBezierPoint(t, startPoint, controlPoint, endPoint);
-                path[i - 1] = pixel;
+                Vector3 point = CalculateQuadraticBezierPoint(t, startPoint, controlPoint, endPoint);
+                path[i - 1] = point;
                 Debug.Log(path[i-1]);
             }
             return path;

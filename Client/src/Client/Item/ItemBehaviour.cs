@@ -155,10 +155,10 @@ namespace Client.Item
             // snaps straight to the target direction.
             m_vec2ModelShowDir = Vector2.Lerp(m_vec2ModelShowDir.normalized, m_vec2Direction.normalized, Time.deltaTime * (float)Math.PI * Singleton<ConfigManager>.singleton.GetTurnDuration()).normalized;
 
-            Vector2 bulletDir = m_vec2ModelShowDir;
+            Vector2 modelDir = m_vec2ModelShowDir;
             // Only the horizontal direction is applied. The 2D direction maps x to x and y to z,
             // so the model turns about the vertical axis only.
-            TransCached.LookAt(TransCached.position + new Vector3(bulletDir.x, 0, bulletDir.y));
+            TransCached.LookAt(TransCached.position + new Vector3(modelDir.x, 0, modelDir.y));
         }
 
 
@@ -300,13 +300,13 @@ namespace Client.Item
         {
             Transform ts = gameObject.transform;
 
-            float _segmentNum = Singleton<ConfigManager>.singleton.GetDropGoldSpeed();
+            float segmentNum = Singleton<ConfigManager>.singleton.GetDropGoldSpeed();
 
             float dropHigh = Singleton<ConfigManager>.singleton.GetDropGoldHigh();
 
 
             Vector3 startPosition = m_transformCached.position;
-            int _Idex = 0;
+            int step = 0;
 
             // Sounds play only for the player's own role, so pickups by other players stay silent.
             if(Item.TypeId == CommonDefine.COIN_ITEM_ID  && player.IsRole)
@@ -333,11 +333,11 @@ namespace Client.Item
                     // The curve parameter advances by 1/segmentNum each frame. With a segmentNum
                     // of 20, t reaches 1 after 20 frames. The loop ends only when the item is
                     // within 0.1 of the player's real position.
-                    float _t = _Idex / _segmentNum;
+                    float t = step / segmentNum;
                     // The control point sits at the midpoint between the item and the player,
                     // raised by the drop height.
-                    transform.position = BezierUtil.CalculateCubicBezierPoint(_t, startPosition, (startPosition + player.Pos) / 2f + new Vector3(0, dropHigh, 0), player.Pos);
-                    _Idex = _Idex + 1;
+                    transform.position = BezierUtil.CalculateQuadraticBezierPoint(t, startPosition, (startPosition + player.Pos) / 2f + new Vector3(0, dropHigh, 0), player.Pos);
+                    step = step + 1;
 
                     if (Vector3.Distance(player.RealPos3D, m_transformCached.position) < 0.1f)
                         break;

@@ -28,7 +28,7 @@ namespace Client.Pack
             // Gold and tickets are read inside the pack-load callback, so they load together with
             // the item list.
             Singleton<LocalSaveDataTool<GoodsInfo>>.singleton.LoadLocalData(EnumLocalSaveType.Pack,
-                (List<GoodsInfo> m_DataList) => 
+                (List<GoodsInfo> dataList) => 
             {
                 // Keys missing on first run fall back to zero instead of keeping earlier in-memory
                 // values.
@@ -62,7 +62,7 @@ namespace Client.Pack
             //保存玩家所有的数据（包括背包物品数据）
 
             Singleton<LocalSaveDataTool<GoodsInfo>>.singleton.SaveLocalData(EnumLocalSaveType.Pack,
-                (List<GoodsInfo> m_DataList) => 
+                (List<GoodsInfo> dataList) => 
             {
                 // PlayerPrefs keys must match the ones read in LoadPackData, including the
                 // "playerGlod" spelling.
@@ -71,8 +71,8 @@ namespace Client.Pack
                 PlayerPrefs.SetInt("Ticket", m_nTicket);
 
                 //保存结束情空LocalData里面的数组的数据
-                if (m_DataList.Count > 0)
-                    m_DataList.Clear();
+                if (dataList.Count > 0)
+                    dataList.Clear();
             });
             return true;
         }
@@ -93,9 +93,9 @@ namespace Client.Pack
 
             // Each call appends a new entry with its own GUID; entries for the same id are not
             // merged until ReorganizeGoodsInfo runs.
-            Singleton<LocalSaveDataTool<GoodsInfo>>.singleton.OperationLocalData(EnumLocalSaveType.Pack, (List<GoodsInfo> m_DataList) => 
+            Singleton<LocalSaveDataTool<GoodsInfo>>.singleton.OperationLocalData(EnumLocalSaveType.Pack, (List<GoodsInfo> dataList) => 
             {
-                if (null == m_DataList)
+                if (null == dataList)
                 {
                     m_log.Debug("数据容器为空");
 
@@ -108,7 +108,7 @@ namespace Client.Pack
 
                 // goodsNumber is not checked here; callers such as UserPackManager.AddGoods filter
                 // out negatives.
-                m_DataList.Add(info);
+                dataList.Add(info);
 
             });
 
@@ -126,9 +126,9 @@ namespace Client.Pack
             List<GoodsInfo> RemoveGoodsInfoList = new List<GoodsInfo>();
             bool isConsumed = false;
 
-            Singleton<LocalSaveDataTool<GoodsInfo>>.singleton.OperationLocalData(EnumLocalSaveType.Pack, (List<GoodsInfo> m_DataList) => 
+            Singleton<LocalSaveDataTool<GoodsInfo>>.singleton.OperationLocalData(EnumLocalSaveType.Pack, (List<GoodsInfo> dataList) => 
             {
-                if (null == m_DataList)
+                if (null == dataList)
                 {
                     m_log.Debug("数据容器为空");
 
@@ -137,7 +137,7 @@ namespace Client.Pack
 
                 //数量不足时不消耗
                 int stockNumber = 0;
-                m_DataList.ForEach(goods => { if (goodsId == goods.GoodsId && goods.GoodsNumber > 0) stockNumber += goods.GoodsNumber; });
+                dataList.ForEach(goods => { if (goodsId == goods.GoodsId && goods.GoodsNumber > 0) stockNumber += goods.GoodsNumber; });
                 if (stockNumber < goodsNumber)
                 {
                     return;
@@ -146,7 +146,7 @@ namespace Client.Pack
 
                 //消耗物品逻辑判断
 
-                m_DataList.ForEach(goods =>
+                dataList.ForEach(goods =>
                 {
                     //找到  ID相同的物品
                     if (goodsId == goods.GoodsId)
@@ -194,7 +194,7 @@ namespace Client.Pack
                 {
                     // Removed after the ForEach, because changing a List while ForEach walks it
                     // throws.
-                    m_DataList.Remove(x);
+                    dataList.Remove(x);
                 });
 
             });
@@ -220,16 +220,16 @@ namespace Client.Pack
             // others are dropped.
             Dictionary<int, GoodsInfo> tempPackCotainer = new Dictionary<int, GoodsInfo>();
 
-            Singleton<LocalSaveDataTool<GoodsInfo>>.singleton.OperationLocalData(EnumLocalSaveType.Pack, (List<GoodsInfo> m_DataList) => 
+            Singleton<LocalSaveDataTool<GoodsInfo>>.singleton.OperationLocalData(EnumLocalSaveType.Pack, (List<GoodsInfo> dataList) => 
             {
-                if (null == m_DataList)
+                if (null == dataList)
                 {
                     m_log.Debug("数据容器为空");
 
                     return;
                 }
 
-                m_DataList.ForEach(goods =>
+                dataList.ForEach(goods =>
                 {
                     //将物品ID不同的结构体添加到tempPackCotainer中，相同ID的结构体的物品数量相加
                     if (!tempPackCotainer.ContainsKey(goods.GoodsId))
@@ -246,12 +246,12 @@ namespace Client.Pack
                 });
 
                 //清空Local队列里的所有物品数据
-                m_DataList.Clear();
+                dataList.Clear();
 
                 //将整合后的物品数据保存到Local队列里
                 tempPackCotainer.Values.ToList().ForEach(x =>
                 {
-                    m_DataList.Add(x);
+                    dataList.Add(x);
                 });
             
             });
@@ -269,16 +269,16 @@ namespace Client.Pack
             // entries do not count.
             bool isExist = false;
 
-            Singleton<LocalSaveDataTool<GoodsInfo>>.singleton.OperationLocalData(EnumLocalSaveType.Pack, (List<GoodsInfo> m_DataList) => 
+            Singleton<LocalSaveDataTool<GoodsInfo>>.singleton.OperationLocalData(EnumLocalSaveType.Pack, (List<GoodsInfo> dataList) => 
             {
-                if (null == m_DataList)
+                if (null == dataList)
                 {
                     m_log.Debug("数据容器为空");
 
                     return;
                 }
 
-                m_DataList.ForEach(goods =>
+                dataList.ForEach(goods =>
                 {
                     if (goods.GoodsId == goodsId)
                     {
@@ -298,14 +298,14 @@ namespace Client.Pack
         //清空缓存器中的内容
         public void ClearDataList()
         {
-            Singleton<LocalSaveDataTool<GoodsInfo>>.singleton.OperationLocalData(EnumLocalSaveType.Pack, (List<GoodsInfo> m_DataList) => 
+            Singleton<LocalSaveDataTool<GoodsInfo>>.singleton.OperationLocalData(EnumLocalSaveType.Pack, (List<GoodsInfo> dataList) => 
             {
-                if (null == m_DataList)
+                if (null == dataList)
                 {
                     return;
                 }
 
-                m_DataList.Clear();
+                dataList.Clear();
             
             });
 

@@ -40,9 +40,9 @@ namespace Client.Task
             // ConditionNumber.
             bool isFinish = false;
 
-            LocalSaveDataTool<TaskInfo>.singleton.OperationLocalData(EnumLocalSaveType.Task, (m_taskDataList) => 
+            LocalSaveDataTool<TaskInfo>.singleton.OperationLocalData(EnumLocalSaveType.Task, (taskDataList) => 
             {
-                m_taskDataList.ForEach(x =>
+                taskDataList.ForEach(x =>
                 {
                     if (x.taskId == dataTask.TaskId)
                     {

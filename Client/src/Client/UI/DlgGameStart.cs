@@ -530,9 +530,9 @@ namespace Client.UI
 
         private void LaunchFreeCoinTimeProgress()
         {
-            // GetNextReceiveMin is counted down here one unit per second and shown as hours and
+            // GetNextReceiveSeconds is counted down here one unit per second and shown as hours and
             // minutes by FixedUpdate.
-            m_countDownFreeCoinTime = FreeCoinManager.singleton.GetNextReceiveMin();
+            m_countDownFreeCoinTime = FreeCoinManager.singleton.GetNextReceiveSeconds();
             // Only one countdown runs: the previous one is stopped before the new one starts.
             if (m_currentFreeCoinProcess != null)
             {

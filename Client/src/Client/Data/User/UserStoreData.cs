@@ -59,12 +59,12 @@ namespace Client.Data.User
         {
             // Replaces the tool's list contents with the current purchases before saving.
             Singleton<LocalSaveDataTool<DlgStoreItem>>.singleton.OperationLocalData(EnumLocalSaveType.Store,
-                    delegate(List<DlgStoreItem> m_DataList)
+                    delegate(List<DlgStoreItem> dataList)
                     {
-                        m_DataList.Clear();
+                        dataList.Clear();
                         for (int i = 0; i < m_purchasedList.Count; i++)
                         {
-                            m_DataList.Add(m_purchasedList[i]);
+                            dataList.Add(m_purchasedList[i]);
                         }
                     });
            Singleton<LocalSaveDataTool<DlgStoreItem>>.singleton.SaveLocalData(EnumLocalSaveType.Store, null);
@@ -72,15 +72,15 @@ namespace Client.Data.User
         private void LoadStoreData()
         {
            Singleton<LocalSaveDataTool<DlgStoreItem>>.singleton.LoadLocalData(EnumLocalSaveType.Store,
-                delegate(List<DlgStoreItem> m_DataList)
+                delegate(List<DlgStoreItem> dataList)
                 {
                     // A null list keeps the current purchases unchanged and only logs an error.
-                    if (m_DataList != null)
+                    if (dataList != null)
                     {
                         m_purchasedList.Clear();
-                        for (int i = 0; i < m_DataList.Count; i++)
+                        for (int i = 0; i < dataList.Count; i++)
                         {
-                            m_purchasedList.Add(m_DataList[i]);
+                            m_purchasedList.Add(dataList[i]);
                         }
                     }
                     else

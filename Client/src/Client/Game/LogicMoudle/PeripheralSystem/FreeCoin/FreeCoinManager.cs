@@ -30,7 +30,7 @@ namespace Client.Game.LogicMoudle.PeripheralSystem.FreeCoin
 
         private int m_TodayAlreadyReceiveFreeCoinTime = 0;
         private FreeCoinState m_TodayFreeCoinState = FreeCoinState.NONRECEIVE;
-        private int m_nextReceivemin = 0;
+        private int m_nextReceiveSeconds = 0;
         private int m_freeCoin = 0;
         public FreeCoinState GetState()
         {
@@ -74,9 +74,9 @@ namespace Client.Game.LogicMoudle.PeripheralSystem.FreeCoin
                     }
                     else
                     {
-                        // Stores seconds left despite the "min" name; GetNextReceiveMin returns
+                        // Stores seconds left; GetNextReceiveSeconds returns
                         // this value.
-                        m_nextReceivemin = receiveduration - timediff;
+                        m_nextReceiveSeconds = receiveduration - timediff;
 
                         m_TodayFreeCoinState = FreeCoinState.NONRECEIVE;
                         return;
@@ -85,9 +85,9 @@ namespace Client.Game.LogicMoudle.PeripheralSystem.FreeCoin
             }
         }
 
-        public int GetNextReceiveMin()
+        public int GetNextReceiveSeconds()
         {
-            return m_nextReceivemin;
+            return m_nextReceiveSeconds;
         }
 
         /// <summary>
