@@ -44,7 +44,7 @@ public class DlgBackGroundBehaviour : DlgBehaviourBase
 
     public IXUIList m_List_Cloud = null;
     /// <summary>
-    /// This sprite is never assigned in the shown code, so IsRed depends on it being set elsewhere
+    /// This sprite is never assigned, so IsRed depends on it being set
     /// first.
     /// </summary>
     private IXUISprite m_xuiSprite_GameZoneRed = null;

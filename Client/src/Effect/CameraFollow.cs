@@ -49,9 +49,9 @@ namespace Effect
                 m_bIsUpdatePosition = value;
             }
         }
-        public static CameraFollow instace;
+        public static CameraFollow instance;
 
-        void Start() { instace = this; }
+        void Start() { instance = this; }
         #endregion
 
         #region 摄影光演代码

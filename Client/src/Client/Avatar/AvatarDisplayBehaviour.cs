@@ -21,9 +21,9 @@ namespace Client.Avatar
                 // lacks this component, null is returned.
                 if (instance == null)
                 {
-                    string strTemp = "UI/DlgAvatarSelect/AvatarDisplay";
+                    string prefabPath = "UI/DlgAvatarSelect/AvatarDisplay";
 
-                    GameObject prefab = Resources.Load(strTemp) as GameObject;
+                    GameObject prefab = Resources.Load(prefabPath) as GameObject;
 
                     if (null != prefab)
                     {
@@ -32,7 +32,7 @@ namespace Client.Avatar
                     }
                     else
                     {
-                        Debug.LogError(string.Format("null == obj:{0}", strTemp));
+                        Debug.LogError(string.Format("null == obj:{0}", prefabPath));
                     }
                 }
 

@@ -11,7 +11,7 @@ namespace Client.Data
         {
             // With overrideOldSave false, an existing file is left alone and the call returns
             // false.
-            if (IsTextFileExit(saveType) && !overrideOldSave)
+            if (IsTextFileExist(saveType) && !overrideOldSave)
             {
                 return false;
             }
@@ -56,7 +56,7 @@ namespace Client.Data
 
         public static bool DeleteStringFile(EnumLocalSaveType saveType)
         {
-            if (IsTextFileExit(saveType))
+            if (IsTextFileExist(saveType))
             {
                 // Returns false when there is nothing to delete.
                 File.Delete(GetPath(GetFileTypeName(saveType)));
@@ -65,7 +65,7 @@ namespace Client.Data
             return false;
         }
 
-        public static bool IsTextFileExit(EnumLocalSaveType saveType)
+        public static bool IsTextFileExist(EnumLocalSaveType saveType)
         {
             FileInfo info = new FileInfo(GetPath(GetFileTypeName(saveType)));
             if (info.Exists)
@@ -77,7 +77,7 @@ namespace Client.Data
 
         public static string LoadString(EnumLocalSaveType saveType)
         {
-            if (!IsTextFileExit(saveType))
+            if (!IsTextFileExist(saveType))
             {
                 // A missing file gives an empty string, not null.
                 return string.Empty;

@@ -29,7 +29,7 @@ namespace Client.Data
         public bool LoadLocalData(EnumLocalSaveType saveType, System.Action<List<T>> loadEvent = null)
         {
             // A missing file leaves the in-memory list untouched.
-            if (!FileManager.IsTextFileExit(saveType))
+            if (!FileManager.IsTextFileExist(saveType))
             {
                 m_log.Debug(saveType.ToString() + "不存在");
                 return false;

@@ -92,8 +92,8 @@ namespace Client.GameMain
         public void SetVisionFiled(float distance, float height)
         {
             // Goes through the static CameraFollow instance, not the component on Camera.main.
-            CameraFollow.instace.distance = distance;
-            CameraFollow.instace.height = height;
+            CameraFollow.instance.distance = distance;
+            CameraFollow.instance.height = height;
         }
         #endregion
     }

@@ -36,7 +36,7 @@ namespace Client.GameMain
             if (Application.platform == RuntimePlatform.IPhonePlayer)
             {
                 // Only codes 1 to 3 are mapped; any other code leaves the current value.
-                int langeType = Singleton<PluginToolWrapper>.singleton.IOSPhoneInfo_GetLauangeType();
+                int langeType = Singleton<PluginToolWrapper>.singleton.IOSPhoneInfo_GetLanguageType();
                 switch (langeType)
                 {
                     case 1: //简体中文

@@ -523,8 +523,7 @@ namespace Client.Player
         {
             if (null != m_playerBehaviour)
             {
-                Vector3 position = new Vector3(pos.x, 0f, pos.y);
-                m_playerBehaviour.SetPosition(position);
+                m_playerBehaviour.SetPosition(new Vector3(pos.x, 0f, pos.y));
             }
         }
 

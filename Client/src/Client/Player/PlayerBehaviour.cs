@@ -102,8 +102,7 @@ namespace Client.Player
         {
             // Switching layer rather than disabling the collider keeps physics contacts but lets
             // layer-based collision rules ignore a protected fighter.
-            int layer = bEnable ? LayerMask.NameToLayer("Player") : LayerMask.NameToLayer("ProtectedPlayer");
-            this.gameObject.layer = layer;
+            this.gameObject.layer = bEnable ? LayerMask.NameToLayer("Player") : LayerMask.NameToLayer("ProtectedPlayer");
         }
 
         public Vector3 GetAttackTargetPosition()
@@ -128,8 +127,7 @@ namespace Client.Player
         public IEnumerator DelaySetColor()
         {
             yield return new WaitForSeconds(0.2f);
-            Color color = new Color(1f, 1f, 1f);
-            SetColor(color);
+            SetColor(new Color(1f, 1f, 1f));
 
         }
         public void SetName(string strName)
@@ -627,9 +625,7 @@ namespace Client.Player
 
                 // TriggerFactor is a percentage of the body box on x and z only: 150 widens a 1x1
                 // footprint to 1.5x1.5 with height unchanged.
-                Vector3 v = new Vector3(trigger.size.x * (m_player.TriggerFactor / 100.0f), trigger.size.y, trigger.size.z * (m_player.TriggerFactor / 100.0f));
-
-                trigger.size = v;
+                trigger.size = new Vector3(trigger.size.x * (m_player.TriggerFactor / 100.0f), trigger.size.y, trigger.size.z * (m_player.TriggerFactor / 100.0f));
             }
             else
             {

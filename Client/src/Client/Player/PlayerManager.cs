@@ -54,8 +54,7 @@ namespace Client.Player
             playerAI.SetRandomPos();
             playerAI.SetRandomDir();
 
-            string playerName = NameConfigMgr.singleton.GetRandomName();
-            playerAI.Name = playerName;
+            playerAI.Name = NameConfigMgr.singleton.GetRandomName();
 
             Client.UI.UICommon.DlgBase<DlgHeadInfo, DlgHeadInfoBehaviour>.singleton.Refresh();
             Client.UI.UICommon.DlgBase<DlgMiniMap, DlgMiniMapBehaviour>.singleton.Refresh();
@@ -152,11 +151,11 @@ namespace Client.Player
 
                 // On a change of leader the old one is told first, then the new one; id 0 finds
                 // s_enemyError, which gets the callback.
-                if (unTopPlayerId != m_nTopPointPlayerId)
+                if (unTopPlayerId != m_unTopPointPlayerId)
                 {
                     //原来
-                    PlayerBase oldPlayer = PlayerManager.singleton.GetPlayer(m_nTopPointPlayerId);
-                    m_nTopPointPlayerId = unTopPlayerId;
+                    PlayerBase oldPlayer = PlayerManager.singleton.GetPlayer(m_unTopPointPlayerId);
+                    m_unTopPointPlayerId = unTopPlayerId;
 
                     if (null != oldPlayer)
                     {
@@ -278,7 +277,7 @@ namespace Client.Player
         {
             get
             {
-                return m_nTopPointPlayerId;
+                return m_unTopPointPlayerId;
             }
         }
 
@@ -418,7 +417,7 @@ namespace Client.Player
 
         IXLog m_log = XLog.GetLog<PlayerManager>();
 
-        uint m_nTopPointPlayerId = 0;
+        uint m_unTopPointPlayerId = 0;
         private uint m_unTotalCount = 15; //玩家数量，比实际玩家总数要多1
 
         /// <summary>

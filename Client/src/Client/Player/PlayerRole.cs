@@ -319,8 +319,6 @@ namespace Client.Player
             if (m_playerBase != null)
             {
                 List<PlayerBase> players = PlayerManager.singleton.ListAllPlayer;
-                // This list is filled nowhere and is allocated again on each call.
-                List<uint> has = new List<uint>();
                 foreach (var player in players)
                 {
                     if (player == m_playerBase || player.IsDead)
@@ -402,8 +400,8 @@ namespace Client.Player
             if (PlayerBase.CurrentItem != null)
                 if (PlayerBase.CurrentItem.TypeID == (int)EnumFightItemType.eFightItemType_ChangeSpeedValue || PlayerBase.CurrentItem.TypeID == (int)EnumFightItemType.eFightItemType_CurseMoveReserve)
                 {
-                    var tmpPlayer = PlayerBase.GetNearestPlayer(PlayerBase.CurrentItem.Range);
-                    if (tmpPlayer == null)
+                    var nearestPlayer = PlayerBase.GetNearestPlayer(PlayerBase.CurrentItem.Range);
+                    if (nearestPlayer == null)
                     {
                         return false;
                     }

@@ -298,11 +298,11 @@ namespace Client.UI
 
         public override void RegisterEvent()
         {
-            base.uiBehaviour.m_Button_Play.RegisterClickEventHandler(new ButtonClickEventHandler(this.OnButtonRePlayClick));
-            base.uiBehaviour.m_Button_Quit.RegisterClickEventHandler(new ButtonClickEventHandler(this.OnButtonQuitClick));
-            base.uiBehaviour.m_Button_Rate.RegisterClickEventHandler(new ButtonClickEventHandler(this.OnButtonRateClick));
+            base.uiBehaviour.m_Button_Play.RegisterClickEventHandler(OnButtonRePlayClick);
+            base.uiBehaviour.m_Button_Quit.RegisterClickEventHandler(OnButtonQuitClick);
+            base.uiBehaviour.m_Button_Rate.RegisterClickEventHandler(OnButtonRateClick);
             // The close button shares the quit handler, so closing can also trigger the reward ad.
-            base.uiBehaviour.m_Button_Close.RegisterClickEventHandler(new ButtonClickEventHandler(this.OnButtonQuitClick));
+            base.uiBehaviour.m_Button_Close.RegisterClickEventHandler(OnButtonQuitClick);
         }
 
         private bool OnButtonRePlayClick(IXUIObject uiObject)

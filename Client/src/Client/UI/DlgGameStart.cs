@@ -223,7 +223,7 @@ namespace Client.UI
             uiBehaviour.m_Button_GoShop.RegisterClickEventHandler(OnButtonGoShop);
             uiBehaviour.m_Button_AddCoin.RegisterClickEventHandler(OnAddCoinButtonClicked);
             uiBehaviour.m_Button_fankui.RegisterClickEventHandler(OnButtonFankuiClick);
-            uiBehaviour.m_Button_fblike.RegisterClickEventHandler(OnButtonFBLiskClick);
+            uiBehaviour.m_Button_fblike.RegisterClickEventHandler(OnButtonFBLikeClick);
             uiBehaviour.m_Button_FreeCoin.RegisterClickEventHandler(OnButtonFreeCoinClick);
             uiBehaviour.m_Button_config.RegisterClickEventHandler(OnButtonConfigClick);
             uiBehaviour.m_Button_ConfigChinese.RegisterClickEventHandler(OnButtonChineseClick);
@@ -494,7 +494,7 @@ namespace Client.UI
             Application.OpenURL("https://forms.example/feedback");
             return true;
         }
-        private bool OnButtonFBLiskClick(IXUIObject uiObject)
+        private bool OnButtonFBLikeClick(IXUIObject uiObject)
         {
             Application.OpenURL("https://www.facebook.com/ExampleArenaGame");
             return true;

@@ -114,12 +114,12 @@ namespace Client.UI
                         // Rows are created before the entity because the entity constructor writes
                         // the player id into the row.
                         item = uiBehaviour.m_List_HeadInfo.AddListItem();
-                        HeadInfoEntity heainfo = new HeadInfoEntity(id, item);                        
-                        m_dicPlayerHeadInfo.Add(id, heainfo);
+                        HeadInfoEntity headInfo = new HeadInfoEntity(id, item);                        
+                        m_dicPlayerHeadInfo.Add(id, headInfo);
                         // Placed once before Refresh so a new plate starts at its target and not
                         // wherever the list put it.
-                        Translate(heainfo.Player, item, true);
-                        Refresh(heainfo.Player);
+                        Translate(headInfo.Player, item, true);
+                        Refresh(headInfo.Player);
                     }
                     catch (Exception e)
                     {
@@ -165,7 +165,7 @@ namespace Client.UI
         /// Shows the plate only for visible, living players, shows the mark for nearby players
         /// whose fight result is -1, and sets the plate colours from that result.
         /// </summary>
-        public void UpdateHeadeInfoVisible(HeadInfoEntity headInfo, PlayerBase player)
+        public void UpdateHeadInfoVisible(HeadInfoEntity headInfo, PlayerBase player)
         {
             if (player == null) return;
             {
@@ -285,7 +285,7 @@ namespace Client.UI
             if (headInfo.HeadInfoItem != null)
             {
                 //更新大红大蓝
-                UpdateHeadeInfoVisible(headInfo, player);
+                UpdateHeadInfoVisible(headInfo, player);
 
                 IXUISprite markSprite = headInfo.HeadInfoItem.GetUIObject(@"Level_Mark") as IXUISprite;
                 IXUILabel idLabel = headInfo.HeadInfoItem.GetUIObject(@"Label_ID") as IXUILabel;
@@ -392,7 +392,7 @@ namespace Client.UI
             {
                 Translate(headInfo.Player, headInfo.HeadInfoItem, true);
 
-                UpdateHeadeInfoVisible(headInfo, headInfo.Player);
+                UpdateHeadInfoVisible(headInfo, headInfo.Player);
             }
         }
         #endregion

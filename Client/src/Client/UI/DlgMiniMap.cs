@@ -160,7 +160,7 @@ namespace Client.UI
             m_dicPlayerInfo.Clear();
         }
 
-        public void UpdateHeadeInfoVisible(MiniMapInfoEntity mapPlayerInfo, PlayerBase player)
+        public void UpdateMapInfoVisible(MiniMapInfoEntity mapPlayerInfo, PlayerBase player)
         {
             if (player == null) return;
 
@@ -189,7 +189,7 @@ namespace Client.UI
 
             if (mapInfo.PlayerInfoItem != null)
             {
-                UpdateHeadeInfoVisible(mapInfo, player);
+                UpdateMapInfoVisible(mapInfo, player);
                 var uiSpritePlayer = mapInfo.PlayerInfoItem.GetUIObject("Sprite_Player") as IXUISprite;
                 // Every marker starts at the size for other players; the branches below replace
                 // the sprite and scale by role.
@@ -277,7 +277,7 @@ namespace Client.UI
             foreach (MiniMapInfoEntity mapInfo in m_dicPlayerInfo.Values)
             {
                 Translate(mapInfo.Player, mapInfo.PlayerInfoItem, false);
-                UpdateHeadeInfoVisible(mapInfo, mapInfo.Player);
+                UpdateMapInfoVisible(mapInfo, mapInfo.Player);
 
             }
         }

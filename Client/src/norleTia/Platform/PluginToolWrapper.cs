@@ -173,7 +173,7 @@ namespace norleTia.Platform
         /// <summary>
         /// 1 简体中文，2 繁体中文，3 英文
         /// </summary>
-        public int IOSPhoneInfo_GetLauangeType()
+        public int IOSPhoneInfo_GetLanguageType()
         {
             return PluginTool.Singleton.IOSPhoneInfo_GetLanguageType();
         }

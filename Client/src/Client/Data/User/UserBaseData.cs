@@ -138,16 +138,16 @@ namespace Client.Data.User
         /// </summary>
         public long GetLastRewardVideoTime(RewardVideoType type)
         {
-            string last = type + "LastRewardVideoTime";
-            if (!PlayerPrefs.HasKey(last))
-                PlayerPrefs.SetString(last, "0");
-            return Convert.ToInt64(PlayerPrefs.GetString(last));
+            string key = type + "LastRewardVideoTime";
+            if (!PlayerPrefs.HasKey(key))
+                PlayerPrefs.SetString(key, "0");
+            return Convert.ToInt64(PlayerPrefs.GetString(key));
         }
 
         public void SetLastRewardVideoTime(RewardVideoType type, long time)
         {
-            string last = type + "LastRewardVideoTime";
-            PlayerPrefs.SetString(last, "" + time);
+            string key = type + "LastRewardVideoTime";
+            PlayerPrefs.SetString(key, "" + time);
         }
 
         public bool CanShowRewardVieo(RewardVideoType type) {
@@ -178,8 +178,8 @@ namespace Client.Data.User
             {
                 // True until the setter is called with true; setting false never restores
                 // first-run state.
-                string istf = PlayerPrefs.GetString("isFristEnterGame", "");
-                if (("").Equals(istf))
+                string firstEnter = PlayerPrefs.GetString("isFristEnterGame", "");
+                if (("").Equals(firstEnter))
                 {
                     return true;
                 }

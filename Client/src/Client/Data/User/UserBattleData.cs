@@ -17,8 +17,8 @@ namespace Client.Data.User
         {
             get
             {
-                string istf = PlayerPrefs.GetString("FirstFight", "");
-                if (("").Equals(istf))
+                string firstFight = PlayerPrefs.GetString("FirstFight", "");
+                if (("").Equals(firstFight))
                 {
                     return true;
                 }
