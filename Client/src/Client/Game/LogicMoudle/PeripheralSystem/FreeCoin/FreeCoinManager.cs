@@ -74,8 +74,7 @@ namespace Client.Game.LogicMoudle.PeripheralSystem.FreeCoin
                     }
                     else
                     {
-                        // Stores seconds left; GetNextReceiveSeconds returns
-                        // this value.
+                        // Stores seconds left; GetNextReceiveSeconds returns this value.
                         m_nextReceiveSeconds = receiveduration - timediff;
 
                         m_TodayFreeCoinState = FreeCoinState.NONRECEIVE;
